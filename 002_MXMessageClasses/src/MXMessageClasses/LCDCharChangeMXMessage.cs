@@ -1,0 +1,17 @@
+using MXFramework;
+
+namespace MXMessageClasses
+{
+	/// <summary>
+	/// Has no members; an instance carries no data.
+	/// </summary>
+	public class LCDCharChangeMXMessage
+	{
+		public LCDCharChangeMXMessage()
+		{
+			
+		}
+
+
+	}
+}
