@@ -237,6 +237,36 @@ namespace MXFramework
         GUI_LNB_POLARITY_MASK   =   0xC0
     }
 
+    public enum GUI_DVB_LNB_22K
+    {
+        GUI_LNB_22K_OFF         =   0x00,
+        GUI_LNB_22K_ON          =   0x04
+    }
+
+    /// <summary>
+    /// Kind of D2A converter of a channel, as the configuration reply gives it.
+    /// </summary>
+    public enum GUI_D2A_Type
+    {
+        External_D2A            =   0x00,
+        Internal_D2A            =   0x01,
+        Zvi                     =   0x02
+    }
+
+    /// <summary>
+    /// Ids of the MX4_16 status alarms that belong to the whole unit.
+    /// </summary>
+    public class MXMosaicAlarms
+    {
+        public enum AlarmId
+        {
+            No_Genlock          =   5,
+            Cam1_HwFailure      =   42,
+            Cam2_DescrFailure   =   45,
+            Rf_Not_Locked       =   46
+        }
+    }
+
     public enum GUI_DVB_LNB_POLAR
     {
         GUI_POLAR_NONE          =   0x00,
@@ -409,6 +439,9 @@ namespace MXFramework
      	INPUT_SRC_CAM_1     =   0x08,
      	INPUT_SRC_CAM_2     =   0x09,
 	    INPUT_SRC_CAM_2_1   =   0x0A,
+	    INPUT_SRC_CAM_3     =   0x14,
+	    INPUT_SRC_CAM_4     =   0x15,
+	    INPUT_SRC_DESCRAMBLER   =   0x1F
     }
 
     /// <summary>

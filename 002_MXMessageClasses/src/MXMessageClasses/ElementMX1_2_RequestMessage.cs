@@ -67,7 +67,7 @@ namespace MXMessageClasses
             byte[] data = new byte[1];
             data[0] = (byte)DataPack.DecoderNumber;
 
-            return GenerateMXMessage(MXMessageType.Request, MXMessageActualMode.Elements,
+            return GenerateMXMessage(MXMessageType.Request, MXMessageActualMode.ServicesInfoList,
                                      ConnectByteArrays(new byte[][]{ data,
                                                                  UIntToByteArray((uint)DataPack.ServiceID),
                                                                  new byte[1]

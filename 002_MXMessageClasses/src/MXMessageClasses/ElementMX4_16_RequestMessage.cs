@@ -48,7 +48,7 @@ namespace MXMessageClasses
         public byte[] SaveToMXMessageString()
         {
             int Type = (int)(MXMessageType.Request);
-            int Actual = (int)(MXMessageActualMode.Element);
+            int Actual = (int)(MXMessageActualMode.ServicesInfoList);
 
             byte[][] TempDataGroup = new byte[2][];
             TempDataGroup[0] = StringToByteArray(DataPack.DecoderNumber.ToString());

@@ -36,7 +36,7 @@ namespace MXMessageClasses
             CurCommand2[1] = (byte)DataPack.DataFilter;
 
             int ia = (int)MXMessageType.Command;
-            int ir = (int)MXMessageActualMode.PrivateData;
+            int ir = (int)MXMessageActualMode.PrvData;
 
             // This adds three last fields in Private data message format V1.2: OutRate, DataPid, and Format&Filter
             return GenerateMXMessage((MXMessageType)(ia),

@@ -37,7 +37,7 @@ namespace MXMessageClasses
             //      22Khz
 
             ia = (int)MXMessageType.Command;
-            int ir = (int)MXMessageActualMode.MOD;
+            int ir = (int)MXMessageActualMode.Receiver;
             // Fields are fixed width with no separators, so each ToNumDigs width must match what
             // the card expects; e.g. frequency 1234 with width 5 is sent as five digits.
             CurrentCommand = ToNumDigs(DataPack.InpFreq, 5);

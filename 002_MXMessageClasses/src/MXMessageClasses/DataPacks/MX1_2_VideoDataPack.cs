@@ -1,3 +1,4 @@
+using MXFramework;
 using BasicDataNode;
 
 namespace MXMessageClasses.DataPacks
