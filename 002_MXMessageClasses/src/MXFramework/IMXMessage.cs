@@ -68,7 +68,10 @@ namespace MXFramework
         MX1_2_GeneralDecodingFormType = 0x09,
         MX1_2_IpOutputFormType = 0x0A,
         MX1_2_MCDBISSFormType = 0x0B,
-        MX_Xtream_MUXFormType = 0x0C
+        MX_Xtream_MUXFormType = 0x0C,
+        MX1_2_ASIFormType = 0x0D,
+        MX1_2_DVBTFormType = 0x0E,
+        MX1_2_QAMFormType = 0x0F
     }
 
     /// <summary>
@@ -441,7 +444,8 @@ namespace MXFramework
 	    INPUT_SRC_CAM_2_1   =   0x0A,
 	    INPUT_SRC_CAM_3     =   0x14,
 	    INPUT_SRC_CAM_4     =   0x15,
-	    INPUT_SRC_DESCRAMBLER   =   0x1F
+	    INPUT_SRC_DESCRAMBLER   =   0x1F,
+	    INPUT_SRC_NOT_EXIST =   0xFF
     }
 
     /// <summary>
@@ -495,6 +499,20 @@ namespace MXFramework
 	    HW_MAX_NUMBER_OF_INPUTS =   0x20,
 
 	    INPUT_SRC_NOT_EXIST =   0xff,
+
+        /// <summary>
+        /// Inputs past the count marker; MXBoardInputs hands them on as service consumer codes.
+        /// </summary>
+        BoardInputs_HSEMV   =   0x21,
+        BoardInputs_HSEMA1  =   0x22,
+        BoardInputs_HSEMA2  =   0x23,
+        BoardInputs_HSEMA3  =   0x24,
+        BoardInputs_HSEMA4  =   0x25,
+        BoardInputs_COMCPool1   =   0x26,
+        BoardInputs_COMCPool2   =   0x27,
+        BoardInputs_COMCPool3   =   0x28,
+        BoardInputs_COMCPool4   =   0x29,
+        BoardInputs_COMCPool5   =   0x2A
     }
 
 
@@ -520,6 +538,7 @@ namespace MXFramework
 
     public enum MX1_2_InputType
     {
+        HW_INPUT_NONE   =   0x00,
 	    HW_INPUT_ASI    =   0x01,
 	    HW_INPUT_FASI   =   0x02,
 	    HW_INPUT_QPSK   =   0x03,
@@ -544,6 +563,7 @@ namespace MXFramework
 
     public enum MX1_2_SerialTypes
     {
+	    GUI_RS_NONE         =   0x00,
 	    GUI_RS_232_CONTROL  =   0x01,
 	    GUI_RS_232_DATA     =   0x02,
 	    GUI_RS_422_DATA     =   0x03
@@ -726,7 +746,9 @@ namespace MXFramework
     public enum MXCompressionFormat
     {
         DECODER_4_2_0=0,
-        DECODER_4_2_2=2
+        MXEncoderCodecMPEG2Video=1,
+        DECODER_4_2_2=2,
+        MXEncoderCodecNone=0xFF
     }
 
     /// <summary>
@@ -840,7 +862,19 @@ namespace MXFramework
         MX2_420_NEW = 32,
         MX2_422_NEW = 33,
         MX4_422_NEW = 34,
-		Unknown = 35
+		Unknown = 35,
+        // The MX1_2 family of the eight-input line; MX1_2_8_BB_ASI is the MX_Xtream card.
+        MX1_2_8IP = 36,
+        MX1_2_8ASI = 37,
+        MX1_2_8QAM = 38,
+        MX1_2_8QPSK = 39,
+        MX1_2_8QPSK_4B_CAM = 40,
+        MX1_2_8TS_Genlock = 41,
+        MX1_2_8DVB_BB_ASI = 42,
+        MX1_2_8TS = 43,
+        MX1_2_8_ATSC = 44,
+        MX1_2_8_BB_ASI = 45,
+        MX1_2_8TS_IP = 46
     };
 
     public enum MX_Xtream_InputType
@@ -859,7 +893,8 @@ namespace MXFramework
         HW_INPUT_DVB_S2 =   0x0C,
         HW_INPUT_CAM    =   0x0D,
         HW_INPUT_DSCR   =   0x0E,
-        HW_INPUT_MUX    =   0x0F
+        HW_INPUT_MUX    =   0x0F,
+        HW_INPUT_AUX    =   0x10
     }
 
     #endregion //MX-SW Enumarations

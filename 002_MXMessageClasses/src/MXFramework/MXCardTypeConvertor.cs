@@ -66,6 +66,28 @@ namespace MXFramework
                     return MXCardType.MX4_4AnalogAsiInOut;
                 case 151:
                     return MXCardType.MX4_4DigitalAsiInOut;
+                case 160:
+                    return MXCardType.MX1_2_8IP;
+                case 161:
+                    return MXCardType.MX1_2_8ASI;
+                case 162:
+                    return MXCardType.MX1_2_8QAM;
+                case 163:
+                    return MXCardType.MX1_2_8QPSK;
+                case 164:
+                    return MXCardType.MX1_2_8QPSK_4B_CAM;
+                case 165:
+                    return MXCardType.MX1_2_8TS_Genlock;
+                case 166:
+                    return MXCardType.MX1_2_8DVB_BB_ASI;
+                case 167:
+                    return MXCardType.MX1_2_8TS;
+                case 168:
+                    return MXCardType.MX1_2_8_ATSC;
+                case 169:
+                    return MXCardType.MX1_2_8_BB_ASI;
+                case 170:
+                    return MXCardType.MX1_2_8TS_IP;
                 case 240:
                     return MXCardType.MX4_4AnalogAsiDualIn_MCD;
                 case 241:
@@ -129,6 +151,29 @@ namespace MXFramework
                     return "MX2 4:2:2";
                 case MXCardType.MX4_422_NEW:
                     return "MX4 4:2:2";
+
+                case MXCardType.MX1_2_8IP:
+                    return "MX1/2 8 IP";
+                case MXCardType.MX1_2_8ASI:
+                    return "MX1/2 8 ASI";
+                case MXCardType.MX1_2_8QAM:
+                    return "MX1/2 8 QAM";
+                case MXCardType.MX1_2_8QPSK:
+                    return "MX1/2 8 QPSK";
+                case MXCardType.MX1_2_8QPSK_4B_CAM:
+                    return "MX1/2 8 QPSK 4B CAM";
+                case MXCardType.MX1_2_8TS_Genlock:
+                    return "MX1/2 8 TS Genlock";
+                case MXCardType.MX1_2_8DVB_BB_ASI:
+                    return "MX1/2 8 DVB BB ASI";
+                case MXCardType.MX1_2_8TS:
+                    return "MX1/2 8 TS";
+                case MXCardType.MX1_2_8_ATSC:
+                    return "MX1/2 8 ATSC";
+                case MXCardType.MX1_2_8_BB_ASI:
+                    return "MX Xtream";
+                case MXCardType.MX1_2_8TS_IP:
+                    return "MX1/2 8 TS IP";
 
                 case MXCardType.MX4_4AnalogAsiDualIn:
                     return "MX4 - 4 Analog Channels + ASI DUAL IN";
@@ -228,6 +273,28 @@ namespace MXFramework
                     return 150;
                 case MXCardType.MX4_4DigitalAsiInOut:
                     return 151;
+                case MXCardType.MX1_2_8IP:
+                    return 160;
+                case MXCardType.MX1_2_8ASI:
+                    return 161;
+                case MXCardType.MX1_2_8QAM:
+                    return 162;
+                case MXCardType.MX1_2_8QPSK:
+                    return 163;
+                case MXCardType.MX1_2_8QPSK_4B_CAM:
+                    return 164;
+                case MXCardType.MX1_2_8TS_Genlock:
+                    return 165;
+                case MXCardType.MX1_2_8DVB_BB_ASI:
+                    return 166;
+                case MXCardType.MX1_2_8TS:
+                    return 167;
+                case MXCardType.MX1_2_8_ATSC:
+                    return 168;
+                case MXCardType.MX1_2_8_BB_ASI:
+                    return 169;
+                case MXCardType.MX1_2_8TS_IP:
+                    return 170;
                 case MXCardType.MFU_NEW:
                     return 200;
                 case MXCardType.MX1_420_NEW:

@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using MXMessageClasses;
-using MXMessages;
 using MXMessageClasses.DataPacks;
 
 
@@ -54,7 +53,7 @@ namespace MXFramework
 							for(int i=0;i<TempUnit.SaveToReceiverCollection().Count;i++)
 							{
 								if(TempUnit.SaveToReceiverCollection()[i] is MX1_2_ReceiverDataPack)
-								{	 if((TempUnit.SaveToReceiverCollection()[i] as MX1_2_ReceiverDataPack).InputType==MX1_2_InputType.QPSK)
+								{	 if((TempUnit.SaveToReceiverCollection()[i] as MX1_2_ReceiverDataPack).InputType==MX1_2_InputType.HW_INPUT_QPSK)
 								{
 									OrigReceiverNum[RedCount]=((byte)i);
 									RedCount++;

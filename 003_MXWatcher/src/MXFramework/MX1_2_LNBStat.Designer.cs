@@ -246,7 +246,7 @@ namespace MXFramework
             {
                 switch (DataPack.InputType)
                 {
-                    case MX1_2_InputType.QPSK:
+                    case MX1_2_InputType.HW_INPUT_QPSK:
                         BERTextBox.Text = DataPack.Parameters.QpskGetParams.BER.ToString() + " e-7";
                         AGCLevelTextBox.Text = DataPack.Parameters.QpskGetParams.AGC_Level.ToString() + " dBm";
                         S2NTextBox.Text = DataPack.Parameters.QpskGetParams.S2N.ToString() + " dB";
@@ -254,7 +254,7 @@ namespace MXFramework
                         LNBStatusChart.AddValue(DataPack.Parameters.QpskGetParams.S2N - 7f);
                         break;
 
-                    case MX1_2_InputType.QAM:
+                    case MX1_2_InputType.HW_INPUT_QAM:
                         BERTextBox.Text = DataPack.Parameters.QAMGetParams.BER.ToString() + " e-7";
                         AGCLevelTextBox.Text = DataPack.Parameters.QAMGetParams.AGC_Level.ToString() + " dBm";
                         S2NTextBox.Text = DataPack.Parameters.QAMGetParams.S2N.ToString() + " dB";
@@ -262,7 +262,7 @@ namespace MXFramework
                         LNBStatusChart.AddValue(DataPack.Parameters.QAMGetParams.S2N - 7f);
                         break;
 
-                    case MX1_2_InputType.DVB_T_OLD:
+                    case MX1_2_InputType.HW_INPUT_DVBT:
                         BERTextBox.Text = DataPack.Parameters.DVBTGetParams.BER.ToString() + " e-7";
                         AGCLevelTextBox.Text = DataPack.Parameters.DVBTGetParams.AGC_Level.ToString() + " dBm";
                         S2NTextBox.Text = DataPack.Parameters.DVBTGetParams.S2N.ToString() + " dB";
@@ -270,7 +270,7 @@ namespace MXFramework
                         LNBStatusChart.AddValue(DataPack.Parameters.DVBTGetParams.S2N - 7f);
                         break;
 
-                    case MX1_2_InputType.DVB_T:
+                    case MX1_2_InputType.HW_INPUT_DVB_S2:
                         float EbN0 = (float)DataPack.Parameters.DVBGetParams.SigEbN0 / 100f;
 
                         BERTextBox.Text = DataPack.Parameters.DVBGetParams.SigBerAfterViterbi.ToString() + " e-6";
@@ -280,7 +280,7 @@ namespace MXFramework
                         LNBStatusChart.AddValue(EbN0 - 10);
                         break;
 
-                    case MX1_2_InputType.ASI:
+                    case MX1_2_InputType.HW_INPUT_ASI:
                         break;
                 }
             }

@@ -45,11 +45,11 @@ namespace MXFramework
 			if (cfg != null)
 				switch (cfg.CardType)
 				{
-					case MXCardType.Xtream:
+					case MXCardType.MX1_2_8_BB_ASI:
 						{
-							AddBoardInput(MX1_2_BoardInputs_NEW.BoardInputs_DESCRAMBLER,
+							AddBoardInput(MX1_2_BoardInputs_NEW.INPUT_SRC_DSCR,
 								"DESCRAMBLER",
-								MX_Xtream_InputType.Descrambler);
+								MX_Xtream_InputType.HW_INPUT_DSCR);
 						}
 						break;
 					default:
@@ -69,20 +69,20 @@ namespace MXFramework
 			if (cfg == null) return;
 			switch (cfg.CardType)
 			{
-				case MXCardType.Xtream:
+				case MXCardType.MX1_2_8_BB_ASI:
 					{
-						AddBoardInput(MX1_2_BoardInputs_NEW.MUXOutputGroup1,
+						AddBoardInput(MX1_2_BoardInputs_NEW.INPUT_SRC_MUX_1,
 							"MUX 1",
-						  MX_Xtream_InputType.MUXOutputGroup);
-						AddBoardInput(MX1_2_BoardInputs_NEW.MUXOutputGroup2,
+						  MX_Xtream_InputType.HW_INPUT_MUX);
+						AddBoardInput(MX1_2_BoardInputs_NEW.INPUT_SRC_MUX_2,
 							"MUX 2",
-							MX_Xtream_InputType.MUXOutputGroup);
-						AddBoardInput(MX1_2_BoardInputs_NEW.MUXOutputGroup3,
+							MX_Xtream_InputType.HW_INPUT_MUX);
+						AddBoardInput(MX1_2_BoardInputs_NEW.INPUT_SRC_MUX_3,
 							"MUX 3",
-							MX_Xtream_InputType.MUXOutputGroup);
-						AddBoardInput(MX1_2_BoardInputs_NEW.MUXOutputGroup4,
+							MX_Xtream_InputType.HW_INPUT_MUX);
+						AddBoardInput(MX1_2_BoardInputs_NEW.INPUT_SRC_MUX_4,
 							"MUX 4",
-							MX_Xtream_InputType.MUXOutputGroup);
+							MX_Xtream_InputType.HW_INPUT_MUX);
 					}
 					break;
 				default:
@@ -125,7 +125,7 @@ namespace MXFramework
 				// no case keep a null name.
 				switch (inputTypes[boardIndex])
 				{
-					case MX1_2_InputType.Encoder:
+					case MX1_2_InputType.HW_INPUT_ASI:
 						{
 							m_boards[boardIndex].name =
 								MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(
@@ -133,7 +133,7 @@ namespace MXFramework
 							encoderID++;
 							break;
 						}
-					case MX1_2_InputType.Dummy:
+					case MX1_2_InputType.HW_INPUT_FASI:
 						{
 							m_boards[boardIndex].name =
 								MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(
@@ -141,7 +141,7 @@ namespace MXFramework
 							dummyID++;
 							break;
 						}
-					case MX1_2_InputType.GenCom:
+					case MX1_2_InputType.HW_INPUT_QPSK:
 						{
 							m_boards[boardIndex].name =
 								MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(
@@ -149,7 +149,7 @@ namespace MXFramework
 							genComID++;
 							break;
 						}
-					case MX1_2_InputType.SPTSIn:
+					case MX1_2_InputType.HW_INPUT_8PSK:
 						{
 							m_boards[boardIndex].name =
 								MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(
@@ -157,7 +157,7 @@ namespace MXFramework
 							swID++;
 							break;
 						}
-					case MX1_2_InputType.LCD:
+					case MX1_2_InputType.HW_INPUT_DS3:
 						{
 							m_boards[boardIndex].name =
 								MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(
@@ -166,7 +166,7 @@ namespace MXFramework
 							break;
 						}
 
-					case MX1_2_InputType.VGA:
+					case MX1_2_InputType.HW_INPUT_E3:
 						{
 							m_boards[boardIndex].name =
 								MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(
@@ -175,7 +175,7 @@ namespace MXFramework
 							break;
 						}
 
-					case MX1_2_InputType.QAM:
+					case MX1_2_InputType.HW_INPUT_QAM:
 						{
 							m_boards[boardIndex].name =
 								MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(
@@ -183,7 +183,7 @@ namespace MXFramework
 							qamID++;
 							break;
 						}
-					case MX1_2_InputType.Monitor:
+					case MX1_2_InputType.HW_INPUT_IP:
 						{
 							m_boards[boardIndex].name =
 								MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(
@@ -192,7 +192,7 @@ namespace MXFramework
 							break;
 						}
 
-					case MX1_2_InputType.COMP_Out:
+					case MX1_2_InputType.HW_INPUT_HDD:
 						{
 							m_boards[boardIndex].name =
 								MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(
@@ -201,7 +201,7 @@ namespace MXFramework
 							break;
 						}
 
-					case MX1_2_InputType.COMP_C:
+					case MX1_2_InputType.HW_INPUT_GE:
 						{
 							m_boards[boardIndex].name =
 								MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(
@@ -210,7 +210,7 @@ namespace MXFramework
 							break;
 						}
 
-					case MX1_2_InputType.PT_ENC:
+					case MX1_2_InputType.HW_INPUT_DVBT:
 						{
 							m_boards[boardIndex].name =
 								MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(
@@ -219,7 +219,7 @@ namespace MXFramework
 							break;
 						}
 
-					case MX1_2_InputType.ANC_DATA:
+					case MX1_2_InputType.HW_INPUT_DVB_S2:
 						{
 							m_boards[boardIndex].name =
 								MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(
@@ -228,7 +228,7 @@ namespace MXFramework
 							break;
 						}
 
-					case MX1_2_InputType.Unassigned:
+					case MX1_2_InputType.HW_INPUT_NONE:
 						{
 							m_boards[boardIndex].name = "";
 							break;
@@ -262,26 +262,26 @@ namespace MXFramework
 			//Add the CAMs
             if ((unit.SaveToConfigDataPack() as MXMessageClasses.DataPacks.MX1_2_ConfigDataPack).CAMCfg[0])
             {
-                AddBoardInput(MX1_2_BoardInputs_NEW.BoardInputs_CAM1,
+                AddBoardInput(MX1_2_BoardInputs_NEW.INPUT_SRC_CAM_1,
                     "CAM 1",
-                    MX_Xtream_InputType.CAM);
+                    MX_Xtream_InputType.HW_INPUT_CAM);
                     if ((unit.SaveToConfigDataPack() as MXMessageClasses.DataPacks.MX1_2_ConfigDataPack).CAMCfg[1])
                     {
-                        AddBoardInput(MX1_2_BoardInputs_NEW.BoardInputs_CAM2,
+                        AddBoardInput(MX1_2_BoardInputs_NEW.INPUT_SRC_CAM_2,
                             "CAM 2",
-                            MX_Xtream_InputType.CAM);
+                            MX_Xtream_InputType.HW_INPUT_CAM);
                         if ((unit.SaveToConfigDataPack() as MXMessageClasses.DataPacks.MX1_2_ConfigDataPack).CAMCfg[2])
                         {
                             AddBoardInput(
-                                MX1_2_BoardInputs_NEW.BoardInputs_CAM3,
+                                MX1_2_BoardInputs_NEW.INPUT_SRC_CAM_3,
                                 "CAM 3",
-                                MX_Xtream_InputType.CAM);
+                                MX_Xtream_InputType.HW_INPUT_CAM);
                             if ((unit.SaveToConfigDataPack() as MXMessageClasses.DataPacks.MX1_2_ConfigDataPack).CAMCfg[3])
                             {
                                 AddBoardInput(
-                                    MX1_2_BoardInputs_NEW.BoardInputs_CAM4,
+                                    MX1_2_BoardInputs_NEW.INPUT_SRC_CAM_4,
                                     "CAM 4",
-                                    MX_Xtream_InputType.CAM);
+                                    MX_Xtream_InputType.HW_INPUT_CAM);
                             }
                         }
                     }
@@ -326,7 +326,7 @@ namespace MXFramework
 			}
 
 			//Not found
-			return MX1_2_BoardInputs_NEW.INVALID_CHANNEL;
+			return MX1_2_BoardInputs_NEW.INPUT_SRC_NOT_EXIST;
 		}
 
 		public static MXServiceConsumers GetConsumerID(
@@ -336,21 +336,21 @@ namespace MXFramework
 			// or not, is cast across by number.
 			switch (BoardInput)
 			{
-				case MX1_2_BoardInputs_NEW.BoardInputs_CAM1: return
-							MXServiceConsumers.CAM1;
-				case MX1_2_BoardInputs_NEW.BoardInputs_CAM2: return
-							MXServiceConsumers.CAM2;
-				case MX1_2_BoardInputs_NEW.BoardInputs_CAM3: return
-							MXServiceConsumers.CAM3;
-				case MX1_2_BoardInputs_NEW.BoardInputs_CAM4: return
-							MXServiceConsumers.CAM4;
-				case MX1_2_BoardInputs_NEW.BoardInputs_DESCRAMBLER: return
-										MXServiceConsumers.Descrambler;
+				case MX1_2_BoardInputs_NEW.INPUT_SRC_CAM_1: return
+							MXServiceConsumers.GUI_PSI_CONSUMER_MCD_SLOT1;
+				case MX1_2_BoardInputs_NEW.INPUT_SRC_CAM_2: return
+							MXServiceConsumers.GUI_PSI_CONSUMER_MCD_SLOT2;
+				case MX1_2_BoardInputs_NEW.INPUT_SRC_CAM_3: return
+							MXServiceConsumers.GUI_PSI_CONSUMER_MCD_SLOT3;
+				case MX1_2_BoardInputs_NEW.INPUT_SRC_CAM_4: return
+							MXServiceConsumers.GUI_PSI_CONSUMER_MCD_SLOT4;
+				case MX1_2_BoardInputs_NEW.INPUT_SRC_DSCR: return
+										MXServiceConsumers.GUI_PSI_DESCRAMBLER_1;
 
-				case MX1_2_BoardInputs_NEW.MUXOutputGroup1:
-				case MX1_2_BoardInputs_NEW.MUXOutputGroup2:
-				case MX1_2_BoardInputs_NEW.MUXOutputGroup3:
-				case MX1_2_BoardInputs_NEW.MUXOutputGroup4:
+				case MX1_2_BoardInputs_NEW.INPUT_SRC_MUX_1:
+				case MX1_2_BoardInputs_NEW.INPUT_SRC_MUX_2:
+				case MX1_2_BoardInputs_NEW.INPUT_SRC_MUX_3:
+				case MX1_2_BoardInputs_NEW.INPUT_SRC_MUX_4:
 				case MX1_2_BoardInputs_NEW.BoardInputs_HSEMV:
 				case MX1_2_BoardInputs_NEW.BoardInputs_HSEMA1:
 				case MX1_2_BoardInputs_NEW.BoardInputs_HSEMA2:

@@ -201,8 +201,8 @@ namespace MXFramework
             this.m_Communicator = new MXCommunicator(this.m_IP, 2901);
 
             taskbarNotifier1 = new TaskbarNotifier();
-            taskbarNotifier1.SetBackgroundBitmap((System.Drawing.Image)new System.Drawing.Bitmap(Directory.GetCurrentDirectory() + "\\NewSkin.bmp"), System.Drawing.Color.FromArgb(255, 0, 255));
-            taskbarNotifier1.SetCloseBitmap((System.Drawing.Image)new System.Drawing.Bitmap(Directory.GetCurrentDirectory() + "\\close.bmp"),
+            taskbarNotifier1.SetBackgroundBitmap((System.Drawing.Image)new System.Drawing.Bitmap(Path.Combine(Directory.GetCurrentDirectory(), "NewSkin.bmp")), System.Drawing.Color.FromArgb(255, 0, 255));
+            taskbarNotifier1.SetCloseBitmap((System.Drawing.Image)new System.Drawing.Bitmap(Path.Combine(Directory.GetCurrentDirectory(), "close.bmp")),
                 (System.Drawing.Color.FromArgb(255, 0, 255)), new System.Drawing.Point(127, 8));
             taskbarNotifier1.TitleRectangle = new System.Drawing.Rectangle(40, 9, 70, 25);
             taskbarNotifier1.ContentRectangle = new System.Drawing.Rectangle(8, 41, 133, 68);
@@ -227,7 +227,7 @@ namespace MXFramework
             // loaded MX1_2_ConfigDataPack.
             int i = 1;
             for (int q = 0; q < InputNum; q++)
-                if (((MX1_2_ConfigDataPack)m_HwSwConfig).HwInputType[q] == MX1_2_InputType.Card_Qpsk)
+                if (((MX1_2_ConfigDataPack)m_HwSwConfig).HwInputType[q] == MX1_2_InputType.HW_INPUT_QPSK)
                     i++;
             return i;
         }
@@ -500,7 +500,7 @@ namespace MXFramework
                 for (int i = 0; i < ((MX1_2_ConfigDataPack)m_HwSwConfig).HwInputType.Length; i++)
                 {
                     //Added to fix MPEG+I problem
-                    if (((MX1_2_ConfigDataPack)m_HwSwConfig).HwInputType[i] != MX1_2_InputType.Card_None)
+                    if (((MX1_2_ConfigDataPack)m_HwSwConfig).HwInputType[i] != MX1_2_InputType.HW_INPUT_NONE)
                     {
                         ReceiverMX1_2_RequestMessage ReceiverMX1_2_RequestMessageObj
                             = new ReceiverMX1_2_RequestMessage(i,
@@ -508,7 +508,7 @@ namespace MXFramework
                         if (!m_Communicator.SendMXMessage(ReceiverMX1_2_RequestMessageObj, m_Alias, Silent))
                         {
                             //Have to retry as Genlock card registers as MPEG card first time
-                            if (MX1_2_InputType.Card_Qpsk_Genlock != ((MX1_2_ConfigDataPack)m_HwSwConfig).HwInputType[i])
+                            if (MX1_2_InputType.HW_INPUT_DVB_S2 != ((MX1_2_ConfigDataPack)m_HwSwConfig).HwInputType[i])
                                 return false;
                             if (!m_Communicator.SendMXMessage(ReceiverMX1_2_RequestMessageObj, m_Alias, false))
                                 return false;
@@ -518,7 +518,7 @@ namespace MXFramework
                         // The advanced DVB-S2 pack is fetched whenever a Genlock receiver is
                         // present. With several such inputs, each reply overwrites the single
                         // stored pack.
-                        if (MX1_2_InputType.Card_Qpsk_Genlock == ReceiverMX1_2_RequestMessageObj.DataPack.InputType)
+                        if (MX1_2_InputType.HW_INPUT_DVB_S2 == ReceiverMX1_2_RequestMessageObj.DataPack.InputType)
                         {
                             DVBS2AdvancedMX1_2_RequestMessage DVBS2AdvancedMX1_2_RequestMessage =
                                 new DVBS2AdvancedMX1_2_RequestMessage();
@@ -969,7 +969,7 @@ namespace MXFramework
             {
                 // A private data channel is read only when its serial type is configured. There
                 // are two channels, bounded by m_PrvDataDataPack's length.
-                if (((MX1_2_ConfigDataPack)m_HwSwConfig).SerialType[i] != MX1_2_SerialTypes.None)
+                if (((MX1_2_ConfigDataPack)m_HwSwConfig).SerialType[i] != MX1_2_SerialTypes.GUI_RS_NONE)
                 {
                     PrvDataMX1_2_RequestMessage = new PrivateDataMX1_2_RequestMessage();
                     PrvDataMX1_2_RequestMessage.DataPack.DataChannelId = i;
@@ -1256,7 +1256,7 @@ namespace MXFramework
                         // MXReceiverCollection, and that list is then written to the inputs file.
                         SubFolder.AddSubFolder(((MXReceiverDataPack)Rec).SaveToDataNode(MXReceiverCollection));
                         DataNode.AddSubFolder(SubFolder);
-                        if (Rec.InputType == MX1_2_InputType.Card_Qpsk_Genlock)
+                        if (Rec.InputType == MX1_2_InputType.HW_INPUT_DVB_S2)
                         {
                             // This takes the entry just appended for this receiver and attaches
                             // the shared advanced DVB-S2 settings. That way they travel in the
@@ -1400,7 +1400,7 @@ namespace MXFramework
                     }
                     foreach (MX1_2_ReceiverDataPack Rec in SaveToReceiverCollection())
                     {
-                        if (Rec.InputType == MX1_2_InputType.Card_Qpsk_Genlock)
+                        if (Rec.InputType == MX1_2_InputType.HW_INPUT_DVB_S2)
                         {
                             // After the receivers load, the Genlock receiver's advanced settings
                             // become the unit's shared pack, which the send methods use for every
@@ -1608,7 +1608,7 @@ namespace MXFramework
             m_Receiver.AddReceiver(DataPack);
             if (DataPack is MX1_2_ReceiverDataPack)
                 if (Config.LogQPSK &&
-                    ((MX1_2_ReceiverDataPack)DataPack).InputType == MX1_2_InputType.Card_Qpsk)
+                    ((MX1_2_ReceiverDataPack)DataPack).InputType == MX1_2_InputType.HW_INPUT_QPSK)
                     MXReceiverLogger.AddReceiverLog(this.Alias,
                         GetQPSKID(((MX1_2_ReceiverDataPack)DataPack).HwInputNumber),
                         DataPack as MX1_2_ReceiverDataPack);
@@ -1622,7 +1622,7 @@ namespace MXFramework
                 if (((MX1_2_ReceiverDataPack)m_Receiver[i]).HwInputNumber == ((MX1_2_ReceiverDataPack)DataPack).HwInputNumber)
                     m_Receiver[i] = DataPack;
             if (Config.LogQPSK &&
-                ((MX1_2_ReceiverDataPack)DataPack).InputType == MX1_2_InputType.Card_Qpsk)
+                ((MX1_2_ReceiverDataPack)DataPack).InputType == MX1_2_InputType.HW_INPUT_QPSK)
                 MXReceiverLogger.AddReceiverLog(this.Alias,
                     GetQPSKID(((MX1_2_ReceiverDataPack)DataPack).HwInputNumber),
                     DataPack as MX1_2_ReceiverDataPack);
@@ -1638,7 +1638,7 @@ namespace MXFramework
             // which fitted inputs were read.
             m_Receiver.AddReceiver(DataPack);
             if (Config.LogQPSK &&
-                ((MX1_2_ReceiverDataPack)DataPack).InputType == MX1_2_InputType.Card_Qpsk)
+                ((MX1_2_ReceiverDataPack)DataPack).InputType == MX1_2_InputType.HW_INPUT_QPSK)
                 MXReceiverLogger.AddReceiverLog(this.Alias,
                     GetQPSKID(((MX1_2_ReceiverDataPack)DataPack).HwInputNumber),
                     DataPack as MX1_2_ReceiverDataPack);
@@ -2323,7 +2323,7 @@ namespace MXFramework
                 foreach (object ObjReceiver in SaveToReceiverCollection())
                 {
                     MX1_2_ReceiverDataPack Receiver = (MX1_2_ReceiverDataPack)ObjReceiver;
-                    if (MXMessageClasses.DataPacks.MX1_2_InputType.Card_Qpsk_Genlock == Receiver.InputType)
+                    if (MX1_2_InputType.HW_INPUT_DVB_S2 == Receiver.InputType)
                     {
                         DVBS2AdvancedMX1_2_CommandMessage DVBS2AdvancedMX1_2_CommandMessageObj
                             = new DVBS2AdvancedMX1_2_CommandMessage();
@@ -2460,7 +2460,7 @@ namespace MXFramework
                             return;
                         }
                         // Time to set advance parameters if needed...
-                        if (MXMessageClasses.DataPacks.MX1_2_InputType.Card_Qpsk_Genlock == RecDataPack.InputType)
+                        if (MX1_2_InputType.HW_INPUT_DVB_S2 == RecDataPack.InputType)
                         {
                             DVBS2AdvancedMX1_2_CommandMessage DVBS2AdvancedMX1_2_CommandMessageObj 
                                 = new DVBS2AdvancedMX1_2_CommandMessage();

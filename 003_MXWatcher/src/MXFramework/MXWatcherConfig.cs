@@ -108,7 +108,7 @@ namespace MXFramework
 
             m_RedundancyFileName = Directory.GetCurrentDirectory() + "\\Redundancy.xml";
 
-            m_StartupConnection = StartupConnectionType.Gui;
+            m_StartupConnection = StartupConnectionType.ConnectNon;
 
             m_TimeToUnitCheckStatus = 10000;
 

@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
 
-using MXWatcherXml;
 using MXMessageClasses;
 using MXMessageClasses.DataPacks;
 
@@ -753,7 +752,7 @@ namespace MXFramework
         ListViewItem item = new ListViewItem(PIDNumberString);
 
         string StreamType;
-        if (MXDataType.mpeg2data == PID.StreamType)
+        if (MXDataType.PrivateData == PID.StreamType)
         {
             StreamType = MX1_2_PrvDataAdditionalInfoConvertor.MX1_2_PrvDataAdditionalInfoToString(PID.AddInfo);
         }
@@ -824,7 +823,7 @@ namespace MXFramework
         MXDecoder decoder;
         MX1_2_DecoderInfoDataPack DecoderInfo = null;
 
-        consumer_id = MXServiceConsumers.PMTDecoder1;
+        consumer_id = MXServiceConsumers.GUI_PSI_CONSUMER_INPUT_DECODER_1;
         for (i = 0; i < m_Unit.Decoders.Count; i++)
         {
             decoder = m_Unit.Decoders[i];
@@ -837,19 +836,19 @@ namespace MXFramework
         switch (DecoderInfo.DecoderId)
         {
             case 0:
-                consumer_id = MXServiceConsumers.PMTDecoder1;
+                consumer_id = MXServiceConsumers.GUI_PSI_CONSUMER_INPUT_DECODER_1;
                 return true;
             case 1:
-                consumer_id = MXServiceConsumers.PMTDecoder2;
+                consumer_id = MXServiceConsumers.GUI_PSI_CONSUMER_INPUT_DECODER_2;
                 return true;
             case 2:
-                consumer_id = MXServiceConsumers.PMTDecoder3;
+                consumer_id = MXServiceConsumers.GUI_PSI_CONSUMER_INPUT_DECODER_3;
                 return true;
             case 3:
-                consumer_id = MXServiceConsumers.PMTDecoder4;
+                consumer_id = MXServiceConsumers.GUI_PSI_CONSUMER_INPUT_DECODER_4;
                 return true;
             case 4:
-                consumer_id = MXServiceConsumers.PMTDecoder5;
+                consumer_id = MXServiceConsumers.GUI_PSI_CONSUMER_INPUT_DECODER_5;
                 return true;
         }
 

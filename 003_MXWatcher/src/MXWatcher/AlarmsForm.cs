@@ -35,7 +35,7 @@ namespace MXWatcher
 				" - [ " + m_Unit.IP + " ]";
 			AlarmsClock.Enabled = true;
 
-			if (MXCardType.ADiPRO == m_Unit.SaveToConfigDataPack().CardType)
+			if (MXCardType.MX1_2_8_BB_ASI == m_Unit.SaveToConfigDataPack().CardType)
 			{
 			}
 		}
@@ -167,7 +167,7 @@ namespace MXWatcher
 		{
 			MXCardType CardType = m_Unit.SaveToConfigDataPack().CardType;
 
-			if (CardType == MXCardType.ADiPRO)
+			if (CardType == MXCardType.MX1_2_8_BB_ASI)
 			{
 				TakeAlarmsFromXMLFile();
 				return;

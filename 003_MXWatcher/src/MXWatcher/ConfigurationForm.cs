@@ -389,7 +389,7 @@ namespace MXWatcher
             // then throws; only MX4_16 packs are handled.
             MX4_16_ConfigDataPack MxConfig = ConfigToProject as MX4_16_ConfigDataPack;
             // An SDI_3 or SDI_S output marks the card for display as MX16 rather than MX4.
-            if (MxConfig.OutputType == MXOutputType.SDI_3 || MxConfig.OutputType == MXOutputType.SDI_S)
+            if (MxConfig.OutputType == MXOutputType.Ch4QuadMosaic || MxConfig.OutputType == MXOutputType.Ch5QuadMosaic)
                 CardTypeLabel.Text = MX4TextToMX16(MXCardTypeConvertor.MXCardTypeToString(MxConfig.CardType));
             else
                 CardTypeLabel.Text = MXCardTypeConvertor.MXCardTypeToString(MxConfig.CardType);

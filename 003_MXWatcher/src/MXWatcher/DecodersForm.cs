@@ -409,7 +409,7 @@ namespace MXWatcher
 			
 			// Removing an item that is not in the list does nothing, so this is harmless when
 			// "IN2" was never added.
-			if (ConfigToProjectM4_16.InDbType != MXInDbType.IN2)
+			if (ConfigToProjectM4_16.InDbType != MXInDbType.DualASIInDb)
 				InputComboBox.Items.Remove("IN2");
 			if (!MXOutDbTypeConvertor.HasPassThrough(ConfigToProjectM4_16.OutDbType))
 				PassThroughCheckBox.Visible = false;
@@ -469,7 +469,7 @@ namespace MXWatcher
 			// both.
 			switch((DecoderToProject.Decoders[OfDecoderIndex] as MX4_16_DecoderInfoDataPack).Input)
 			{
-			case (MXDecoderInputType.QAM):
+			case (MXDecoderInputType.LNB):
 				InputComboBox.SelectedIndex = 0;
 				break;
 			case (MXDecoderInputType.CAM1):
@@ -478,10 +478,10 @@ namespace MXWatcher
 			case (MXDecoderInputType.CAM2):
 				InputComboBox.SelectedIndex = 2;
 				break;
-			case (MXDecoderInputType.ASI1):
+			case (MXDecoderInputType.IN1):
 				InputComboBox.SelectedIndex = 3;
 				break;
-			case (MXDecoderInputType.ASI2):
+			case (MXDecoderInputType.IN2):
 				// ASI2 is only selected when a fifth item exists, because
 				// ProjectConfigDataPackToUI may shorten the list; otherwise the previous selection
 				// stays.
@@ -505,7 +505,7 @@ namespace MXWatcher
 			// the track bar rejects with an exception.
 			VolumeTrackBar.Value = 64 - (int)OutputToProject.DecoderOutput[OfDecoderIndex].Volume;
 			MuteCheckBox.Checked = OutputToProject.DecoderOutput[OfDecoderIndex].Mute;
-			PassThroughCheckBox.Checked = (OutputToProject.DecoderOutput[OfDecoderIndex].AC3 == MXAC3Type.PASS) ? true : false;
+			PassThroughCheckBox.Checked = (OutputToProject.DecoderOutput[OfDecoderIndex].AC3 == MXAC3Type.PassThrough) ? true : false;
 			if (OutputToProject.DecoderOutput[OfDecoderIndex].PalOrNTSC == MXPalNTSCType.PAL)
 				ModeComboBox.SelectedIndex = 0;
 			else
@@ -518,7 +518,7 @@ namespace MXWatcher
 				TTXGroupBox.Visible = true;
 				CCGroupBox.Visible = false;
 
-				if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.TTXRaw)
+				if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.TTXON)
 					TTXOn.Checked = true;
 				else
 					TTXOn.Checked = false;
@@ -528,7 +528,7 @@ namespace MXWatcher
 				TTXGroupBox.Visible = false;
 				CCGroupBox.Visible = true;
 
-				if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.OFF)
+				if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.CCOFF)
 					CCOffRadioBtn.Checked = true;
 				else
 				{
@@ -570,7 +570,7 @@ namespace MXWatcher
 			switch(InputComboBox.SelectedIndex)
 			{
 			case (0):
-				(DecoderDataPack.Decoders[SelectedPanel] as MX4_16_DecoderInfoDataPack).Input = MXDecoderInputType.QAM;
+				(DecoderDataPack.Decoders[SelectedPanel] as MX4_16_DecoderInfoDataPack).Input = MXDecoderInputType.LNB;
 				break;
 			case (1):
 				(DecoderDataPack.Decoders[SelectedPanel] as MX4_16_DecoderInfoDataPack).Input = MXDecoderInputType.CAM1;
@@ -579,10 +579,10 @@ namespace MXWatcher
 				(DecoderDataPack.Decoders[SelectedPanel] as MX4_16_DecoderInfoDataPack).Input = MXDecoderInputType.CAM2;
 				break;
 			case (3):
-				(DecoderDataPack.Decoders[SelectedPanel] as MX4_16_DecoderInfoDataPack).Input = MXDecoderInputType.ASI1;
+				(DecoderDataPack.Decoders[SelectedPanel] as MX4_16_DecoderInfoDataPack).Input = MXDecoderInputType.IN1;
 				break;
 			case (4):
-				(DecoderDataPack.Decoders[SelectedPanel] as MX4_16_DecoderInfoDataPack).Input = MXDecoderInputType.ASI2;
+				(DecoderDataPack.Decoders[SelectedPanel] as MX4_16_DecoderInfoDataPack).Input = MXDecoderInputType.IN2;
 				break;
 			}
 
@@ -602,9 +602,9 @@ namespace MXWatcher
 			OutputDataPack.DecoderOutput[SelectedPanel].Volume = (UInt32)(64 - VolumeTrackBar.Value);
 			OutputDataPack.DecoderOutput[SelectedPanel].Mute = MuteCheckBox.Checked;
 			if (PassThroughCheckBox.Checked)
-				OutputDataPack.DecoderOutput[SelectedPanel].AC3 = MXAC3Type.PASS;
+				OutputDataPack.DecoderOutput[SelectedPanel].AC3 = MXAC3Type.PassThrough;
 			else
-				OutputDataPack.DecoderOutput[SelectedPanel].AC3 = MXAC3Type.LICENSE;
+				OutputDataPack.DecoderOutput[SelectedPanel].AC3 = MXAC3Type.DownMX;
 			// Any index other than 0, including -1, is sent as NTSC.
 			if (ModeComboBox.SelectedIndex == 0)
 				OutputDataPack.DecoderOutput[SelectedPanel].PalOrNTSC = MXPalNTSCType.PAL;
@@ -615,7 +615,7 @@ namespace MXWatcher
 			{
 				if (TTXOn.Checked)
 				{
-					OutputDataPack.DecoderOutput[SelectedPanel].TTXCC = MXTTXCCType.TTXRaw;
+					OutputDataPack.DecoderOutput[SelectedPanel].TTXCC = MXTTXCCType.TTXON;
 					// Convert.ToUInt32 throws a FormatException on empty or non-numeric text and
 					// an OverflowException on negative or too large numbers, and the exception
 					// stops the Apply click before anything is sent.
@@ -623,13 +623,13 @@ namespace MXWatcher
 				}
 				else
 				{
-					OutputDataPack.DecoderOutput[SelectedPanel].TTXCC = MXTTXCCType.TTXOff;
+					OutputDataPack.DecoderOutput[SelectedPanel].TTXCC = MXTTXCCType.TTXOFF;
 				}
 			}
 			else
 			{
 				if( CCOffRadioBtn.Checked)
-					OutputDataPack.DecoderOutput[SelectedPanel].TTXCC = MXTTXCCType.OFF;
+					OutputDataPack.DecoderOutput[SelectedPanel].TTXCC = MXTTXCCType.CCOFF;
 				else
 				{
 					if( CCComboBox.SelectedIndex == 0 )
@@ -677,7 +677,7 @@ namespace MXWatcher
 
 			MXDecoder UseDecoder = Unit.Decoders[Decoder];
 			MXServicesForm ServicesForm = new MXServicesForm(UseDecoder.DecoderServices, Service,
-				Unit.Communicator, MXServiceFormOpenType.QAMDecoder, Unit.Alias, MXType.MX4_16);
+				Unit.Communicator, MXServiceFormOpenType.ServicesOnly, Unit.Alias, MXType.MX4_16);
 
 			if (ServicesForm.ShowDialog() == DialogResult.OK)
 			{
@@ -891,7 +891,7 @@ namespace MXWatcher
 			}
 		}
 		
-		private MX1_2_FormType m_FormType = MX1_2_FormType.DECODER;
+		private MX1_2_FormType m_FormType = MX1_2_FormType.MX1_2_UnknownFormType;
 		public MX1_2_FormType GetFormType()
 		{
 			return m_FormType;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using MXFramework;
 using MXMessageClasses;
-using MXFramework.Comm;
 using MXMessageClasses.DataPacks;
 
 namespace MXWatcher
@@ -420,7 +419,7 @@ namespace MXWatcher
 		{
 			MX4_16_ConfigDataPack Config = ConfigToProject as MX4_16_ConfigDataPack;
 			// The TS output source can only be chosen when the input type is CAM.
-			if (Config.InDbType!=MXInDbType.CAM) TSOutputComboBox.Enabled =false ;
+			if (Config.InDbType!=MXInDbType.SingleASIInOut) TSOutputComboBox.Enabled =false ;
 			//disable the Quad option: 4 input only
 			if (!MXOutDbTypeConvertor.HasQuad(Config.OutDbType)) QuadGroupBox.Enabled = false;
 			// Both CAM input selectors are locked only when the card type number is over 200 and
@@ -450,7 +449,7 @@ namespace MXWatcher
 			if (OutputToProject==null) return;
 			switch (OutputToProject.ScreenType)
 			{
-				case MXScreenType.Regular:
+				case MXScreenType.Normal:
 					RegularRadioBtn.Checked = true;
 					break;
 				case MXScreenType.QuadPAL:
@@ -464,7 +463,7 @@ namespace MXWatcher
 					QuadPalNTSCCombo.SelectedIndex = 1;
 					break;
 			}
-			if (OutputToProject.GenLock == MXGenLockType.Off)
+			if (OutputToProject.GenLock == MXGenLockType.OFF)
 			{
 				GenLockCheckBox.Checked=false;
 				GenLockPalNTSCCombo.Visible = false;
@@ -480,13 +479,13 @@ namespace MXWatcher
 					case MXGenLockType.PAL:
 						GenLockPalNTSCCombo.SelectedIndex = 0;
 						break;
-					case MXGenLockType.InnerPAL:
+					case MXGenLockType.INT_PAL:
 						GenLockPalNTSCCombo.SelectedIndex = 1;
 						break;
 					case MXGenLockType.NTSC:
 						GenLockPalNTSCCombo.SelectedIndex = 2;
 						break;
-					case MXGenLockType.InnerNTSC:
+					case MXGenLockType.INT_NTSC:
 						GenLockPalNTSCCombo.SelectedIndex = 3;
 						break;
 				}
@@ -504,13 +503,13 @@ namespace MXWatcher
 			if (DecoderToProject==null) return;
 			switch (DecoderToProject.CAMInput[0])
 			{
-				case MXInputType.ASI1:
+				case MXInputType.ASI1BoardSrc:
 					CAM1InputComboBox.SelectedIndex = 0; 
 					break;
-				case MXInputType.ASI2:
+				case MXInputType.ASI2BoardSrc:
 					CAM1InputComboBox.SelectedIndex=1;
 					break;
-				case MXInputType.QPSK_QAM:
+				case MXInputType.NIMSrc:
 					CAM1InputComboBox.SelectedIndex=2;
 					break;
 			}
@@ -518,18 +517,18 @@ namespace MXWatcher
 
 			switch (DecoderToProject.CAMInput[1])
 			{
-				case MXInputType.ASI1:
+				case MXInputType.ASI1BoardSrc:
 					CAM2InputComboBox.SelectedIndex =0 ;
 					break;
-				case MXInputType.ASI2:
+				case MXInputType.ASI2BoardSrc:
 					CAM2InputComboBox.SelectedIndex=1;
 					break;
-				case MXInputType.QPSK_QAM:
+				case MXInputType.NIMSrc:
 					CAM2InputComboBox.SelectedIndex=2;
 					break;
 				// Only the second module can take CAM1 as its input, so CAM1InputComboBox has just
 				// three items.
-				case MXInputType.CAM1:
+				case MXInputType.Cam1Src:
 					CAM2InputComboBox.SelectedIndex=3;
 					break;
 			}
@@ -537,22 +536,22 @@ namespace MXWatcher
 
 			switch (DecoderToProject.TSOutSrc)
 			{
-				case MXTSOutSrcType.Decoder1:
+				case MXTSOutSrcType.TSOutDecoder1:
 					TSOutputComboBox.SelectedIndex = 0;
 					break;
-				case MXTSOutSrcType.Decoder2:
+				case MXTSOutSrcType.TSOutDecoder2:
 					TSOutputComboBox.SelectedIndex = 1;
 					break;
-				case MXTSOutSrcType.Decoder3:
+				case MXTSOutSrcType.TSOutDecoder3:
 					TSOutputComboBox.SelectedIndex = 2;
 					break;
-				case MXTSOutSrcType.Decoder4:
+				case MXTSOutSrcType.TSOutDecoder4:
 					TSOutputComboBox.SelectedIndex = 3;
 					break;
-				case MXTSOutSrcType.LNB:
+				case MXTSOutSrcType.TSOutNIMSrc:
 					TSOutputComboBox.SelectedIndex = 4;
 					break;
-				case MXTSOutSrcType.IN1:
+				case MXTSOutSrcType.TSOutASISrc:
 					TSOutputComboBox.SelectedIndex = 5;
 					break;
 			}
@@ -560,19 +559,19 @@ namespace MXWatcher
 					
 			switch (DecoderToProject.PacketLength[0])
 			{
-				case MXASIPacketLengthType.L188:
+				case MXASIPacketLengthType.ASIPacketLength188:
 					IN1PacketLengthComboBox.SelectedIndex = 0; 
 					break;
-				case MXASIPacketLengthType.L204:
+				case MXASIPacketLengthType.ASIPacketLength204:
 					IN1PacketLengthComboBox.SelectedIndex=1;
 					break;
 			}
 			switch (DecoderToProject.PacketLength[1])
 			{
-				case MXASIPacketLengthType.L188:
+				case MXASIPacketLengthType.ASIPacketLength188:
 					IN2PacketLengthComboBox.SelectedIndex = 0; 
 					break;
-				case MXASIPacketLengthType.L204:
+				case MXASIPacketLengthType.ASIPacketLength204:
 					IN2PacketLengthComboBox.SelectedIndex=1;
 					break;
 			}
@@ -609,7 +608,7 @@ namespace MXWatcher
 			//Double check - this should never happend
 			if (OutputDataPack==null) return;
 			//Save ScreenType
-			if (RegularRadioBtn.Checked==true) OutputDataPack.ScreenType = MXScreenType.Regular;
+			if (RegularRadioBtn.Checked==true) OutputDataPack.ScreenType = MXScreenType.Normal;
 			else
 				if (QuadRadioBtn.Checked==true)
 				{
@@ -644,7 +643,7 @@ namespace MXWatcher
 				}
 			// When genlock is off, the hidden standard combo keeps its selection, so turning
 			// genlock on again restores the earlier standard.
-			if (GenLockCheckBox.Checked==false ) OutputDataPack.GenLock = MXGenLockType.Off;
+			if (GenLockCheckBox.Checked==false ) OutputDataPack.GenLock = MXGenLockType.OFF;
 			else
 			{
 				
@@ -654,13 +653,13 @@ namespace MXWatcher
 						OutputDataPack.GenLock = MXGenLockType.PAL ;
 						break;
 					case 1: //Inner pal
-						OutputDataPack.GenLock = MXGenLockType.InnerPAL ;
+						OutputDataPack.GenLock = MXGenLockType.INT_PAL ;
 						break;
 					case 2: //NTSC
 						OutputDataPack.GenLock = MXGenLockType.NTSC;
 						break;
 					case 3: //Inner NTSC
-						OutputDataPack.GenLock = MXGenLockType.InnerNTSC;
+						OutputDataPack.GenLock = MXGenLockType.INT_NTSC;
 						break;
 				}
 			}
@@ -679,51 +678,51 @@ namespace MXWatcher
 			switch (CAM1InputComboBox.SelectedIndex)
 			{
 				case 0:
-					DecoderDataPack.CAMInput[0] = MXInputType.ASI1;
+					DecoderDataPack.CAMInput[0] = MXInputType.ASI1BoardSrc;
 					break;
 				case 1:
-					DecoderDataPack.CAMInput[0] = MXInputType.ASI2;
+					DecoderDataPack.CAMInput[0] = MXInputType.ASI2BoardSrc;
 					break;
 				case 2:
-					DecoderDataPack.CAMInput[0] = MXInputType.QPSK_QAM;
+					DecoderDataPack.CAMInput[0] = MXInputType.NIMSrc;
 					break;
 			}
 
 			switch (CAM2InputComboBox.SelectedIndex)
 			{
 				case 0:
-					DecoderDataPack.CAMInput[1] = MXInputType.ASI1;
+					DecoderDataPack.CAMInput[1] = MXInputType.ASI1BoardSrc;
 					break;
 				case 1:
-					DecoderDataPack.CAMInput[1] = MXInputType.ASI2;
+					DecoderDataPack.CAMInput[1] = MXInputType.ASI2BoardSrc;
 					break;
 				case 2:
-					DecoderDataPack.CAMInput[1] = MXInputType.QPSK_QAM;
+					DecoderDataPack.CAMInput[1] = MXInputType.NIMSrc;
 					break;
 				case 3:
-					DecoderDataPack.CAMInput[1] = MXInputType.CAM1;
+					DecoderDataPack.CAMInput[1] = MXInputType.Cam1Src;
 					break;
 			}
 
 			switch (TSOutputComboBox.SelectedIndex)
 			{
 				case 0:
-					DecoderDataPack.TSOutSrc = MXTSOutSrcType.Decoder1;
+					DecoderDataPack.TSOutSrc = MXTSOutSrcType.TSOutDecoder1;
 					break;
 				case 1:
-					DecoderDataPack.TSOutSrc = MXTSOutSrcType.Decoder2;
+					DecoderDataPack.TSOutSrc = MXTSOutSrcType.TSOutDecoder2;
 					break;
 				case 2:
-					DecoderDataPack.TSOutSrc = MXTSOutSrcType.Decoder3;
+					DecoderDataPack.TSOutSrc = MXTSOutSrcType.TSOutDecoder3;
 					break;
 				case 3:
-					DecoderDataPack.TSOutSrc = MXTSOutSrcType.Decoder4;
+					DecoderDataPack.TSOutSrc = MXTSOutSrcType.TSOutDecoder4;
 					break;
 				case 4:
-					DecoderDataPack.TSOutSrc = MXTSOutSrcType.LNB;
+					DecoderDataPack.TSOutSrc = MXTSOutSrcType.TSOutNIMSrc;
 					break;
 				case 5:
-					DecoderDataPack.TSOutSrc = MXTSOutSrcType.IN1;
+					DecoderDataPack.TSOutSrc = MXTSOutSrcType.TSOutASISrc;
 					break;
 			}
 			
@@ -731,20 +730,20 @@ namespace MXWatcher
 			switch (IN1PacketLengthComboBox.SelectedIndex)
 			{
 				case 0:
-					DecoderDataPack.PacketLength[0] = MXASIPacketLengthType.L188;
+					DecoderDataPack.PacketLength[0] = MXASIPacketLengthType.ASIPacketLength188;
 					break;
 				case 1:
-					DecoderDataPack.PacketLength[0] = MXASIPacketLengthType.L204;
+					DecoderDataPack.PacketLength[0] = MXASIPacketLengthType.ASIPacketLength204;
 					break;
 			}
 
 			switch (IN2PacketLengthComboBox.SelectedIndex)
 			{
 				case 0:
-					DecoderDataPack.PacketLength[1] = MXASIPacketLengthType.L188;
+					DecoderDataPack.PacketLength[1] = MXASIPacketLengthType.ASIPacketLength188;
 					break;
 				case 1:
-					DecoderDataPack.PacketLength[1] = MXASIPacketLengthType.L204;
+					DecoderDataPack.PacketLength[1] = MXASIPacketLengthType.ASIPacketLength204;
 					break;
 			}
 		}
@@ -872,7 +871,7 @@ namespace MXWatcher
 		/// <summary>
 		/// This tab always reports the Configure form type.
 		/// </summary>
-		private MXFramework.MX1_2_FormType m_FormType = MXFramework.MX1_2_FormType.Configure;			
+		private MXFramework.MX1_2_FormType m_FormType = MXFramework.MX1_2_FormType.MX1_2_UnknownFormType;			
 		public MXFramework.MX1_2_FormType GetFormType()
 		{
 			return m_FormType;

@@ -50,7 +50,7 @@ namespace MXWatcher
 		private Stimulsoft.Controls.StiRadioButton QuadRadioButton;
 		private Stimulsoft.Controls.StiRadioButton Mosaic10RadioBtn;
 		private Stimulsoft.Controls.StiRadioButton Mosaic16RadioButton;
-		private MX1_2_FormType m_FormType = MX1_2_FormType.InAlpha6Mode;
+		private MX1_2_FormType m_FormType = MX1_2_FormType.MX1_2_UnknownFormType;
 
 		private void
 		DisableMCDInput(
@@ -567,25 +567,25 @@ namespace MXWatcher
 				return;
 			switch ((DecoderToProject.Decoders[OfDecoderIndex] as MX4_16_DecoderInfoDataPack).Input)
 			{
-				case MXDecoderInputType.component0:
+				case MXDecoderInputType.IN1:
 					InputComboBox.SelectedIndex = 0;
 					break;
-				case MXDecoderInputType.component1:
+				case MXDecoderInputType.IN2:
 					InputComboBox.SelectedIndex = 1;
 					break;
-				case MXDecoderInputType.component2:
+				case MXDecoderInputType.LNB:
 					InputComboBox.SelectedIndex = 2;
 					break;
-				case MXDecoderInputType.component3:
+				case MXDecoderInputType.CAM1:
 					InputComboBox.SelectedIndex = 3;
 					break;
-				case MXDecoderInputType.component4:
+				case MXDecoderInputType.CAM2:
 					InputComboBox.SelectedIndex = 4;
 					break;
 			}
 			// The PAL/NTSC choice is read from the output pack, so both packs must cover the same
 			// decoder index.
-			if (OutputToProject.DecoderOutput[OfDecoderIndex].PalOrNTSC == MXPalNTSCType.pal)
+			if (OutputToProject.DecoderOutput[OfDecoderIndex].PalOrNTSC == MXPalNTSCType.PAL)
 				ModeComboBox.SelectedIndex = 0;
 			else
 				ModeComboBox.SelectedIndex = 1;
@@ -602,14 +602,14 @@ namespace MXWatcher
 		{
 			if (OutputToProject == null)
 				return;
-			if (OutputToProject.ScreenType == MXScreenType.regularMode)
+			if (OutputToProject.ScreenType == MXScreenType.Normal)
 			{
 				// The trackbar runs 0 to 64 and is inverted against the stored volume: a stored
 				// Volume of 10 shows as 54, and 0 shows as the far right, 64. A stored value above
 				// 64 gives a negative Value, which the trackbar rejects.
 				VolumeTrackBar.Value = 64 - (int)OutputToProject.DecoderOutput[OfDecoderIndex].Volume;
 				MuteCheckBox.Checked = OutputToProject.DecoderOutput[OfDecoderIndex].Mute;
-				if (OutputToProject.DecoderOutput[OfDecoderIndex].PalOrNTSC == MXPalNTSCType.pal)
+				if (OutputToProject.DecoderOutput[OfDecoderIndex].PalOrNTSC == MXPalNTSCType.PAL)
 					ModeComboBox.SelectedIndex = 0;
 				else
 					ModeComboBox.SelectedIndex = 1;
@@ -618,7 +618,7 @@ namespace MXWatcher
 					TTXGroupBox.Visible = true;
 					CCGroupBox.Visible = false;
 					TTXPid.Text = OutputToProject.DecoderOutput[OfDecoderIndex].TTXId.ToString();
-					if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.ttxOn)
+					if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.TTXON)
 					{
 						TTXOn.Checked = true;
 						TTXPid.Enabled = true;
@@ -633,12 +633,12 @@ namespace MXWatcher
 				{
 					TTXGroupBox.Visible = false;
 					CCGroupBox.Visible = true;
-					if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.ccOff)
+					if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.CCOFF)
 						CCOffRadioBtn.Checked = true;
 					else
 					{
 						CCOnRadioBtn.Checked = true;
-						if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.ccAtsc)
+						if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.ATSC)
 							CCComboBox.SelectedIndex = 0;
 						else
 							CCComboBox.SelectedIndex = 1;
@@ -647,11 +647,11 @@ namespace MXWatcher
 				TestSignalCheckBox.Checked = OutputToProject.DecoderOutput[OfDecoderIndex].TestSignal;
 			}
 
-			else if ((OutputToProject.ScreenType == MXScreenType.quad16On) || (OutputToProject.ScreenType == MXScreenType.quad16Off))
+			else if ((OutputToProject.ScreenType == MXScreenType.QuadPAL) || (OutputToProject.ScreenType == MXScreenType.QuadNTSC))
 			{
 				VolumeTrackBar.Value = 64 - (int)OutputToProject.DecoderOutput[OfDecoderIndex].Volume;
 				MuteCheckBox.Checked = OutputToProject.DecoderOutput[OfDecoderIndex].Mute;
-				if (OutputToProject.DecoderOutput[OfDecoderIndex].PalOrNTSC == MXPalNTSCType.pal)
+				if (OutputToProject.DecoderOutput[OfDecoderIndex].PalOrNTSC == MXPalNTSCType.PAL)
 					ModeComboBox.SelectedIndex = 0;
 				else
 					ModeComboBox.SelectedIndex = 1;
@@ -660,7 +660,7 @@ namespace MXWatcher
 					TTXGroupBox.Visible = true;
 					CCGroupBox.Visible = false;
 					TTXPid.Text = OutputToProject.DecoderOutput[OfDecoderIndex].TTXId.ToString();
-					if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.ttxOn)
+					if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.TTXON)
 					{
 						TTXOn.Checked = true;
 						TTXPid.Enabled = true;
@@ -675,12 +675,12 @@ namespace MXWatcher
 				{
 					TTXGroupBox.Visible = false;
 					CCGroupBox.Visible = true;
-					if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.ccOff)
+					if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.CCOFF)
 						CCOffRadioBtn.Checked = true;
 					else
 					{
 						CCOnRadioBtn.Checked = true;
-						if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.ccAtsc)
+						if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.ATSC)
 							CCComboBox.SelectedIndex = 0;
 						else
 							CCComboBox.SelectedIndex = 1;
@@ -688,20 +688,20 @@ namespace MXWatcher
 				}
 				// In quad mode the combo is finally driven by the screen type, not the decoder's
 				// own PAL/NTSC setting: quad16On gives PAL and quad16Off gives NTSC.
-				if (OutputToProject.ScreenType == MXScreenType.quad16On)
+				if (OutputToProject.ScreenType == MXScreenType.QuadPAL)
 					ModeComboBox.SelectedIndex = 0;
 				else
 					ModeComboBox.SelectedIndex = 1;
 			}
 			
-			else if ((OutputToProject.ScreenType == MXScreenType.mosaic10PAL) ||
-				(OutputToProject.ScreenType == MXScreenType.mosaic10NTSC))
+			else if ((OutputToProject.ScreenType == MXScreenType.Mosaic10ChPAL) ||
+				(OutputToProject.ScreenType == MXScreenType.Mosaic10ChNTSC))
 			{
 				// The round overtimes are shown only here. They are saved back only in 10-channel
 				// mode.
 				this.RoundOvertime1TextBox.Text = OutputToProject.Mosaic10RndOverTime1.ToString();
 				this.RoundOvertime2TextBox.Text = OutputToProject.Mosaic10RndOverTime2.ToString();
-				if (OutputToProject.ScreenType == MXScreenType.mosaic10PAL)
+				if (OutputToProject.ScreenType == MXScreenType.Mosaic10ChPAL)
 					this.ModeComboBox.SelectedIndex = 0;
 				else
 					ModeComboBox.SelectedIndex = 1;
@@ -722,7 +722,7 @@ namespace MXWatcher
 
 					(this.DecodersComponent).addLabelToPanel(CountChannel,
 						new System.Drawing.Point(0, 60),
-						"Service ID: " + MXWatcherConfigGetter.GetConfig().DecToStringHexOrDec(OutputToProject.MosaicPids[0, j].ServicePID),
+						"Service ID: " + MXWatcherConfigGetter.GetConfig().DecToStringHexOrDec((uint)OutputToProject.MosaicPids[0, j].ServicePID),
 						UIConsts.DecoderServiceNameFont,
 						UIConsts.DecoderServiceNameFontColor,
 						System.Windows.Forms.DockStyle.None,
@@ -730,7 +730,7 @@ namespace MXWatcher
 
 					(this.DecodersComponent).addLabelToPanel(CountChannel,
 						new System.Drawing.Point(0, 80),
-						"Video PID: " + MXWatcherConfigGetter.GetConfig().DecToStringHexOrDec(OutputToProject.MosaicPids[0, j].PID),
+						"Video PID: " + MXWatcherConfigGetter.GetConfig().DecToStringHexOrDec((uint)OutputToProject.MosaicPids[0, j].PID),
 						UIConsts.DecoderServiceNameFont,
 						UIConsts.DecoderServiceNameFontColor,
 						System.Windows.Forms.DockStyle.None,
@@ -752,7 +752,7 @@ namespace MXWatcher
 
 					(this.DecodersComponent).addLabelToPanel(CountChannel,
 						new System.Drawing.Point(0, 60),
-						"Service ID: " + MXWatcherConfigGetter.GetConfig().DecToStringHexOrDec(OutputToProject.MosaicPids[3, j].ServicePID),
+						"Service ID: " + MXWatcherConfigGetter.GetConfig().DecToStringHexOrDec((uint)OutputToProject.MosaicPids[3, j].ServicePID),
 						UIConsts.DecoderServiceNameFont,
 						UIConsts.DecoderServiceNameFontColor,
 						System.Windows.Forms.DockStyle.None,
@@ -760,7 +760,7 @@ namespace MXWatcher
 
 					(this.DecodersComponent).addLabelToPanel(CountChannel,
 						new System.Drawing.Point(0, 80),
-						"Video PID: " + MXWatcherConfigGetter.GetConfig().DecToStringHexOrDec(OutputToProject.MosaicPids[3, j].PID),
+						"Video PID: " + MXWatcherConfigGetter.GetConfig().DecToStringHexOrDec((uint)OutputToProject.MosaicPids[3, j].PID),
 						UIConsts.DecoderServiceNameFont,
 						UIConsts.DecoderServiceNameFontColor,
 						System.Windows.Forms.DockStyle.None,
@@ -814,7 +814,7 @@ namespace MXWatcher
 						TTXGroupBox.Visible = true;
 						CCGroupBox.Visible = false;
 						TTXPid.Text = OutputToProject.DecoderOutput[OfDecoderIndex].TTXId.ToString();
-						if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.ttxOn)
+						if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.TTXON)
 						{
 							TTXOn.Checked = true;
 							TTXPid.Enabled = true;
@@ -829,12 +829,12 @@ namespace MXWatcher
 					{
 						TTXGroupBox.Visible = false;
 						CCGroupBox.Visible = true;
-						if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.ccOff)
+						if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.CCOFF)
 							CCOffRadioBtn.Checked = true;
 						else
 						{
 							CCOnRadioBtn.Checked = true;
-							if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.ccAtsc)
+							if (OutputToProject.DecoderOutput[OfDecoderIndex].TTXCC == MXTTXCCType.ATSC)
 								CCComboBox.SelectedIndex = 0;
 							else
 								CCComboBox.SelectedIndex = 1;
@@ -843,10 +843,10 @@ namespace MXWatcher
 				}
 			}
 			
-			else if ((OutputToProject.ScreenType == MXScreenType.mosaic16PAL) ||
-				(OutputToProject.ScreenType == MXScreenType.mosaic16NTSC))
+			else if ((OutputToProject.ScreenType == MXScreenType.Mosaic16ChPAL) ||
+				(OutputToProject.ScreenType == MXScreenType.Mosaic16ChNTSC))
 			{
-				if (OutputToProject.ScreenType == MXScreenType.mosaic16PAL)
+				if (OutputToProject.ScreenType == MXScreenType.Mosaic16ChPAL)
 					ModeComboBox.SelectedIndex = 0;
 				else
 					ModeComboBox.SelectedIndex = 1;
@@ -875,7 +875,7 @@ namespace MXWatcher
 
 						DecodersComponent.addLabelToPanel(ActualChan,
 							new System.Drawing.Point(0, 60),
-							"Service ID: " + MXWatcherConfigGetter.GetConfig().DecToStringHexOrDec(OutputToProject.MosaicPids[j / 4, j % 4].ServicePID),
+							"Service ID: " + MXWatcherConfigGetter.GetConfig().DecToStringHexOrDec((uint)OutputToProject.MosaicPids[j / 4, j % 4].ServicePID),
 							UIConsts.DecoderServiceNameFont,
 							UIConsts.DecoderServiceNameFontColor,
 							System.Windows.Forms.DockStyle.None,
@@ -883,7 +883,7 @@ namespace MXWatcher
 
 						DecodersComponent.addLabelToPanel(ActualChan,
 							new System.Drawing.Point(0, 80),
-							"Video PID: " + MXWatcherConfigGetter.GetConfig().DecToStringHexOrDec(OutputToProject.MosaicPids[j / 4, j % 4].PID),
+							"Video PID: " + MXWatcherConfigGetter.GetConfig().DecToStringHexOrDec((uint)OutputToProject.MosaicPids[j / 4, j % 4].PID),
 							UIConsts.DecoderServiceNameFont,
 							UIConsts.DecoderServiceNameFontColor,
 							System.Windows.Forms.DockStyle.None,
@@ -900,19 +900,19 @@ namespace MXWatcher
 		{
 			switch (ScreenType)
 			{
-				case MXScreenType.regularMode:
+				case MXScreenType.Normal:
 					RegularRadioBtn.Checked = true;
 					break;
-				case MXScreenType.quad16On:
-				case MXScreenType.quad16Off:
+				case MXScreenType.QuadPAL:
+				case MXScreenType.QuadNTSC:
 					QuadRadioButton.Checked = true;
 					break;
-				case MXScreenType.mosaic10PAL:
-				case MXScreenType.mosaic10NTSC:
+				case MXScreenType.Mosaic10ChPAL:
+				case MXScreenType.Mosaic10ChNTSC:
 					Mosaic10RadioBtn.Checked = true;
 					break;
-				case MXScreenType.mosaic16PAL:
-				case MXScreenType.mosaic16NTSC:
+				case MXScreenType.Mosaic16ChPAL:
+				case MXScreenType.Mosaic16ChNTSC:
 					Mosaic16RadioButton.Checked = true;
 					break;
 			}
@@ -954,29 +954,29 @@ namespace MXWatcher
 			if (Mosaic10RadioBtn.Checked)
 			{
 				if (this.ModeComboBox.Text == "PAL") 
-					OutputDataPack.ScreenType = MXScreenType.mosaic10PAL; 
+					OutputDataPack.ScreenType = MXScreenType.Mosaic10ChPAL; 
 				else
-					OutputDataPack.ScreenType = MXScreenType.mosaic10NTSC;
+					OutputDataPack.ScreenType = MXScreenType.Mosaic10ChNTSC;
 			}
 			else if (Mosaic16RadioButton.Checked)
 			{
 				if (this.ModeComboBox.Text == "PAL") 
-					OutputDataPack.ScreenType = MXScreenType.mosaic16PAL;
+					OutputDataPack.ScreenType = MXScreenType.Mosaic16ChPAL;
 				else
-					OutputDataPack.ScreenType = MXScreenType.mosaic16NTSC;
+					OutputDataPack.ScreenType = MXScreenType.Mosaic16ChNTSC;
 			}
 			else if (QuadRadioButton.Checked)
 			{
 				// In quad, PAL maps to quad16On and NTSC to quad16Off. The same pairing is used in
 				// every method that sets a quad type.
 				if (this.ModeComboBox.Text == "PAL") 
-					OutputDataPack.ScreenType = MXScreenType.quad16On;
+					OutputDataPack.ScreenType = MXScreenType.QuadPAL;
 				else
-					OutputDataPack.ScreenType = MXScreenType.quad16Off;
+					OutputDataPack.ScreenType = MXScreenType.QuadNTSC;
 			}
 			else
 			{
-				OutputDataPack.ScreenType = MXScreenType.regularMode;
+				OutputDataPack.ScreenType = MXScreenType.Normal;
 			}
 			return OutputDataPack;
 		}
@@ -998,19 +998,19 @@ namespace MXWatcher
 			switch (InputComboBox.SelectedIndex)
 			{
 				case 0:
-					(DecoderDataPack.Decoders[i] as MX4_16_DecoderInfoDataPack).Input = MXDecoderInputType.component0;
+					(DecoderDataPack.Decoders[i] as MX4_16_DecoderInfoDataPack).Input = MXDecoderInputType.IN1;
 					break;
 				case 1:
-					(DecoderDataPack.Decoders[i] as MX4_16_DecoderInfoDataPack).Input = MXDecoderInputType.component1;
+					(DecoderDataPack.Decoders[i] as MX4_16_DecoderInfoDataPack).Input = MXDecoderInputType.IN2;
 					break;
 				case 2:
-					(DecoderDataPack.Decoders[i] as MX4_16_DecoderInfoDataPack).Input = MXDecoderInputType.component2;
+					(DecoderDataPack.Decoders[i] as MX4_16_DecoderInfoDataPack).Input = MXDecoderInputType.LNB;
 					break;
 				case 3:
-					(DecoderDataPack.Decoders[i] as MX4_16_DecoderInfoDataPack).Input = MXDecoderInputType.component3;
+					(DecoderDataPack.Decoders[i] as MX4_16_DecoderInfoDataPack).Input = MXDecoderInputType.CAM1;
 					break;
 				case 4:
-					(DecoderDataPack.Decoders[i] as MX4_16_DecoderInfoDataPack).Input = MXDecoderInputType.component4;
+					(DecoderDataPack.Decoders[i] as MX4_16_DecoderInfoDataPack).Input = MXDecoderInputType.CAM2;
 					break;
 			}
 			(DecoderDataPack.Decoders[i] as MX4_16_DecoderInfoDataPack).VideoPts = VideoPts.Checked;
@@ -1036,9 +1036,9 @@ namespace MXWatcher
 				OutputDataPack.DecoderOutput[i].Volume = (uint)(64 - VolumeTrackBar.Value);
 				OutputDataPack.DecoderOutput[i].Mute = MuteCheckBox.Checked;
 				if (ModeComboBox.SelectedIndex == 0)
-					OutputDataPack.DecoderOutput[i].PalOrNTSC = MXPalNTSCType.pal;
+					OutputDataPack.DecoderOutput[i].PalOrNTSC = MXPalNTSCType.PAL;
 				else
-					OutputDataPack.DecoderOutput[i].PalOrNTSC = MXPalNTSCType.ntsc;
+					OutputDataPack.DecoderOutput[i].PalOrNTSC = MXPalNTSCType.NTSC;
 				if (ModeComboBox.SelectedIndex == 0)
 				{
 					if (TTXOn.Checked)
@@ -1046,21 +1046,21 @@ namespace MXWatcher
 						// Convert.ToUInt32 throws on empty or non-numeric text, before anything is
 						// sent.
 						OutputDataPack.DecoderOutput[i].TTXId = System.Convert.ToUInt32(TTXPid.Text);
-						OutputDataPack.DecoderOutput[i].TTXCC = MXTTXCCType.ttxOn;
+						OutputDataPack.DecoderOutput[i].TTXCC = MXTTXCCType.TTXON;
 					}
 					else
-						OutputDataPack.DecoderOutput[i].TTXCC = MXTTXCCType.ttxOff;
+						OutputDataPack.DecoderOutput[i].TTXCC = MXTTXCCType.TTXOFF;
 				}
 				else
 				{
 					if (CCOffRadioBtn.Checked)
-						OutputDataPack.DecoderOutput[i].TTXCC = MXTTXCCType.ccOff;
+						OutputDataPack.DecoderOutput[i].TTXCC = MXTTXCCType.CCOFF;
 					else
 					{
 						if (CCComboBox.SelectedIndex == 0)
-							OutputDataPack.DecoderOutput[i].TTXCC = MXTTXCCType.ccAtsc;
+							OutputDataPack.DecoderOutput[i].TTXCC = MXTTXCCType.ATSC;
 						else
-							OutputDataPack.DecoderOutput[i].TTXCC = MXTTXCCType.ccDvs157;
+							OutputDataPack.DecoderOutput[i].TTXCC = MXTTXCCType.DVS157;
 					}
 					// In NTSC the teletext PID is cleared, because closed captions replace
 					// teletext.
@@ -1068,15 +1068,15 @@ namespace MXWatcher
 				}
 				OutputDataPack.DecoderOutput[i].TestSignal = TestSignalCheckBox.Checked;
 				if (this.m_MX16Mode == MX16Mode.InNormalMode)
-					OutputDataPack.ScreenType = MXScreenType.regularMode;
+					OutputDataPack.ScreenType = MXScreenType.Normal;
 				else
 				{
 					// Quad takes its screen type from the PAL/NTSC text, so changing the standard
 					// also changes quad16On to quad16Off.
 					if (ModeComboBox.Text == "PAL") 
-						OutputDataPack.ScreenType = MXScreenType.quad16On;
+						OutputDataPack.ScreenType = MXScreenType.QuadPAL;
 					else
-						OutputDataPack.ScreenType = MXScreenType.quad16Off;
+						OutputDataPack.ScreenType = MXScreenType.QuadNTSC;
 				}
 			}
 			else
@@ -1084,9 +1084,9 @@ namespace MXWatcher
 				if (this.m_MX16Mode == MX16Mode.In10ChannelsMode)
 				{
 					if (this.ModeComboBox.SelectedIndex == 0) 
-						OutputDataPack.ScreenType = MXScreenType.mosaic10PAL; 
+						OutputDataPack.ScreenType = MXScreenType.Mosaic10ChPAL; 
 					else
-						OutputDataPack.ScreenType = MXScreenType.mosaic10NTSC;
+						OutputDataPack.ScreenType = MXScreenType.Mosaic10ChNTSC;
 					// Convert.ToInt16 throws on empty or non-numeric text, or on values outside
 					// -32768 to 32767.
 					OutputDataPack.Mosaic10RndOverTime1 = System.Convert.ToInt16(this.RoundOvertime1TextBox.Text);
@@ -1095,9 +1095,9 @@ namespace MXWatcher
 				else
 				{
 					if (this.ModeComboBox.SelectedIndex == 0) 
-						OutputDataPack.ScreenType = MXScreenType.mosaic16PAL;
+						OutputDataPack.ScreenType = MXScreenType.Mosaic16ChPAL;
 					else
-						OutputDataPack.ScreenType = MXScreenType.mosaic16NTSC;
+						OutputDataPack.ScreenType = MXScreenType.Mosaic16ChNTSC;
 				}
 			}
 		}
@@ -1147,7 +1147,7 @@ namespace MXWatcher
 				MXDecoder CurrentDecoder = this.Unit.Decoders[MosaicSpan];
 				MXServicesForm ServiceDialog = 
 					new MXServicesForm(CurrentDecoder.DecoderServices, RealDecoderIndex, this.Unit.Communicator,
-					MXServiceFormOpenType.forDecoder, this.m_Unit.Alias, MXType.MX4_MX16);
+					MXServiceFormOpenType.ServicesOnly, this.m_Unit.Alias, MXType.MX4_16);
 				if (ServiceDialog.ShowDialog() == DialogResult.OK)
 				{
 					DecoderMX4_16_CommandMessage DecoderCommand = new DecoderMX4_16_CommandMessage();
@@ -1158,16 +1158,16 @@ namespace MXWatcher
 					// pack sent keeps regular or quad to match the current view.
 					if(this.m_MX16Mode == MX16Mode.InNormalMode)
 					{
-						OutputCommand.DataPack.ScreenType = MXScreenType.regularMode;
+						OutputCommand.DataPack.ScreenType = MXScreenType.Normal;
 					}
 					else
 					{
 						// Only the literal texts "PAL" and "NTSC" are accepted. With nothing
 						// selected the text is empty and this throws before anything is sent.
 						if (ModeComboBox.Text == "PAL") 
-							OutputCommand.DataPack.ScreenType = MXScreenType.quad16On;
+							OutputCommand.DataPack.ScreenType = MXScreenType.QuadPAL;
 						else if(ModeComboBox.Text == "NTSC")
-							OutputCommand.DataPack.ScreenType = MXScreenType.quad16Off;
+							OutputCommand.DataPack.ScreenType = MXScreenType.QuadNTSC;
 						else throw new Exception("You didnt set PAL/NTSC!");
 					}
 					ServiceDialog.SaveUIToMX4_16_DataPack(ref DecoderCommand.DataPack, ref OutputCommand.DataPack);
@@ -1216,7 +1216,7 @@ namespace MXWatcher
 					}
 					MXDecoder CurrentDecoder = this.Unit.Decoders[MosaicSpan];
 					MXServicesForm ServiceDialog = new MXServicesForm(CurrentDecoder.DecoderServices,
-						RealDecoderIndex, this.Unit.Communicator, MXServiceFormOpenType.forMosaic, this.m_Unit.Alias, MXType.MX4_MX16);
+						RealDecoderIndex, this.Unit.Communicator, MXServiceFormOpenType.AllOpen, this.m_Unit.Alias, MXType.MX4_16);
 					if (ServiceDialog.ShowDialog() == DialogResult.OK)
 					{
 						OutputMXCommandMessage OutputCommand = new OutputMXCommandMessage();
@@ -1224,9 +1224,9 @@ namespace MXWatcher
 						// The card is first put in quad with the chosen standard. The mosaic type
 						// is set and sent only after this send succeeds.
 						if (this.ModeComboBox.Text == "PAL") 
-							OutputCommand.DataPack.ScreenType = MXScreenType.quad16On;
+							OutputCommand.DataPack.ScreenType = MXScreenType.QuadPAL;
 						else if (this.ModeComboBox.Text == "NTSC")
-							OutputCommand.DataPack.ScreenType = MXScreenType.quad16Off;
+							OutputCommand.DataPack.ScreenType = MXScreenType.QuadNTSC;
 						else throw new Exception("You Didnt Set PAL/NTSC in the Mode ComboBox!");
 						if (!this.Unit.Communicator.SendMXMessage(OutputCommand, false))
 						{
@@ -1283,9 +1283,9 @@ namespace MXWatcher
 							// The second send switches the card from the quad step into the
 							// 10-channel mosaic carrying the new PID.
 							if (this.ModeComboBox.Text == "PAL") 
-								OutputCommand.DataPack.ScreenType = MXScreenType.mosaic10PAL;
+								OutputCommand.DataPack.ScreenType = MXScreenType.Mosaic10ChPAL;
 							else if (this.ModeComboBox.Text == "NTSC")
-								OutputCommand.DataPack.ScreenType = MXScreenType.mosaic10NTSC;
+								OutputCommand.DataPack.ScreenType = MXScreenType.Mosaic10ChNTSC;
 							else throw new Exception("You Didnt Set PAL/NTSC in the Mode ComboBox!");
 							if (!this.Unit.Communicator.SendMXMessage(OutputCommand, false))
 							{
@@ -1327,15 +1327,15 @@ namespace MXWatcher
 						throw new Exception("The pannel pressed isnt in range!");
 					MXDecoder CurrentDecoder = this.Unit.Decoders[MosaicSpan];
 					MXServicesForm ServiceDialog = new MXServicesForm(CurrentDecoder.DecoderServices,RealDecoderIndex, 
-						this.Unit.Communicator, MXServiceFormOpenType.forMosaic, this.m_Unit.Alias, MXType.MX4_MX16);
+						this.Unit.Communicator, MXServiceFormOpenType.AllOpen, this.m_Unit.Alias, MXType.MX4_16);
 					if (ServiceDialog.ShowDialog() == DialogResult.OK)
 					{
 						OutputMXCommandMessage OutputCommand = new OutputMXCommandMessage();
 						OutputCommand.DataPack = this.Unit.SaveToOutputDataPack();
 						if (this.ModeComboBox.Text == "PAL") 
-							OutputCommand.DataPack.ScreenType = MXScreenType.quad16On;
+							OutputCommand.DataPack.ScreenType = MXScreenType.QuadPAL;
 						else if (this.ModeComboBox.Text == "NTSC")
-							OutputCommand.DataPack.ScreenType = MXScreenType.quad16Off;
+							OutputCommand.DataPack.ScreenType = MXScreenType.QuadNTSC;
 						else throw new Exception("You Didnt Set PAL/NTSC in the Mode ComboBox!");
 						if (!this.Unit.Communicator.SendMXMessage(OutputCommand, false))
 						{
@@ -1422,9 +1422,9 @@ namespace MXWatcher
 							OutputCommand.DataPack.MosaicPids[bufindex, FirstIndex].ServiceName = ServiceDialog.MosaicPid.ServiceName;
 							OutputCommand.DataPack.MosaicPids[bufindex, FirstIndex].ServicePID = ServiceDialog.MosaicPid.ServicePID;
 							if (this.ModeComboBox.Text == "PAL") 
-								OutputCommand.DataPack.ScreenType = MXScreenType.mosaic16PAL;
+								OutputCommand.DataPack.ScreenType = MXScreenType.Mosaic16ChPAL;
 							else if (this.ModeComboBox.Text == "NTSC")
-								OutputCommand.DataPack.ScreenType = MXScreenType.mosaic16NTSC;
+								OutputCommand.DataPack.ScreenType = MXScreenType.Mosaic16ChNTSC;
 							else throw new Exception("You Didnt Set PAL/NTSC in the Mode ComboBox!");
 							if (!this.Unit.Communicator.SendMXMessage(OutputCommand, false))
 							{
@@ -1587,28 +1587,28 @@ namespace MXWatcher
 			}
 			// This reads the unit's screen type before the UI is saved into the pack, so
 			// DummyRegular tells whether the card is in regular mode right now.
-			if (this.Unit.SaveToOutputDataPack().ScreenType == MXScreenType.regularMode)
+			if (this.Unit.SaveToOutputDataPack().ScreenType == MXScreenType.Normal)
 				DummyRegular = true;
 			SaveUIToOutputDataPack(ref OutputCommand.DataPack);
 			// Going from regular straight to a mosaic takes two sends. First a quad screen type of
 			// the same PAL/NTSC standard is sent, then the mosaic type is put back and sent by the
 			// final send below. From any other starting mode only the final send happens.
-			if (((OutputCommand.DataPack.ScreenType == MXScreenType.mosaic10PAL) ||
-				(OutputCommand.DataPack.ScreenType == MXScreenType.mosaic10NTSC) ||
-				(OutputCommand.DataPack.ScreenType == MXScreenType.mosaic16PAL) ||
-				(OutputCommand.DataPack.ScreenType == MXScreenType.mosaic16NTSC)) && DummyRegular)
+			if (((OutputCommand.DataPack.ScreenType == MXScreenType.Mosaic10ChPAL) ||
+				(OutputCommand.DataPack.ScreenType == MXScreenType.Mosaic10ChNTSC) ||
+				(OutputCommand.DataPack.ScreenType == MXScreenType.Mosaic16ChPAL) ||
+				(OutputCommand.DataPack.ScreenType == MXScreenType.Mosaic16ChNTSC)) && DummyRegular)
 			{
 				DummyScreenType = OutputCommand.DataPack.ScreenType;
-				if ((OutputCommand.DataPack.ScreenType == MXScreenType.mosaic10NTSC) ||
-					(OutputCommand.DataPack.ScreenType == MXScreenType.mosaic16NTSC))
+				if ((OutputCommand.DataPack.ScreenType == MXScreenType.Mosaic10ChNTSC) ||
+					(OutputCommand.DataPack.ScreenType == MXScreenType.Mosaic16ChNTSC))
 				{
 					// NTSC mosaics step through quad16Off and PAL mosaics through quad16On. This
 					// matches the PAL-to-quad16On pairing used everywhere else in this class.
-					OutputCommand.DataPack.ScreenType = MXScreenType.quad16Off;
+					OutputCommand.DataPack.ScreenType = MXScreenType.QuadNTSC;
 				}
 				else
 				{
-					OutputCommand.DataPack.ScreenType = MXScreenType.quad16On;
+					OutputCommand.DataPack.ScreenType = MXScreenType.QuadPAL;
 				}
 				if (!this.Unit.Communicator.SendMXMessage(OutputCommand, this.Unit.Alias, false))
 				{

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using MXMessages;
 using OSProgressCSharp;
 using ChartControl;
 using MXFramework;
@@ -31,7 +30,7 @@ namespace MXWatcher
 		private System.Windows.Forms.ColumnHeader CamName;
 		private System.Windows.Forms.ColumnHeader Ready2;
 		private System.Windows.Forms.ColumnHeader CamName2;
-		private MX1_2_FormType m_FormType = MX1_2_FormType.NonRefreshable;
+		private MX1_2_FormType m_FormType = MX1_2_FormType.MX1_2_UnknownFormType;
 		private StiButton GeneralDecodingApplyConfigurationBtn;
 
 		private StiComboBox TSOutputComboBox;
@@ -437,7 +436,7 @@ namespace MXWatcher
         {
             if (OutputToProject == null) return;
 
-            if (OutputToProject.GenLock == MXGenLockType.Off)
+            if (OutputToProject.GenLock == MXGenLockType.OFF)
             {
                 // This assignment can raise CheckedChanged, which also updates the combo's
                 // visibility.
@@ -453,13 +452,13 @@ namespace MXWatcher
                     case MXGenLockType.PAL:
                         this.GenLockPalNTSCCombo.SelectedIndex = (int) EPalNTSCMode.PAL;
                         break;
-                    case MXGenLockType.PAL_INNER:
+                    case MXGenLockType.INT_PAL:
                         this.GenLockPalNTSCCombo.SelectedIndex = (int) EPalNTSCMode.INNER_PAL;
                         break;
                     case MXGenLockType.NTSC:
                         this.GenLockPalNTSCCombo.SelectedIndex = (int) EPalNTSCMode.NTSC;
                         break;
-                    case MXGenLockType.NTSC_INNER:
+                    case MXGenLockType.INT_NTSC:
                         this.GenLockPalNTSCCombo.SelectedIndex = (int) EPalNTSCMode.INNER_NTSC;
                         break;
                 }
@@ -479,50 +478,50 @@ namespace MXWatcher
 
             switch (DecoderToProject.CAMInput[(int)EChannels.Cam1])
             {
-                case MXInputType.IN1Input:
+                case MXInputType.ASI1BoardSrc:
                     this.CAM1InputComboBox.SelectedIndex = (int)ECAM1Input.IN1;
                     break;
-                case MXInputType.IN2Input:
+                case MXInputType.ASI2BoardSrc:
                     this.CAM1InputComboBox.SelectedIndex = (int)ECAM1Input.IN2;
                     break;
-                case MXInputType.LNBInput:
+                case MXInputType.NIMSrc:
                     this.CAM1InputComboBox.SelectedIndex = (int)ECAM1Input.LNB;
                     break;
             }
 
             switch (DecoderToProject.CAMInput[(int)EChannels.Cam2])
             {
-                case MXInputType.IN1Input:
+                case MXInputType.ASI1BoardSrc:
                     this.CAM2InputComboBox.SelectedIndex = (int)ECAM2Input.IN1;
                     break;
-                case MXInputType.IN2Input:
+                case MXInputType.ASI2BoardSrc:
                     this.CAM2InputComboBox.SelectedIndex = (int)ECAM2Input.IN2;
                     break;
-                case MXInputType.LNBInput:
+                case MXInputType.NIMSrc:
                     this.CAM2InputComboBox.SelectedIndex = (int)ECAM2Input.LNB;
                     break;
-                case MXInputType.CAM1Output:
+                case MXInputType.Cam1Src:
                     this.CAM2InputComboBox.SelectedIndex = (int)ECAM2Input.CAM1;
                     break;
             }
             switch (DecoderToProject.TSOutSrc)
             {
-                case MXTSOutSrcType.Decoder1:
+                case MXTSOutSrcType.TSOutDecoder1:
                     this.TSOutputComboBox.SelectedIndex = (int)EMX4_16TSOutputOption.Decoder1;
                     break;
-                case MXTSOutSrcType.Decoder2:
+                case MXTSOutSrcType.TSOutDecoder2:
                     this.TSOutputComboBox.SelectedIndex = (int)EMX4_16TSOutputOption.Decoder2;
                     break;
-                case MXTSOutSrcType.Decoder3:
+                case MXTSOutSrcType.TSOutDecoder3:
                     this.TSOutputComboBox.SelectedIndex = (int)EMX4_16TSOutputOption.Decoder3;
                     break;
-                case MXTSOutSrcType.Decoder4:
+                case MXTSOutSrcType.TSOutDecoder4:
                     this.TSOutputComboBox.SelectedIndex = (int)EMX4_16TSOutputOption.Decoder4;
                     break;
-                case MXTSOutSrcType.IN1Input:
+                case MXTSOutSrcType.TSOutASISrc:
                     this.TSOutputComboBox.SelectedIndex = (int)EMX4_16TSOutputOption.IN1;
                     break;
-                case MXTSOutSrcType.LNB:
+                case MXTSOutSrcType.TSOutNIMSrc:
                     this.TSOutputComboBox.SelectedIndex = (int)EMX4_16TSOutputOption.LNB;
                     break;
             }
@@ -531,10 +530,10 @@ namespace MXWatcher
             // unchanged.
             switch (DecoderToProject.PacketLength[(int)EInput.In1])
             {
-                case MXASIPacketLengthType.Packet188:
+                case MXASIPacketLengthType.ASIPacketLength188:
                     this.IN1PacketLengthComboBox.SelectedIndex = (int)EASIPacketLength.Packet188;
                     break;
-                case MXASIPacketLengthType.Packet204:
+                case MXASIPacketLengthType.ASIPacketLength204:
                     this.IN1PacketLengthComboBox.SelectedIndex = (int)EASIPacketLength.Packet204;
                     break;
 
@@ -542,10 +541,10 @@ namespace MXWatcher
 
             switch (DecoderToProject.PacketLength[(int)EInput.In2])
             {
-                case MXASIPacketLengthType.Packet188:
+                case MXASIPacketLengthType.ASIPacketLength188:
                     this.IN2PacketLengthComboBox.SelectedIndex = (int)EASIPacketLength.Packet188;
                     break;
-                case MXASIPacketLengthType.Packet204:
+                case MXASIPacketLengthType.ASIPacketLength204:
                     this.IN2PacketLengthComboBox.SelectedIndex = (int)EASIPacketLength.Packet204;
                     break;
 
@@ -597,7 +596,7 @@ namespace MXWatcher
             MX4_16_ConfigDataPack Config = ConfigToProject as MX4_16_ConfigDataPack;
             // An ASI input board disables the TS output choice, and nothing in this method turns
             // it back on.
-            if (Config.InDbType == MXInDbType.ASI)
+            if (Config.InDbType == MXInDbType.SingleASIInDb)
                 this.TSOutputComboBox.Enabled = false;
 
             // Above 200 with MCD mode on, both CAM input choices are locked and the method returns
@@ -628,7 +627,7 @@ namespace MXWatcher
             if (OutputDataPack == null) return;
 
             if (this.GenLockCheckBox.Checked == false)
-                OutputDataPack.GenLock = MXGenLockType.Off;
+                OutputDataPack.GenLock = MXGenLockType.OFF;
             else
                 switch (this.GenLockPalNTSCCombo.SelectedIndex)
                 {
@@ -636,13 +635,13 @@ namespace MXWatcher
                         OutputDataPack.GenLock = MXGenLockType.PAL;
                         break;
                     case (int)EPalNTSCMode.INNER_PAL:
-                        OutputDataPack.GenLock = MXGenLockType.PAL_INNER;
+                        OutputDataPack.GenLock = MXGenLockType.INT_PAL;
                         break;
                     case (int)EPalNTSCMode.NTSC:
                         OutputDataPack.GenLock = MXGenLockType.NTSC;
                         break;
                     case (int)EPalNTSCMode.INNER_NTSC:
-                        OutputDataPack.GenLock = MXGenLockType.NTSC_INNER;
+                        OutputDataPack.GenLock = MXGenLockType.INT_NTSC;
                         break;
                 }
         }
@@ -657,70 +656,70 @@ namespace MXWatcher
             switch (this.CAM1InputComboBox.SelectedIndex)
             {
                 case (int)ECAM1Input.IN1:
-                    DecoderDataPack.CAMInput[(int)EChannels.Cam1] = MXInputType.IN1Input;
+                    DecoderDataPack.CAMInput[(int)EChannels.Cam1] = MXInputType.ASI1BoardSrc;
                     break;
                 case (int)ECAM1Input.IN2:
-                    DecoderDataPack.CAMInput[(int)EChannels.Cam1] = MXInputType.IN2Input;
+                    DecoderDataPack.CAMInput[(int)EChannels.Cam1] = MXInputType.ASI2BoardSrc;
                     break;
                 case (int)ECAM1Input.LNB:
-                    DecoderDataPack.CAMInput[(int)EChannels.Cam1] = MXInputType.LNBInput;
+                    DecoderDataPack.CAMInput[(int)EChannels.Cam1] = MXInputType.NIMSrc;
                     break;
             } 
 
             switch (this.CAM2InputComboBox.SelectedIndex)
             {
                 case (int)ECAM2Input.IN1:
-                    DecoderDataPack.CAMInput[(int)EChannels.Cam2] = MXInputType.IN1Input;
+                    DecoderDataPack.CAMInput[(int)EChannels.Cam2] = MXInputType.ASI1BoardSrc;
                     break;
                 case (int)ECAM2Input.IN2:
-                    DecoderDataPack.CAMInput[(int)EChannels.Cam2] = MXInputType.IN2Input;
+                    DecoderDataPack.CAMInput[(int)EChannels.Cam2] = MXInputType.ASI2BoardSrc;
                     break;
                 case (int)ECAM2Input.LNB:
-                    DecoderDataPack.CAMInput[(int)EChannels.Cam2] = MXInputType.LNBInput;
+                    DecoderDataPack.CAMInput[(int)EChannels.Cam2] = MXInputType.NIMSrc;
                     break;
                 case (int)ECAM2Input.CAM1:
-                    DecoderDataPack.CAMInput[(int)EChannels.Cam2] = MXInputType.CAM1Output;
+                    DecoderDataPack.CAMInput[(int)EChannels.Cam2] = MXInputType.Cam1Src;
                     break; 
             } 
             switch (this.TSOutputComboBox.SelectedIndex)
             {
                 case (int)EMX4_16TSOutputOption.Decoder1:
-                    DecoderDataPack.TSOutSrc = MXTSOutSrcType.Decoder1;
+                    DecoderDataPack.TSOutSrc = MXTSOutSrcType.TSOutDecoder1;
                     break;
                 case (int)EMX4_16TSOutputOption.Decoder2:
-                    DecoderDataPack.TSOutSrc = MXTSOutSrcType.Decoder2;
+                    DecoderDataPack.TSOutSrc = MXTSOutSrcType.TSOutDecoder2;
                     break;
                 case (int)EMX4_16TSOutputOption.Decoder3:
-                    DecoderDataPack.TSOutSrc = MXTSOutSrcType.Decoder3;
+                    DecoderDataPack.TSOutSrc = MXTSOutSrcType.TSOutDecoder3;
                     break;
                 case (int)EMX4_16TSOutputOption.Decoder4:
-                    DecoderDataPack.TSOutSrc = MXTSOutSrcType.Decoder4;
+                    DecoderDataPack.TSOutSrc = MXTSOutSrcType.TSOutDecoder4;
                     break;
                 case (int)EMX4_16TSOutputOption.IN1:
-                    DecoderDataPack.TSOutSrc = MXTSOutSrcType.IN1Input;
+                    DecoderDataPack.TSOutSrc = MXTSOutSrcType.TSOutASISrc;
                     break;
                 case (int)EMX4_16TSOutputOption.LNB:
-                    DecoderDataPack.TSOutSrc = MXTSOutSrcType.LNB;
+                    DecoderDataPack.TSOutSrc = MXTSOutSrcType.TSOutNIMSrc;
                     break;
             }
 
             switch (this.IN1PacketLengthComboBox.SelectedIndex)
             {
                 case (int)EASIPacketLength.Packet188:
-                    DecoderDataPack.PacketLength[(int)EInput.In1] = MXASIPacketLengthType.Packet188;
+                    DecoderDataPack.PacketLength[(int)EInput.In1] = MXASIPacketLengthType.ASIPacketLength188;
                     break;
                 case (int)EASIPacketLength.Packet204:
-                    DecoderDataPack.PacketLength[(int)EInput.In1] = MXASIPacketLengthType.Packet204;
+                    DecoderDataPack.PacketLength[(int)EInput.In1] = MXASIPacketLengthType.ASIPacketLength204;
                     break;
             }
 
             switch (this.IN2PacketLengthComboBox.SelectedIndex)
             {
                 case (int)EASIPacketLength.Packet188:
-                    DecoderDataPack.PacketLength[(int)EInput.In2] = MXASIPacketLengthType.Packet188;
+                    DecoderDataPack.PacketLength[(int)EInput.In2] = MXASIPacketLengthType.ASIPacketLength188;
                     break;
                 case (int)EASIPacketLength.Packet204:
-                    DecoderDataPack.PacketLength[(int)EInput.In2] = MXASIPacketLengthType.Packet204;
+                    DecoderDataPack.PacketLength[(int)EInput.In2] = MXASIPacketLengthType.ASIPacketLength204;
                     break;
             }
 
@@ -848,6 +847,22 @@ namespace MXWatcher
         /// InitializeComponent. Reordering either side without the other maps selections to the
         /// wrong setting.
         /// </summary>
+        /// <summary>
+        /// Index of a CAM in the CAM input and CAM status arrays, and of an ASI input in the
+        /// packet length array.
+        /// </summary>
+        public enum EChannels
+        {
+            Cam1 = 0,
+            Cam2 = 1
+        }
+
+        public enum EInput
+        {
+            In1 = 0,
+            In2 = 1
+        }
+
         public enum EASIPacketLength
         {
             Packet188 = 0,

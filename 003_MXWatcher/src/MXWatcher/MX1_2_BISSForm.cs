@@ -63,7 +63,7 @@ namespace MXWatcher
 			m_DscrList = DscrList;
 			m_OpenType=OpenType;
 			m_ConsumerID=ConsumerID;
-			if(OpenType==MX1_2_BISSOpenType.StandAlone)
+			if(OpenType==MX1_2_BISSOpenType.BISS_NORMAL)
 				ProjectBISSToUI(Unit.Decoders[m_DecoderId].BISSData);
 			else
 				ProjectBISSToUI(DscrList);
@@ -76,21 +76,21 @@ namespace MXWatcher
  
 		private void ProjectOpenTypeToUI(MX1_2_BISSOpenType OpenType)
 		{
-			if(OpenType==MX1_2_BISSOpenType.StandAlone)
+			if(OpenType==MX1_2_BISSOpenType.BISS_NORMAL)
 			{
 				this.ReloadButton.Visible = true;
 				this.OKButton.Visible=true;
 				this.ServiceIDTextBox.Enabled=false;
 				this.ChangeServiceIDButton.Enabled=false;
 			}
-			else if(OpenType==MX1_2_BISSOpenType.PALVDS)
+			else if(OpenType==MX1_2_BISSOpenType.BISS_DECODER)
 			{
 				this.ReloadButton.Visible=false;
 				this.OKButton.Visible=false;
 				this.ServiceIDTextBox.Enabled=true; 
 				this.ChangeServiceIDButton.Enabled=false;
 			}
-			else if(OpenType==MX1_2_BISSOpenType.NTSD)
+			else if(OpenType==MX1_2_BISSOpenType.BISS_DESCRAMBLER)
 			{
 				this.ReloadButton.Visible=false;
 				this.OKButton.Visible=false;
@@ -323,12 +323,12 @@ namespace MXWatcher
 			IMXWatcherConfig	Config	= MXWatcherConfigGetter.GetConfig();
 			switch(DscrDataPack.EcnrType)
 			{
-				case(MX1_2_BISSMode.Disabled):
+				case(MX1_2_BISSMode.BISS_OFF):
 					// The combo indices 0, 1 and 2 follow the item order "OFF", "BISS 1", "BISS E"
 					// set in InitializeComponent.
 					BISSComboBox.SelectedIndex=0;
 					break;
-				case(MX1_2_BISSMode.BISS1):
+				case(MX1_2_BISSMode.BISS_1):
 					BISSComboBox.SelectedIndex=1;
 					break;
 				case( MX1_2_BISSMode.BISS_E ):
@@ -340,7 +340,7 @@ namespace MXWatcher
 			// keep their previous state.
 			if(DscrDataPack.EcnrType==MX1_2_BISSMode.BISS_E)
 			{
-				if(DscrDataPack.BissCw.ActiveIdMode==MX1_2_ActiveId.Buried)
+				if(DscrDataPack.BissCw.ActiveIdMode==MX1_2_ActiveId.GUI_USE_BURIED_ID)
 					BuriedIdRadioButton.Checked=true;
 				else
 				{
@@ -350,7 +350,7 @@ namespace MXWatcher
 			}
 			// The service ID is shown only when the form is opened from another screen. In
 			// standalone mode the label stays empty.
-			if(m_OpenType != MX1_2_BISSOpenType.StandAlone)
+			if(m_OpenType != MX1_2_BISSOpenType.BISS_NORMAL)
 				ServiceIDTextBox.Text = Config.DecToStringHexOrDec(DscrDataPack.SrvId);				
 		}
         
@@ -358,10 +358,10 @@ namespace MXWatcher
 		{
 			switch(DataPackToProject.BISSMode)
 			{
-				case(MX1_2_BISSMode.Disabled):
+				case(MX1_2_BISSMode.BISS_OFF):
 					BISSComboBox.SelectedIndex=0;
 					break;
-				case(MX1_2_BISSMode.BISS1):
+				case(MX1_2_BISSMode.BISS_1):
 					BISSComboBox.SelectedIndex=1;
 					break;
 				case( MX1_2_BISSMode.BISS_E ):
@@ -369,7 +369,7 @@ namespace MXWatcher
 					break;
 			}
 			
-			if(DataPackToProject.ActiveId==MX1_2_ActiveId.Buried)
+			if(DataPackToProject.ActiveId==MX1_2_ActiveId.GUI_USE_BURIED_ID)
 				BuriedIdRadioButton.Checked=true;
 			else
 			{
@@ -387,10 +387,10 @@ namespace MXWatcher
 			switch(BISSComboBox.SelectedIndex)
 			{
 				case(0):
-					DscrListDataPack.EcnrType=MX1_2_BISSMode.Disabled;
+					DscrListDataPack.EcnrType=MX1_2_BISSMode.BISS_OFF;
 					break;
 				case(1):
-					DscrListDataPack.EcnrType=MX1_2_BISSMode.BISS1;
+					DscrListDataPack.EcnrType=MX1_2_BISSMode.BISS_1;
 					break;
 				case(2):
 					DscrListDataPack.EcnrType=MX1_2_BISSMode.BISS_E;
@@ -408,7 +408,7 @@ namespace MXWatcher
 					Byte[1]=(byte)BISSTextBox.Text[i+1];
 				// The session word goes to SessionWord for BISS 1 and to EncSessWord for BISS E.
 				// In Disabled mode neither is written, although the loop still runs.
-				if(DscrListDataPack.EcnrType==MX1_2_BISSMode.BISS1)
+				if(DscrListDataPack.EcnrType==MX1_2_BISSMode.BISS_1)
 					DscrListDataPack.BissCw.SessionWord[j]=Convert.ToByte(MXMessageBase.ByteArrayToString(Byte),16);
 				else if(DscrListDataPack.EcnrType==MX1_2_BISSMode.BISS_E)
 					DscrListDataPack.BissCw.EncSessWord[j]=Convert.ToByte(MXMessageBase.ByteArrayToString(Byte),16);
@@ -426,7 +426,7 @@ namespace MXWatcher
 			}
 			// The service ID is read back only in NTSD mode, the only mode where
 			// ChangeServiceIDButton is enabled.
-			if(m_OpenType == MX1_2_BISSOpenType.NTSD)
+			if(m_OpenType == MX1_2_BISSOpenType.BISS_DESCRAMBLER)
 				DscrListDataPack.SrvId = Config.StringHexOrDecToInt(ServiceIDTextBox.Text);   
 		}
         
@@ -435,10 +435,10 @@ namespace MXWatcher
 			switch(BISSComboBox.SelectedIndex)
 			{
 				case(0):
-					DataPack.BISSMode=MX1_2_BISSMode.Disabled;
+					DataPack.BISSMode=MX1_2_BISSMode.BISS_OFF;
 					break;
 				case(1):
-					DataPack.BISSMode=MX1_2_BISSMode.BISS1;
+					DataPack.BISSMode=MX1_2_BISSMode.BISS_1;
 					break;
 				case(2):
 					DataPack.BISSMode=MX1_2_BISSMode.BISS_E;
@@ -505,7 +505,7 @@ namespace MXWatcher
 					}
 					break;
 			}
-			if(m_OpenType==MX1_2_BISSOpenType.StandAlone)
+			if(m_OpenType==MX1_2_BISSOpenType.BISS_NORMAL)
 			{
 				BISSMX1_2_CommandMessage Message = new BISSMX1_2_CommandMessage();
 				// The session word is sent only when its length equals the BISS array length or
@@ -624,7 +624,7 @@ namespace MXWatcher
 		private void ChangeServiceIDButton_Click(object sender, System.EventArgs e)
 		{
 			IMXWatcherConfig Config	= MXWatcherConfigGetter.GetConfig();
-			MXServicesForm ServiceForm = new MXServicesForm(m_Unit.LoadServicesForMX1_2_MCD(m_ConsumerID),m_ConsumerID,m_Unit.Communicator,MXServiceFormOpenType.SelectServices,m_Unit.Alias,MXType.PAL);
+			MXServicesForm ServiceForm = new MXServicesForm(m_Unit.LoadServicesForMX1_2_MCD(m_ConsumerID),m_ConsumerID,m_Unit.Communicator,MXServiceFormOpenType.ServicesOnly,m_Unit.Alias,MXType.MX1_2);
 			if(ServiceForm.ShowDialog()==DialogResult.OK)
 			{
 				// This writes straight into m_DscrList, so the new service ID is kept even if Set

@@ -65,62 +65,62 @@ public class MX1_2_CAMForm : System.Windows.Forms.UserControl, MXFramework.IMXUn
 		// InputStrings has 32 slots, so Inputs must not be longer than that.
 		for(int n = 0; n < Inputs.Length; ++n) {
 			switch (Inputs[n]) {
-				case MXFramework.MX1_2_InputType.CAM : 
+				case MXFramework.MX1_2_InputType.HW_INPUT_QPSK : 
 					InputStrings[n] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[n])
 						+ " " + CAMNumber.ToString();
 					++CAMNumber;
 					break;
-				case MXFramework.MX1_2_InputType.ASI : 
+				case MXFramework.MX1_2_InputType.HW_INPUT_ASI : 
 					InputStrings[n] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[n])
 						+ " " + ASINumber.ToString();
 					++ASINumber;
 					break;
-				case MXFramework.MX1_2_InputType.DVBIN3 : 
+				case MXFramework.MX1_2_InputType.HW_INPUT_DVB_S2 : 
 					InputStrings[n] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[n])
 						+ " " + DVBIN3Number.ToString();
 					++DVBIN3Number;
 					break;
-				case MXFramework.MX1_2_InputType.DVBIN2 : 
+				case MXFramework.MX1_2_InputType.HW_INPUT_DVBT : 
 					InputStrings[n] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[n])
 						+ " " + DVBIN2Number.ToString();
 					++DVBIN2Number;
 					break;
-				case MXFramework.MX1_2_InputType.DVBIN1 : 
+				case MXFramework.MX1_2_InputType.HW_INPUT_QAM : 
 					InputStrings[n] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[n])
 						+ " " + DVBIN1Number.ToString();
 					++DVBIN1Number;
 					break;
-				case MXFramework.MX1_2_InputType.OFF : 
+				case MXFramework.MX1_2_InputType.HW_INPUT_NONE : 
 					InputStrings[n] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[n])
 						+ " " + OFFNumber.ToString();
 					++OFFNumber;
 					break;
-				case MXFramework.MX1_2_InputType.VCR : 
+				case MXFramework.MX1_2_InputType.HW_INPUT_HDD : 
 					InputStrings[n] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[n])
 						+ " " + VCRNumber.ToString();
 					++VCRNumber;
 					break;
-				case MXFramework.MX1_2_InputType.RFM : 
+				case MXFramework.MX1_2_InputType.HW_INPUT_IP : 
 					InputStrings[n] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[n])
 						+ " " + RFMnumber.ToString();
 					++RFMnumber;
 					break;
-				case MXFramework.MX1_2_InputType.EXTASI : 
+				case MXFramework.MX1_2_InputType.HW_INPUT_FASI : 
 					InputStrings[n] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[n])
 						+ " " + EXTASINumber.ToString();
 					++EXTASINumber;
 					break;
-				case MXFramework.MX1_2_InputType.EXTDVB : 
+				case MXFramework.MX1_2_InputType.HW_INPUT_8PSK : 
 					InputStrings[n] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[n])
 						+ " " + EXTDVBNumber.ToString();
 					++EXTDVBNumber;
 					break;
-				case MXFramework.MX1_2_InputType.USBIN2 : 
+				case MXFramework.MX1_2_InputType.HW_INPUT_DS3 : 
 					InputStrings[n] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[n])
 						+ " " + USBIN2Number.ToString();
 					++USBIN2Number;
 					break;
-				case MXFramework.MX1_2_InputType.USBIN1 : 
+				case MXFramework.MX1_2_InputType.HW_INPUT_GE : 
 					InputStrings[n] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[n])
 						+ " " + USBIN1Number.ToString();
 					++USBIN1Number;
@@ -141,7 +141,7 @@ public class MX1_2_CAMForm : System.Windows.Forms.UserControl, MXFramework.IMXUn
 	private Stimulsoft.Controls.StiListBox CAM1CasIdsListBox;
 	private Stimulsoft.Controls.StiListBox CAM2CasIdsListBox;
 	private Stimulsoft.Controls.StiButton CAM1ResetButton;
-	private MXFramework.MX1_2_FormType m_FormType = MXFramework.MX1_2_FormType.Cam;
+	private MXFramework.MX1_2_FormType m_FormType = MXFramework.MX1_2_FormType.MX1_2_CAMFormType;
 	private byte[] CurrInputs = new byte[12];
 	private string[] InputStrings = new string[32];
 
@@ -163,9 +163,9 @@ public class MX1_2_CAMForm : System.Windows.Forms.UserControl, MXFramework.IMXUn
 		// Only the first six hardware inputs can be chosen. OFF, RFM and VCR inputs are never
 		// offered as a CAM source.
 		for(byte n = 0; n < 6; ++n) {
-			if(((MXMessageClasses.DataPacks.MX1_2_ConfigDataPack)m_Unit.SaveToConfigDataPack()).HwInputType[n] != MXFramework.MX1_2_InputType.OFF
-			 && ((MXMessageClasses.DataPacks.MX1_2_ConfigDataPack)m_Unit.SaveToConfigDataPack()).HwInputType[n] != MXFramework.MX1_2_InputType.RFM
-			 && ((MXMessageClasses.DataPacks.MX1_2_ConfigDataPack)m_Unit.SaveToConfigDataPack()).HwInputType[n] != MXFramework.MX1_2_InputType.VCR) {
+			if(((MXMessageClasses.DataPacks.MX1_2_ConfigDataPack)m_Unit.SaveToConfigDataPack()).HwInputType[n] != MXFramework.MX1_2_InputType.HW_INPUT_NONE
+			 && ((MXMessageClasses.DataPacks.MX1_2_ConfigDataPack)m_Unit.SaveToConfigDataPack()).HwInputType[n] != MXFramework.MX1_2_InputType.HW_INPUT_IP
+			 && ((MXMessageClasses.DataPacks.MX1_2_ConfigDataPack)m_Unit.SaveToConfigDataPack()).HwInputType[n] != MXFramework.MX1_2_InputType.HW_INPUT_HDD) {
 				CAM1InputComboBox.Items.Add(InputStrings[n]);
 				CAM2InputComboBox.Items.Add(InputStrings[n]);
 				// CurrInputs maps a combo box index to a hardware input index from 0 to 5. This
@@ -209,12 +209,12 @@ public class MX1_2_CAMForm : System.Windows.Forms.UserControl, MXFramework.IMXUn
 	public MXFramework.MX1_2_BoardInputs GetInputOfDecoder(int DecoderNumber) {
 		MXMessageClasses.DataPacks.MXDecoderDataPack DecodersOfUnit = Unit.SaveToDecoderDataPack();
 		if(DecodersOfUnit.Decoders.Count <= DecoderNumber) {
-			return MXFramework.MX1_2_BoardInputs.OFF;
+			return MXFramework.MX1_2_BoardInputs.INPUT_SRC_NOT_EXIST;
 		} else {
 			MXMessageClasses.DataPacks.MX1_2_DecoderInfoDataPack TheDecoder =
 				(DecodersOfUnit.Decoders[DecoderNumber] as MXMessageClasses.DataPacks.MX1_2_DecoderInfoDataPack);
 			if(null == TheDecoder) {
-				return MXFramework.MX1_2_BoardInputs.OFF;
+				return MXFramework.MX1_2_BoardInputs.INPUT_SRC_NOT_EXIST;
 			} else
 				return (MXFramework.MX1_2_BoardInputs)TheDecoder.InputSrc;
 		}
@@ -232,16 +232,16 @@ public class MX1_2_CAMForm : System.Windows.Forms.UserControl, MXFramework.IMXUn
 	/// </summary>
 	public MXFramework.MX1_2_BoardInputs GetInputOfTheOutput(MXFramework.MX1_2_BoardOutputs Output) {
 		switch (Output) {
-			case MXFramework.MX1_2_BoardOutputs.DEC1 :
+			case MXFramework.MX1_2_BoardOutputs.BOARD_OUT_DECODER_1 :
 				return GetInputOfDecoder(0);
-			case MXFramework.MX1_2_BoardOutputs.DEC2 :
+			case MXFramework.MX1_2_BoardOutputs.BOARD_OUT_DECODER_2 :
 				return GetInputOfDecoder(1);
-			case MXFramework.MX1_2_BoardOutputs.TSOUT1 :
+			case MXFramework.MX1_2_BoardOutputs.BOARD_OUT_TSOUT_1 :
 				return GetInputOfTSOUT(0);
-			case MXFramework.MX1_2_BoardOutputs.TSOUT2 :
+			case MXFramework.MX1_2_BoardOutputs.BOARD_OUT_TSOUT_2 :
 				return GetInputOfTSOUT(1);
 		}
-		return MXFramework.MX1_2_BoardInputs.OFF;
+		return MXFramework.MX1_2_BoardInputs.INPUT_SRC_NOT_EXIST;
 	}
 	/// <summary>
 	/// True as soon as any one of the listed outputs takes the given input. An empty array gives
@@ -263,11 +263,11 @@ public class MX1_2_CAMForm : System.Windows.Forms.UserControl, MXFramework.IMXUn
 		if(((MXMessageClasses.DataPacks.MX1_2_ConfigDataPack)Unit.SaveToConfigDataPack()).CAMCfg[0]) {
 			//Inputs config for CAM1
 			MXFramework.MX1_2_BoardOutputs[] PossibleFramingOn1stCAM =
-				new MXFramework.MX1_2_BoardOutputs[] {MXFramework.MX1_2_BoardOutputs.DEC1,MXFramework.MX1_2_BoardOutputs.DEC2,
-														 MXFramework.MX1_2_BoardOutputs.TSOUT2};
+				new MXFramework.MX1_2_BoardOutputs[] {MXFramework.MX1_2_BoardOutputs.BOARD_OUT_DECODER_1,MXFramework.MX1_2_BoardOutputs.BOARD_OUT_DECODER_2,
+														 MXFramework.MX1_2_BoardOutputs.BOARD_OUT_TSOUT_2};
 			// The CAM 1 input can only be changed while CAM2 feeds DEC1, DEC2 or TSOUT2. Otherwise
 			// the combo box is locked and the title says so.
-			if(IsInputUsedByThoseOutputs(MXFramework.MX1_2_BoardInputs.CAM2, PossibleFramingOn1stCAM)) {
+			if(IsInputUsedByThoseOutputs(MXFramework.MX1_2_BoardInputs.INPUT_SRC_CAM_2, PossibleFramingOn1stCAM)) {
 				CAM1GroupBox.Text = "CAM 1";
 				CAM1InputComboBox.Enabled = true;
 			} else {
@@ -315,7 +315,7 @@ public class MX1_2_CAMForm : System.Windows.Forms.UserControl, MXFramework.IMXUn
 		if(CAM1InputComboBox.SelectedIndex != -1) {
 			// The marker 9 set in the constructor turns back into the CAM2 source here.
 			if(CurrInputs[CAM1InputComboBox.SelectedIndex] == 9) {
-				DataPackToSave[0].InputSrc = MXFramework.MX1_2_CamInput.CAM2;
+				DataPackToSave[0].InputSrc = MXFramework.MX1_2_CamInput.GUI_CAM_HW_CAM_2;
 			} else {
 				// The hardware index is shifted up by one to fit the enum. For example, index 0
 				// becomes CamInput value 1.
@@ -325,7 +325,7 @@ public class MX1_2_CAMForm : System.Windows.Forms.UserControl, MXFramework.IMXUn
 
 		if(CAM2InputComboBox.SelectedIndex != -1) {
 			if(CurrInputs[CAM2InputComboBox.SelectedIndex] == 9) {
-				DataPackToSave[1].InputSrc = MXFramework.MX1_2_CamInput.CAM1;
+				DataPackToSave[1].InputSrc = MXFramework.MX1_2_CamInput.GUI_CAM_HW_CAM_1;
 			} else {
 				DataPackToSave[1].InputSrc = (MXFramework.MX1_2_CamInput)(CurrInputs[CAM2InputComboBox.SelectedIndex]+1);	//+1 because inputs of the board on this enum are indexed from 1
 			}

@@ -413,62 +413,62 @@ namespace MXWatcher
             {
                 switch (Inputs[i])
                 {
-                    case MX1_2_InputType.SdiAES1:
+                    case MX1_2_InputType.HW_INPUT_ASI:
                         this.InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + sdiAes1Count;
                         sdiAes1Count++;
                         break;
 
-                    case MX1_2_InputType.SdiAES2:
+                    case MX1_2_InputType.HW_INPUT_FASI:
                         this.InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + sdiAes2Count;
                         sdiAes2Count++;
                         break;
 
-                    case MX1_2_InputType.SdiVBI1:
+                    case MX1_2_InputType.HW_INPUT_QPSK:
                         this.InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + sdiVbi1Count;
                         sdiVbi1Count++;
                         break;
 
-                    case MX1_2_InputType.SdiVBI2:
+                    case MX1_2_InputType.HW_INPUT_8PSK:
                         this.InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + sdiVbi2Count;
                         sdiVbi2Count++;
                         break;
 
-                    case MX1_2_InputType.SdiAES12:
+                    case MX1_2_InputType.HW_INPUT_QAM:
                         this.InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + sdiAes12Count;
                         sdiAes12Count++;
                         break;
 
-                    case MX1_2_InputType.SdiAES2VBI1:
+                    case MX1_2_InputType.HW_INPUT_DS3:
                         this.InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + sdiAes2Vbi1Count;
                         sdiAes2Vbi1Count++;
                         break;
 
-                    case MX1_2_InputType.SdiAES12VBI2:
+                    case MX1_2_InputType.HW_INPUT_E3:
                         this.InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + sdiAes12Vbi2Count;
                         sdiAes12Vbi2Count++;
                         break;
 
-                    case MX1_2_InputType.HdSdiAES1:
+                    case MX1_2_InputType.HW_INPUT_IP:
                         this.InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + hdSdiAes1Count;
                         hdSdiAes1Count++;
                         break;
 
-                    case MX1_2_InputType.HdSdiVBI1:
+                    case MX1_2_InputType.HW_INPUT_HDD:
                         this.InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + hdSdiVbi1Count;
                         hdSdiVbi1Count++;
                         break;
 
-                    case MX1_2_InputType.AnalogAES1:
+                    case MX1_2_InputType.HW_INPUT_GE:
                         this.InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + analogAes1Count;
                         analogAes1Count++;
                         break;
 
-                    case MX1_2_InputType.AnalogAES2:
+                    case MX1_2_InputType.HW_INPUT_DVBT:
                         this.InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + analogAes2Count;
                         analogAes2Count++;
                         break;
 
-                    case MX1_2_InputType.AnalogAES12:
+                    case MX1_2_InputType.HW_INPUT_DVB_S2:
                         this.InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + analogAes12Count;
                         analogAes12Count++;
                         break;
@@ -578,23 +578,23 @@ namespace MXWatcher
                 string prefix = "";
                 switch (pack.CardType)
                 {
-                    case MXCardType.MXCT_MX12IP3X:
-                    case MXCardType.MXCT_MX13IP3X:
-                    case MXCardType.MXCT_MX14IP3X:
-                    case MXCardType.MXCT_MX15IP3X:
-                    case MXCardType.MXCT_MX14IPDUAL:
+                    case MXCardType.MX1_2_8IP:
+                    case MXCardType.MX1_2_8ASI:
+                    case MXCardType.MX1_2_8QAM:
+                    case MXCardType.MX1_2_8QPSK:
+                    case MXCardType.MX1_2_8TS_IP:
                         prefix = "3.";
                         break;
 
-                    case MXCardType.MXCT_MX12IP4X:
-                    case MXCardType.MXCT_MX13IP4X:
-                    case MXCardType.MXCT_MX14IP4X:
-                    case MXCardType.MXCT_MX15IP4X:
-                    case MXCardType.MXCT_MX14IPQUAD:
+                    case MXCardType.MX1_2_8TS_Genlock:
+                    case MXCardType.MX1_2_8TS:
+                    case MXCardType.MX1_2_8QPSK_4B_CAM:
+                    case MXCardType.MX1_2_8_ATSC:
+                    case MXCardType.MX1_2_8DVB_BB_ASI:
                         prefix = "4.";
                         break;
 
-                    case MXCardType.MXCT_MX18IP4X:
+                    case MXCardType.MX1_2_8_BB_ASI:
                         prefix = "5.";
                         break;
                 }
@@ -634,7 +634,7 @@ namespace MXWatcher
             this.InputsListView.Items.Clear();
             for (int i = 0; i < pack.HwInputType.Length; i++)
             {
-                if (pack.HwInputType[i] != MX1_2_InputType.None)
+                if (pack.HwInputType[i] != MX1_2_InputType.HW_INPUT_NONE)
                 {
                     ListViewItem item = new ListViewItem(this.InputStrings[i]);
                     item.Tag = i;
@@ -697,7 +697,7 @@ namespace MXWatcher
                 // Reset is allowed only in the Operational, Configured or Idle download states;
                 // any other state is taken to mean a software download is in progress. The cast
                 // assumes the status pack is an MX1_2_StatusDataPack.
-                if (((this.Unit.SaveToStatusDataPack() as MX1_2_StatusDataPack).DownloadStatus == MX1_2_DownStat.Operational) || ((this.Unit.SaveToStatusDataPack() as MX1_2_StatusDataPack).DownloadStatus == MX1_2_DownStat.Configured) || ((this.Unit.SaveToStatusDataPack() as MX1_2_StatusDataPack).DownloadStatus == MX1_2_DownStat.Idle))
+                if (((this.Unit.SaveToStatusDataPack() as MX1_2_StatusDataPack).DownloadStatus == MX1_2_DownStat.GUI_NO_DWNLD) || ((this.Unit.SaveToStatusDataPack() as MX1_2_StatusDataPack).DownloadStatus == MX1_2_DownStat.GUI_DWNLD_COMPLETED) || ((this.Unit.SaveToStatusDataPack() as MX1_2_StatusDataPack).DownloadStatus == MX1_2_DownStat.GUI_DWNLD_FAILED))
                 {
                     if (MessageBox.Show("Are you sure that you want to reset this unit?", "Warning", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using MXFramework;
 using MXMessageClasses;
 using MXMessageClasses.DataPacks;
-using MXMessageClasses.Parameters;
 
 namespace MXWatcher
 {
@@ -102,25 +101,25 @@ namespace MXWatcher
 			// unchanged, so the UI may show a stale setting.
 			switch(DataPack.Parameters.DVBTGetParams.Guard)
 			{
-				case MXDVBTGuard.Guard_1_32:
+				case MXDVBTGuard.DVBT132:
 					Guard1_32RadioButton.Checked = true;
 					break;
-				case MXDVBTGuard.Guard_1_16:
+				case MXDVBTGuard.DVBT116:
 					Guard1_16RadioButton.Checked = true;
 					break;
-				case MXDVBTGuard.Guard_1_8:
+				case MXDVBTGuard.DVBT18:
 					Guard1_8RadioButton.Checked = true;
 					break;
-				case MXDVBTGuard.Guard_1_4:
+				case MXDVBTGuard.DVBT14:
 					Guard1_4RadioButton.Checked = true;
 					break;
 			}
 			switch(DataPack.Parameters.DVBTGetParams.Mode)
 			{
-				case MXDVBTMode.Mode_2K:
+				case MXDVBTMode._2K:
 					Mode2KRadioButton.Checked = true;
 					break;
-				case MXDVBTMode.Mode_8K:
+				case MXDVBTMode._8K:
 					Mode8KRadioButton.Checked = true;
 					break;
 			}
@@ -142,12 +141,12 @@ namespace MXWatcher
 
 			// If no guard or mode button is checked, the pack keeps the value it already held;
 			// groups only allow one checked button, so at most one of each set applies.
-			if(Guard1_32RadioButton.Checked) DataPackToSave.Parameters.DVBTGetParams.Guard = MXDVBTGuard.Guard_1_32;
-			if(Guard1_16RadioButton.Checked) DataPackToSave.Parameters.DVBTGetParams.Guard = MXDVBTGuard.Guard_1_16;
-			if(Guard1_8RadioButton.Checked) DataPackToSave.Parameters.DVBTGetParams.Guard = MXDVBTGuard.Guard_1_8;
-			if(Guard1_4RadioButton.Checked) DataPackToSave.Parameters.DVBTGetParams.Guard = MXDVBTGuard.Guard_1_4;
-			if(Mode2KRadioButton.Checked) DataPackToSave.Parameters.DVBTGetParams.Mode = MXDVBTMode.Mode_2K;
-			if(Mode8KRadioButton.Checked) DataPackToSave.Parameters.DVBTGetParams.Mode = MXDVBTMode.Mode_8K;
+			if(Guard1_32RadioButton.Checked) DataPackToSave.Parameters.DVBTGetParams.Guard = MXDVBTGuard.DVBT132;
+			if(Guard1_16RadioButton.Checked) DataPackToSave.Parameters.DVBTGetParams.Guard = MXDVBTGuard.DVBT116;
+			if(Guard1_8RadioButton.Checked) DataPackToSave.Parameters.DVBTGetParams.Guard = MXDVBTGuard.DVBT18;
+			if(Guard1_4RadioButton.Checked) DataPackToSave.Parameters.DVBTGetParams.Guard = MXDVBTGuard.DVBT14;
+			if(Mode2KRadioButton.Checked) DataPackToSave.Parameters.DVBTGetParams.Mode = MXDVBTMode._2K;
+			if(Mode8KRadioButton.Checked) DataPackToSave.Parameters.DVBTGetParams.Mode = MXDVBTMode._8K;
 		}
 
 		/*******************************************************************************************
@@ -211,7 +210,7 @@ namespace MXWatcher
 		 *******************************************************************************************/
 		public MX1_2_FormType GetFormType()
 		{
-			return MX1_2_FormType.DVBTForm;
+			return MX1_2_FormType.MX1_2_DVBTFormType;
 		}
 
 		#endregion

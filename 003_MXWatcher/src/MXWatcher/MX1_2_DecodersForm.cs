@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using MXFramework;
-using MXUI;
 using MXMessageClasses.DataPacks;
 using MXMessageClasses;
 using PanelsComponent;
@@ -58,7 +57,7 @@ namespace MXWatcher
     private System.Windows.Forms.Label label2;
     private Stimulsoft.Controls.StiNumericUpDown SDIEmbeddedAudioCount;
     private Stimulsoft.Controls.StiButton BissInfoButton;
-    private MX1_2_FormType m_FormType = MX1_2_FormType.MX1_2_Decoder;
+    private MX1_2_FormType m_FormType = MX1_2_FormType.MX1_2_DecoderFormType;
 
     public MX1_2_DecodersForm(MXUnit ForUnit, 
                                  IConnectionLossHandler ConnectionLossHandler)
@@ -82,19 +81,19 @@ namespace MXWatcher
         // panels are drawn.
         switch(ConfPack.CardType)
         {
-          case MXCardType.MX1_2_Decoder_1:
-          case MXCardType.MX1_2_FPGA1_Decoder_1:
-          case MXCardType.MX2_2_Decoder_1:
-          case MXCardType.MX2_2_FPGA1_Decoder_1:
+          case MXCardType.MX1_2_8ASI:
+          case MXCardType.MX1_2_8IP:
+          case MXCardType.MX1_2_8TS_Genlock:
+          case MXCardType.MX1_2_8TS:
             DecodersComponent.PanelCount = 1;
             break;
-          case MXCardType.MX1_2_Decoder_2:
-          case MXCardType.MX1_2_FPGA1_Decoder_2:
-          case MXCardType.MX2_2_Decoder_2:
-          case MXCardType.MX2_2_FPGA1_Decoder_2:
+          case MXCardType.MX1_2_8QAM:
+          case MXCardType.MX1_2_8QPSK:
+          case MXCardType.MX1_2_8QPSK_4B_CAM:
+          case MXCardType.MX1_2_8_ATSC:
             DecodersComponent.PanelCount = 2;
             break;
-          case MXCardType.MX2_2_Decoder_4:
+          case MXCardType.MX1_2_8_BB_ASI:
             // Only this card type takes its panel count from the unit's decoder list rather than
             // from a fixed number.
             DecodersComponent.PanelCount = m_Unit.Decoders.Count;
@@ -110,7 +109,7 @@ namespace MXWatcher
       // the device.
       for(byte i = 0 ; i < 32 ; i ++)
       {
-        if(((MX1_2_ConfigDataPack)Unit.SaveToConfigDataPack()).HwInputType[i] != MX1_2_InputType.MX1_2_TYPE_NO_INPUT)
+        if(((MX1_2_ConfigDataPack)Unit.SaveToConfigDataPack()).HwInputType[i] != MX1_2_InputType.HW_INPUT_NONE)
         {
           this.DecInputComboBox.Items.Add(InputStrings[i]);
           CurrInputs[CurrInputsCount] = i;
@@ -148,7 +147,7 @@ namespace MXWatcher
 
       // The MUX and DESCRAMBLER entries are offered only on this card type, and only when the
       // matching config flag is set.
-      if (MXCardType.MX2_2_Decoder_4 == ConfPack.CardType)
+      if (MXCardType.MX1_2_8_BB_ASI == ConfPack.CardType)
       {
         if (((MX1_2_ConfigDataPack)Unit.SaveToConfigDataPack()).MUXEnabled)
         {
@@ -207,51 +206,51 @@ namespace MXWatcher
         {
             switch (Inputs[i])
             {
-                case MX1_2_InputType.MX1_2_TYPE_360i_COMP:
+                case MX1_2_InputType.HW_INPUT_ASI:
                     InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + TempComVidNum;
                     TempComVidNum++;
                     break;
-                case MX1_2_InputType.MX1_2_TYPE_AUDIO:
+                case MX1_2_InputType.HW_INPUT_FASI:
                     InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + TempAudioNum;
                     TempAudioNum++;
                     break;
-                case MX1_2_InputType.MX1_2_TYPE_SDI:
+                case MX1_2_InputType.HW_INPUT_QPSK:
                     InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + TempSDINum;
                     TempSDINum++;
                     break;
-                case MX1_2_InputType.MX1_2_TYPE_PIPO_COMP:
+                case MX1_2_InputType.HW_INPUT_8PSK:
                     InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + TempPIPOComVidNum;
                     TempPIPOComVidNum++;
                     break;
-                case MX1_2_InputType.MX1_2_TYPE_PIPE_COMP:
+                case MX1_2_InputType.HW_INPUT_QAM:
                     InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + TempPIPEComVidNum;
                     TempPIPEComVidNum++;
                     break;
-                case MX1_2_InputType.MX1_2_TYPE_INJECT_COMP:
+                case MX1_2_InputType.HW_INPUT_DS3:
                     InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + TempInjectComVidNum;
                     TempInjectComVidNum++;
                     break;
-                case MX1_2_InputType.MX1_2_TYPE_SPLICEO_COMP:
+                case MX1_2_InputType.HW_INPUT_E3:
                     InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + TempSpliceOComVidNum;
                     TempSpliceOComVidNum++;
                     break;
-                case MX1_2_InputType.MX1_2_TYPE_SPLICEE_COMP:
+                case MX1_2_InputType.HW_INPUT_IP:
                     InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + TempSpliceEComVidNum;
                     TempSpliceEComVidNum++;
                     break;
-                case MX1_2_InputType.MX1_2_TYPE_DIRECT:
+                case MX1_2_InputType.HW_INPUT_HDD:
                     InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + TempHDSDIInDirectionMappingOrSwitching;
                     TempHDSDIInDirectionMappingOrSwitching++;
                     break;
-                case MX1_2_InputType.MX1_2_TYPE_BACKCARIER: //MX1_9_
+                case MX1_2_InputType.HW_INPUT_GE: //MX1_9_
                     InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + TempBackcarrierNum;
                     TempBackcarrierNum++;
                     break;
-                case MX1_2_InputType.MX1_2_TYPE_EXTEND_HD_SDI: //MX1_9_
+                case MX1_2_InputType.HW_INPUT_DVBT: //MX1_9_
                     InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + TempHDSDINum;
                     TempHDSDINum++;
                     break;
-                case MX1_2_InputType.MX1_2_TYPE_EXTEND_SDI:
+                case MX1_2_InputType.HW_INPUT_DVB_S2:
                     InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + TempExtendSDINum;
                     TempExtendSDINum++;
                     break;
@@ -494,7 +493,7 @@ namespace MXWatcher
       {
         switch(ConfPack.CardType)
         {
-          case MXCardType.MX2_2_Decoder_4:
+          case MXCardType.MX1_2_8_BB_ASI:
             DecInputComboBox.Text = m_Unit.BoardInputs.GetInputName(DataPackToProject.InputSrc);
             return;
         }
@@ -845,7 +844,7 @@ namespace MXWatcher
       MXServicesForm SelForm = new MXServicesForm(Unit.Decoders[e.PanelNumber].DecoderServices, 
                                                   7+e.PanelNumber,
                                                   Unit.Communicator, 
-                                                  MXServiceFormOpenType.MX_Decoders_And_Scrambler, 
+                                                  MXServiceFormOpenType.ServicesOnly, 
                                                   Unit.Alias, MXType.MX1_2);
       // Nothing is sent or changed when the dialog is cancelled.
       if (SelForm.ShowDialog() == DialogResult.OK)
@@ -963,7 +962,7 @@ namespace MXWatcher
 
     private void BissInfoButton_Click(object sender, System.EventArgs e)
     {
-      MX1_2_BISSForm BissForm = new MX1_2_BISSForm(Unit, CurrSelectedPanel, m_ConnectionLossHandler, MX1_2_BISSOpenType.MX1_2_BISS_Decoder,null, 0);
+      MX1_2_BISSForm BissForm = new MX1_2_BISSForm(Unit, CurrSelectedPanel, m_ConnectionLossHandler, MX1_2_BISSOpenType.BISS_NORMAL,null, 0);
       BissForm.Show();
     }
 

@@ -316,7 +316,7 @@ namespace MXWatcher
 			{
 				if(TTXCCCheckBox.Checked == false)
 				{
-					DataPack.ClosedCaption = MXFramework.MX1_2_ClosedCaption.MX1_2_CC_DISABLE;
+					DataPack.ClosedCaption = MXFramework.MX1_2_ClosedCaption.GUI_DISP_CC_NONE;
 				}
 				else
 				{
@@ -334,7 +334,7 @@ namespace MXWatcher
 
 			SubtitlesCheckBox.Checked = DisplayDataPack.SubtitleMode;
 
-			if( DisplayDataPack.VidFormat == MXFramework.MX1_2_OutputVideoFormat.MX1_2_OVF_PAL)
+			if( DisplayDataPack.VidFormat == MXFramework.MX1_2_OutputVideoFormat.GUI_DISP_FORMAT_PAL)
 			{
 				TTXCCGroupBox.Enabled = true;
 				TTXCCGroupBox.Text ="Teletext";
@@ -342,10 +342,10 @@ namespace MXWatcher
 
 				CCComboBox.Visible = false;
 			}
-			else if(DisplayDataPack.VidFormat == MXFramework.MX1_2_OutputVideoFormat.MX1_2_OVF_NTSC)
+			else if(DisplayDataPack.VidFormat == MXFramework.MX1_2_OutputVideoFormat.GUI_DISP_FORMAT_NTSC)
 			{
 				TTXCCGroupBox.Text = "Closed Caption";
-				if(DisplayDataPack.ClosedCaption != MXFramework.MX1_2_ClosedCaption.MX1_2_CC_DISABLE)
+				if(DisplayDataPack.ClosedCaption != MXFramework.MX1_2_ClosedCaption.GUI_DISP_CC_NONE)
 				{
 					TTXCCGroupBox.Enabled = true;
 					CCComboBox.Visible = true;
@@ -450,7 +450,7 @@ namespace MXWatcher
 			else if(VideoOutputFormatComboBox.Text == "NTSC")
 			{
 				TTXCCGroupBox.Text = "Closed Caption";
-				if(m_Unit.Decoders[m_DecoderId].DisplayData.ClosedCaption != MXFramework.MX1_2_ClosedCaption.MX1_2_CC_DISABLE)
+				if(m_Unit.Decoders[m_DecoderId].DisplayData.ClosedCaption != MXFramework.MX1_2_ClosedCaption.GUI_DISP_CC_NONE)
 				{
 					TTXCCGroupBox.Enabled = true;
 					CCComboBox.Visible = true;

@@ -73,7 +73,7 @@ namespace MXWatcher
 		/// </summary>
 		private byte[] ASI1Inputs = new byte[8];
         private byte[] ASI2Inputs = new byte[8];
-        private MX1_2_FormType m_FormType = MX1_2_FormType.TS_OUT;
+        private MX1_2_FormType m_FormType = MX1_2_FormType.MX1_2_GeneralDecodingFormType;
 		#endregion 
         public string[] InputStrings = new string[32];
 
@@ -92,7 +92,7 @@ namespace MXWatcher
             ProjectTSOutDataPackToUI(m_Unit.SaveToTSOutDataPackArray(), m_Unit.SaveToCamDataPackArray());
 
             // For SAS and SDI cards, null decoder info is passed and Decoders[0] is not read.
-            if (m_Unit.SaveToConfigDataPack().CardType != MXCardType.MCD11200_SAS && m_Unit.SaveToConfigDataPack().CardType != MXCardType.MCD11200_SDI)
+            if (m_Unit.SaveToConfigDataPack().CardType != MXCardType.MX1_2_8DVB_BB_ASI && m_Unit.SaveToConfigDataPack().CardType != MXCardType.MX1_2_8TS_IP)
                 ProjectDecoderConfigDataPackToUI(m_Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack, m_Unit.Decoders[0].DecoderInfo as MX1_2_DecoderInfoDataPack);
             else
                 ProjectDecoderConfigDataPackToUI(m_Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack, null);
@@ -148,51 +148,51 @@ namespace MXWatcher
             {
                 switch (Inputs[i])
                 {
-                    case MX1_2_InputType.MX1_2_ASI:
+                    case MX1_2_InputType.HW_INPUT_ASI:
                         InputStrings[i] = (MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + ASIndex.ToString());
                         ASIndex++; break;
 
-                    case MX1_2_InputType.MX1_2_Decoder:
+                    case MX1_2_InputType.HW_INPUT_FASI:
                         InputStrings[i] = (MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + DecoderIndex.ToString());
                         DecoderIndex++; break;
 
-                    case MX1_2_InputType.MX1_2_Ip:
+                    case MX1_2_InputType.HW_INPUT_IP:
                         InputStrings[i] = (MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + IPIndex.ToString());
                         IPIndex++; break;
 
-                    case MX1_2_InputType.MX1_2_Genlock:
+                    case MX1_2_InputType.HW_INPUT_QPSK:
                         InputStrings[i] = (MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + GenlockIndex.ToString());
                         GenlockIndex++; break;
 
-                    case MX1_2_InputType.MX1_2_InsertionTable:
+                    case MX1_2_InputType.HW_INPUT_8PSK:
                         InputStrings[i] = (MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + InsertionTableIndex.ToString());
                         InsertionTableIndex++; break;
 
-                    case MX1_2_InputType.MX1_2_Iframe:
+                    case MX1_2_InputType.HW_INPUT_QAM:
                         InputStrings[i] = (MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + IframeIndex.ToString()); 
                         IframeIndex++; break;
                     
-                    case MX1_2_InputType.MX1_2_Mosaic:
+                    case MX1_2_InputType.HW_INPUT_DS3:
                         InputStrings[i] = (MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + MosaicIndex.ToString()); 
                         MosaicIndex++; break;
                    
-                    case MX1_2_InputType.MX1_2_RAS:
+                    case MX1_2_InputType.HW_INPUT_E3:
                         InputStrings[i] = (MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + RASIndex.ToString()); 
                         RASIndex++; break;
                     
-                    case MX1_2_InputType.MX1_2_EverestContent:
+                    case MX1_2_InputType.HW_INPUT_HDD:
                         InputStrings[i] = (MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + EvContentIndex.ToString()); 
                         EvContentIndex++; break;
 
-                    case MX1_2_InputType.MX1_2_TDM:
+                    case MX1_2_InputType.HW_INPUT_GE:
                         InputStrings[i] = (MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + TDMIndex.ToString());
                         TDMIndex++; break;
 
-                    case MX1_2_InputType.MX1_2_JPID:
+                    case MX1_2_InputType.HW_INPUT_DVBT:
                         InputStrings[i] = (MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + JPIDIndex.ToString());
                         JPIDIndex++; break;
 
-                    case MX1_2_InputType.MX1_2_SVC:
+                    case MX1_2_InputType.HW_INPUT_DVB_S2:
                         InputStrings[i] = (MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + SVCIndex.ToString());
                         SVCIndex++; break;
 
@@ -224,7 +224,7 @@ namespace MXWatcher
             // Only the first six hardware slots are offered. Slots of type None are skipped, so
             // item positions and array positions stay aligned only through ItemsCounter.
             for (byte i = 0; i < 6; i ++)
-                if ((m_Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack).HwInputType[i] != MX1_2_InputType.MX1_2_None)
+                if ((m_Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack).HwInputType[i] != MX1_2_InputType.HW_INPUT_NONE)
                 {
                     ASIOut1ComboBox.Items.Add(InputStrings[i]);
                     ASIOut2ComboBox.Items.Add(InputStrings[i]);
@@ -249,8 +249,8 @@ namespace MXWatcher
                         ASIOut1ComboBox.Items.Add(MX1_2_CamInputConvertor.MX1_2_CamInputToString(m_Unit.SaveToCamDataPackArray()[0].InputSrc) + "->CAM 1");
                         ASIOut2ComboBox.Items.Add(MX1_2_CamInputConvertor.MX1_2_CamInputToString(m_Unit.SaveToCamDataPackArray()[0].InputSrc) + "->CAM 1");
                     }
-                    ASI1Inputs[ItemsCounter] = (byte)MX1_2_BoardInputs.MX1_2_Cam1;
-                    ASI2Inputs[ItemsCounter] = (byte)MX1_2_BoardInputs.MX1_2_Cam1;
+                    ASI1Inputs[ItemsCounter] = (byte)MX1_2_BoardInputs.INPUT_SRC_CAM_1;
+                    ASI2Inputs[ItemsCounter] = (byte)MX1_2_BoardInputs.INPUT_SRC_CAM_1;
                     ItemsCounter++;
                 }
             }
@@ -265,7 +265,7 @@ namespace MXWatcher
                     else
                         ASIOut2ComboBox.Items.Add(MX1_2_CamInputConvertor.MX1_2_CamInputToString(m_Unit.SaveToCamDataPackArray()[1].InputSrc) + "->CAM 2");
 
-                    ASI2Inputs[ItemsCounter] = (byte)MX1_2_BoardInputs.MX1_2_Cam2;
+                    ASI2Inputs[ItemsCounter] = (byte)MX1_2_BoardInputs.INPUT_SRC_CAM_2;
                 }
             }
         }
@@ -279,25 +279,25 @@ namespace MXWatcher
             // both enabled.
             switch (ConfigDataPack.CardType)
             {
-                case MXCardType.MCD11200_SAS:
-                case MXCardType.MCD11200_SDI:
+                case MXCardType.MX1_2_8DVB_BB_ASI:
+                case MXCardType.MX1_2_8TS_IP:
                     ASIOut1ComboBox.Enabled = true;
                     ASIOut2ComboBox.Enabled = false;
                     break;
-                case MXCardType.MCD11200_2_ASI:
-                case MXCardType.MCD11200_SAS_ASI:
+                case MXCardType.MX1_2_8ASI:
+                case MXCardType.MX1_2_8IP:
                     ASIOut1ComboBox.Enabled = false;
                     ASIOut2ComboBox.Enabled = true;
                     break;
-                case MXCardType.MCD11200_2_ASI_BYPASS:
-                case MXCardType.MCD11200_2_SAS_BYPASS:
+                case MXCardType.MX1_2_8TS_Genlock:
+                case MXCardType.MX1_2_8TS:
                     ASIOut1ComboBox.Enabled = false;
                     ASIOut2ComboBox.Enabled = false;
                     break;
-                case MXCardType.MRD11200_SAS:
-                case MXCardType.MRD11200_ASI:
-                case MXCardType.MRD11200_SDI:
-                case MXCardType.MRD11200_2_ASI:
+                case MXCardType.MX1_2_8QAM:
+                case MXCardType.MX1_2_8QPSK:
+                case MXCardType.MX1_2_8QPSK_4B_CAM:
+                case MXCardType.MX1_2_8_ATSC:
                     ASIOut1ComboBox.Enabled = false;
                     ASIOut2ComboBox.Enabled = false;
                     break;
@@ -309,18 +309,18 @@ namespace MXWatcher
             
             // A channel with no serial type is greyed out. Save and Apply also skip it, so its
             // pack keeps the unit's values.
-            if (ConfigDataPack.SerialType[0] == MX1_2_SerialTypes.MX1_2_None)
+            if (ConfigDataPack.SerialType[0] == MX1_2_SerialTypes.GUI_RS_NONE)
                 Prv1GroupBox.Enabled = false;
 
-            if (ConfigDataPack.SerialType[1] == MX1_2_SerialTypes.MX1_2_None)
+            if (ConfigDataPack.SerialType[1] == MX1_2_SerialTypes.GUI_RS_NONE)
                 Prv2GroupBox.Enabled = false;
 
-            if (ConfigDataPack.CardType == MXCardType.MCD11200_2_ASI || ConfigDataPack.CardType == MXCardType.MCD11200_2_ASI_BYPASS)
+            if (ConfigDataPack.CardType == MXCardType.MX1_2_8ASI || ConfigDataPack.CardType == MXCardType.MX1_2_8TS_Genlock)
             {
                 this.Prv1InputComboBox.Items.Add("Decoder 1");
                 this.Prv2InputComboBox.Items.Add("Decoder 1");
             }
-            else if (ConfigDataPack.CardType == MXCardType.MRD11200_SAS || ConfigDataPack.CardType == MXCardType.MRD11200_ASI)
+            else if (ConfigDataPack.CardType == MXCardType.MX1_2_8QAM || ConfigDataPack.CardType == MXCardType.MX1_2_8QPSK)
             {
                 this.Prv1InputComboBox.Items.Add("Decoder 1");
                 this.Prv2InputComboBox.Items.Add("Decoder 1");
@@ -373,13 +373,13 @@ namespace MXWatcher
                 this.ASIOut1ComboBox.Text = MX1_2_BoardInputsConvertor.MX1_2_BoardInputsToString(bInput);
                 switch (bInput)
                 {
-                    case MX1_2_BoardInputs.MX1_2_Cam1:
+                    case MX1_2_BoardInputs.INPUT_SRC_CAM_1:
                         if ((m_Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack).CAMCfg[0])
                         {
                             this.ASIOut1ComboBox.Text = GetInputStringForCam(CamDataPack[0].InputSrc);
                         }
                         break;
-                    case MX1_2_BoardInputs.MX1_2_Cam2:
+                    case MX1_2_BoardInputs.INPUT_SRC_CAM_2:
                         if ((m_Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack).CAMCfg[1])
                         {
                             this.ASIOut1ComboBox.Text = GetInputStringForCam(CamDataPack[1].InputSrc);
@@ -412,7 +412,7 @@ namespace MXWatcher
                 {
                     this.ASIOut2ComboBox.Text = 
                     MX1_2_BoardInputsConvertor.MX1_2_BoardInputsToString((MX1_2_BoardInputs)DataPackToProject[1].InputSrc);
-                    if (DataPackToProject[1].InputSrc == (byte)MX1_2_BoardInputs.MX1_2_Cam1)
+                    if (DataPackToProject[1].InputSrc == (byte)MX1_2_BoardInputs.INPUT_SRC_CAM_1)
                     {
                         if ((m_Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack).CAMCfg[0])
                         {
@@ -424,7 +424,7 @@ namespace MXWatcher
                                 this.ASIOut2ComboBox.Text = MX1_2_CamInputConvertor.MX1_2_CamInputToString(CamDataPack[0].InputSrc) + "->" + this.ASIOut2ComboBox.Text;
                         }
                     }
-                    else if (DataPackToProject[1].InputSrc == (byte)MX1_2_BoardInputs.MX1_2_Cam2)
+                    else if (DataPackToProject[1].InputSrc == (byte)MX1_2_BoardInputs.INPUT_SRC_CAM_2)
                     {
                         if ((m_Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack).CAMCfg[1])
                         {
@@ -444,7 +444,7 @@ namespace MXWatcher
 			Prv1DataTypeLabel.Text = MX1_2_PrivateDataTypeConvertor.MX1_2_PrivateDataTypeToString(DataPackToProject[0].DataType);
 			Prv1OutRateComboBox.Items.Clear();
 
-            if (DataPackToProject[0].DataType == MX1_2_PrivateDataType.MX1_2_RS_232)
+            if (DataPackToProject[0].DataType == MX1_2_PrivateDataType.GUI_RS232_SERIAL)
             {
                 this.Prv1OutRateComboBox.Items.Add("1200");
                 this.Prv1OutRateComboBox.Items.Add("2400");
@@ -462,12 +462,12 @@ namespace MXWatcher
 			    for (int i=1; i < 32; i ++)
 				    Prv1OutRateComboBox.Items.Add((64000 * i).ToString());
             }
-			if( DataPackToProject[0].DataFilter == MX1_2_PrivateDataFilter.MX1_2_RAW )
+			if( DataPackToProject[0].DataFilter == MX1_2_PrivateDataFilter.GUI_GET_DATA_RAW )
 				Prv1DataFilterRAWRadioButton.Checked = true;
 			else
 				Prv1DataFilterPESRadioButton.Checked = true;
 
-			if( DataPackToProject[0].DataFormat == MX1_2_PrivateDataFormat.MX1_2_LSB_FIRST )
+			if( DataPackToProject[0].DataFormat == MX1_2_PrivateDataFormat.GUI_DATA_LSB_FIRST_OUT )
 				Prv1LSBFirstOutRadioButton.Checked = true;
 			else
 				Prv1MSBFirstOutRadioButton.Checked = true;
@@ -479,7 +479,7 @@ namespace MXWatcher
 			// exact form to get the index back.
 			Prv1InputComboBox.Text = "Decoder " + (DataPackToProject[0].DataInputSrc + 1).ToString();
 
-			if( DataPackToProject[0].FlowControl == MX1_2_FlowControl.MX1_2_XON_XOFF )
+			if( DataPackToProject[0].FlowControl == MX1_2_FlowControl.GUI_FLOW_CTRL_XON_XOFF )
 				Prv1FlowXonXoffRadioButton.Checked = true;
 			else
 				Prv1FlowNoneRadioButton.Checked = true;
@@ -491,7 +491,7 @@ namespace MXWatcher
 			Prv2DataTypeLabel.Text = MX1_2_PrivateDataTypeConvertor.MX1_2_PrivateDataTypeToString(DataPackToProject[1].DataType);
 			Prv2OutRateComboBox.Items.Clear();
 
-            if (DataPackToProject[1].DataType == MX1_2_PrivateDataType.MX1_2_RS_232)
+            if (DataPackToProject[1].DataType == MX1_2_PrivateDataType.GUI_RS232_SERIAL)
             {
                 this.Prv2OutRateComboBox.Items.Add("1200");
                 this.Prv2OutRateComboBox.Items.Add("2400");
@@ -509,12 +509,12 @@ namespace MXWatcher
 			    for (int i=1; i < 33; i ++)
 				    Prv2OutRateComboBox.Items.Add((64000 * i).ToString());
             }
-			if( DataPackToProject[1].DataFilter == MX1_2_PrivateDataFilter.MX1_2_RAW )
+			if( DataPackToProject[1].DataFilter == MX1_2_PrivateDataFilter.GUI_GET_DATA_RAW )
 				Prv2DataFilterRAWRadioButton.Checked = true;
 			else
 				Prv2DataFilterPESRadioButton.Checked = true;
 
-			if( DataPackToProject[1].DataFormat == MX1_2_PrivateDataFormat.MX1_2_LSB_FIRST )
+			if( DataPackToProject[1].DataFormat == MX1_2_PrivateDataFormat.GUI_DATA_LSB_FIRST_OUT )
 				Prv2LSBFirstOutRadioButton.Checked = true;
 			else
 				Prv2MSBFirstOutRadioButton.Checked = true;
@@ -524,7 +524,7 @@ namespace MXWatcher
 			// the final character.
 			Prv2InputComboBox.Text = "Decoder " + (DataPackToProject[1].DataInputSrc+1).ToString();
 
-			if( DataPackToProject[1].FlowControl == MX1_2_FlowControl.MX1_2_XON_XOFF )
+			if( DataPackToProject[1].FlowControl == MX1_2_FlowControl.GUI_FLOW_CTRL_XON_XOFF )
 				Prv2FlowXonXoffRadioButton.Checked = true;
 			else
 				Prv2FlowNoneRadioButton.Checked = true;
@@ -543,31 +543,31 @@ namespace MXWatcher
 		{
 			// Writes only the channels that have a serial type, so the pack array keeps the unit's
 			// values for the others.
-			if( (m_Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack).SerialType[0] != MX1_2_SerialTypes.MX1_2_None )
+			if( (m_Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack).SerialType[0] != MX1_2_SerialTypes.GUI_RS_NONE )
 			{
                DataPackToSave[0].DataType = MX1_2_PrivateDataTypeConvertor.MX1_2_StringToPrivateDataType(Prv1DataTypeLabel.Text);
-               DataPackToSave[0].DataFilter = Prv1DataFilterRAWRadioButton.Checked ? MX1_2_PrivateDataFilter.MX1_2_RAW : MX1_2_PrivateDataFilter.MX1_2_PES;
-               DataPackToSave[0].DataFormat = Prv1LSBFirstOutRadioButton.Checked ? MX1_2_PrivateDataFormat.MX1_2_LSB_FIRST : MX1_2_PrivateDataFormat.MX1_2_MSB_FIRST;
+               DataPackToSave[0].DataFilter = Prv1DataFilterRAWRadioButton.Checked ? MX1_2_PrivateDataFilter.GUI_GET_DATA_RAW : MX1_2_PrivateDataFilter.GUI_GET_DATA_PES;
+               DataPackToSave[0].DataFormat = Prv1LSBFirstOutRadioButton.Checked ? MX1_2_PrivateDataFormat.GUI_DATA_LSB_FIRST_OUT : MX1_2_PrivateDataFormat.GUI_DATA_MSB_FIRST_OUT;
 			   DataPackToSave[0].OutRate = Convert.ToUInt64(Prv1OutRateComboBox.Text);
 			   // Turns the last character of the input text into a zero-based decoder index by
 			   // subtracting the code of '1' (49). For example, "Decoder 2" ends in '2' (50),
 			   // which gives 1. This only works while the decoder number is a single digit, and it
 			   // mirrors the "+ 1" applied when the text is built from DataInputSrc.
 			   DataPackToSave[0].DataInputSrc =(byte)((byte)Prv1InputComboBox.Text[Prv1InputComboBox.Text.Length - 1] - 49);
-               DataPackToSave[0].FlowControl = Prv1FlowXonXoffRadioButton.Checked ? MX1_2_FlowControl.MX1_2_XON_XOFF : MX1_2_FlowControl.MX1_2_NONE;
+               DataPackToSave[0].FlowControl = Prv1FlowXonXoffRadioButton.Checked ? MX1_2_FlowControl.GUI_FLOW_CTRL_XON_XOFF : MX1_2_FlowControl.GUI_FLOW_CTRL_NONE;
                DataPackToSave[0].DataPid = MXWatcherConfigGetter.GetConfig().StringHexOrDecToInt(Prv1InputPIDTextBox.Text);
 
 			}
-			if( (m_Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack).SerialType[1] != MX1_2_SerialTypes.MX1_2_None )
+			if( (m_Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack).SerialType[1] != MX1_2_SerialTypes.GUI_RS_NONE )
 			{
                 DataPackToSave[1].DataType = MX1_2_PrivateDataTypeConvertor.MX1_2_StringToPrivateDataType(Prv2DataTypeLabel.Text);
-                DataPackToSave[1].DataFilter = Prv2DataFilterRAWRadioButton.Checked ? MX1_2_PrivateDataFilter.MX1_2_RAW : MX1_2_PrivateDataFilter.MX1_2_PES;
-                DataPackToSave[1].DataFormat = Prv2LSBFirstOutRadioButton.Checked ? MX1_2_PrivateDataFormat.MX1_2_LSB_FIRST : MX1_2_PrivateDataFormat.MX1_2_MSB_FIRST;
+                DataPackToSave[1].DataFilter = Prv2DataFilterRAWRadioButton.Checked ? MX1_2_PrivateDataFilter.GUI_GET_DATA_RAW : MX1_2_PrivateDataFilter.GUI_GET_DATA_PES;
+                DataPackToSave[1].DataFormat = Prv2LSBFirstOutRadioButton.Checked ? MX1_2_PrivateDataFormat.GUI_DATA_LSB_FIRST_OUT : MX1_2_PrivateDataFormat.GUI_DATA_MSB_FIRST_OUT;
 				DataPackToSave[1].OutRate = Convert.ToUInt64( Prv2OutRateComboBox.Text);
 				// Same digit-to-index rule as channel 1: "Decoder 1" gives 0 and "Decoder 2" gives
 				// 1.
 				DataPackToSave[1].DataInputSrc = (byte)((byte)Prv2InputComboBox.Text[Prv2InputComboBox.Text.Length-1] - 49);
-                DataPackToSave[1].FlowControl = Prv2FlowXonXoffRadioButton.Checked ? MX1_2_FlowControl.MX1_2_XON_XOFF : MX1_2_FlowControl.MX1_2_NONE;
+                DataPackToSave[1].FlowControl = Prv2FlowXonXoffRadioButton.Checked ? MX1_2_FlowControl.GUI_FLOW_CTRL_XON_XOFF : MX1_2_FlowControl.GUI_FLOW_CTRL_NONE;
 				DataPackToSave[1].DataPid = MXWatcherConfigGetter.GetConfig().StringHexOrDecToInt( Prv2InputPIDTextBox.Text);
 			}
 		}
@@ -1237,7 +1237,7 @@ namespace MXWatcher
             // filled in.
             for (int i = 0; i < 2; i++)
             {
-                if ((m_Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack).SerialType[i] != MX1_2_SerialTypes.MX1_2_None)
+                if ((m_Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack).SerialType[i] != MX1_2_SerialTypes.GUI_RS_NONE)
                 {
                     PrivateDataMX1_2_CommandMessage prvDataCmdMsg = new PrivateDataMX1_2_CommandMessage();
                     prvDataCmdMsg.DataPack = Prvtemp[i];
@@ -1340,7 +1340,7 @@ namespace MXWatcher
             // The decoder index is the last digit minus 1 minus 48, so "Decoder 2" selects
             // Decoders[1]. The second argument is the raw character code of that digit (50 for
             // '2'), not the index.
-            MXServicesForm sform = new MXServicesForm(m_Unit.Decoders[(byte)Prv2InputComboBox.Text[Prv2InputComboBox.Text.Length - 1]-1-48].DecoderServices, (byte)Prv2InputComboBox.Text[Prv2InputComboBox.Text.Length - 1], m_Unit.Communicator, MXServiceFormOpenType.SelectRADINServiceOnly, m_Unit.Alias, MXType.MX1_2);
+            MXServicesForm sform = new MXServicesForm(m_Unit.Decoders[(byte)Prv2InputComboBox.Text[Prv2InputComboBox.Text.Length - 1]-1-48].DecoderServices, (byte)Prv2InputComboBox.Text[Prv2InputComboBox.Text.Length - 1], m_Unit.Communicator, MXServiceFormOpenType.ElementsOnly, m_Unit.Alias, MXType.MX1_2);
                                                                                                    
             if ( sform.ShowDialog() == System.Windows.Forms.DialogResult.OK )
                 Prv2InputPIDTextBox.Text = MXWatcherConfigGetter.GetConfig().DecToStringHexOrDec((uint)sform.MosaicPid.PID);
@@ -1350,7 +1350,7 @@ namespace MXWatcher
         {
             // Same rule as channel 2: the digit code minus 49 indexes Decoders. The text must end
             // in a digit from 1 up to the decoder count, or the lookup fails.
-            MXServicesForm sform = new MXServicesForm(m_Unit.Decoders[(byte)Prv1InputComboBox.Text[Prv1InputComboBox.Text.Length - 1]-1-48].DecoderServices, (byte)Prv1InputComboBox.Text[Prv1InputComboBox.Text.Length - 1], m_Unit.Communicator, MXServiceFormOpenType.SelectRADINServiceOnly, m_Unit.Alias, MXType.MX1_2);
+            MXServicesForm sform = new MXServicesForm(m_Unit.Decoders[(byte)Prv1InputComboBox.Text[Prv1InputComboBox.Text.Length - 1]-1-48].DecoderServices, (byte)Prv1InputComboBox.Text[Prv1InputComboBox.Text.Length - 1], m_Unit.Communicator, MXServiceFormOpenType.ElementsOnly, m_Unit.Alias, MXType.MX1_2);
                                                                                                                                                                                
             if (sform.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 Prv1InputPIDTextBox.Text = MXWatcherConfigGetter.GetConfig().DecToStringHexOrDec((uint)sform.MosaicPid.PID);

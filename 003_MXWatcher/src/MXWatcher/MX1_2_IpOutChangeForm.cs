@@ -37,7 +37,7 @@ namespace MXWatcher
 		private ArrayList m_AlreadySelected;
 		private ArrayList m_AlreadySelectedIDList;
 		private uint[] SelectedServices;
-		private MX1_2_IpOutChannelSelectForm m_ServiceSelection;
+		private MX1_2_ChannelTimerSelectForm m_ServiceSelection;
 		public MX1_2_IpOutputForm m_ParentIpOutForm;
 		private MX1_2_IPOutInstance m_RetInstance;
 		private bool m_Save;
@@ -95,15 +95,15 @@ namespace MXWatcher
 			Instance.UDPChecksum = UDPChecksumCheckBox.Checked;
 			if(FilteringModeBlockAllRadioButton.Checked)
 			{
-				Instance.FilteringMode = MX1_2_IpOutputFilteringMode.IPOut_FilteringMode_BlockAll;
+				Instance.FilteringMode = MX1_2_IpOutputFilteringMode.GUI_IP_OUT_BLOCK_ALL;
 			}
 			else if(FilteringModeBypassRadioButton.Checked)
 			{
-				Instance.FilteringMode = MX1_2_IpOutputFilteringMode.IPOut_FilteringMode_Bypass;
+				Instance.FilteringMode = MX1_2_IpOutputFilteringMode.GUI_IP_OUT_BYPASS_ALL;
 			}
 			else
 			{
-				Instance.FilteringMode = MX1_2_IpOutputFilteringMode.IPOut_FilteringMode_Service;
+				Instance.FilteringMode = MX1_2_IpOutputFilteringMode.GUI_IP_OUT_SERVICE_FLT;
 				// The service list is rewritten only after a selection dialog was accepted with
 				// OK; otherwise the instance keeps the service list it already had.
 				if(m_Save)
@@ -130,12 +130,12 @@ namespace MXWatcher
 			UDPChecksumCheckBox.Checked = Instance.UDPChecksum;
 
 			// Any mode other than Bypass or BlockAll is shown as Service Filtering.
-			if (Instance.FilteringMode == MX1_2_IpOutputFilteringMode.IPOut_FilteringMode_Bypass)
+			if (Instance.FilteringMode == MX1_2_IpOutputFilteringMode.GUI_IP_OUT_BYPASS_ALL)
 			{
 				FilteringModeBypassRadioButton.Checked = true;
 				SelectServicesButton.Enabled = false;
 			}
-			else if (Instance.FilteringMode == MX1_2_IpOutputFilteringMode.IPOut_FilteringMode_BlockAll)
+			else if (Instance.FilteringMode == MX1_2_IpOutputFilteringMode.GUI_IP_OUT_BLOCK_ALL)
 			{
 				FilteringModeBlockAllRadioButton.Checked = true;
 				SelectServicesButton.Enabled = false;
@@ -167,7 +167,7 @@ namespace MXWatcher
 		{
 			// Each click builds a new selection dialog. Saving reads the collection of the dialog
 			// stored here.
-			m_ServiceSelection = new MX1_2_IpOutChannelSelectForm(this.Services,SelectedServices,this.m_AlreadySelected,this.m_AlreadySelectedIDList,this.m_ParentIpOutForm);
+			m_ServiceSelection = new MX1_2_ChannelTimerSelectForm(this.Services,SelectedServices,this.m_AlreadySelected,this.m_AlreadySelectedIDList);
 			if(m_ServiceSelection.ShowDialog()==DialogResult.OK)
 			{
 				m_Save = true;

@@ -58,11 +58,11 @@ namespace MXWatcher
 		{
 			ArrayList ExistingServices = new ArrayList();
 			for (int i = 0; i < DataPack.IPOutputInstances.Length; i++)
-				if (i != CurrentID && DataPack.IPOutputInstances[i].FilteringMode != MX1_2_IpOutputFilteringMode.Bypass)
+				if (i != CurrentID && DataPack.IPOutputInstances[i].FilteringMode != MX1_2_IpOutputFilteringMode.GUI_IP_OUT_BYPASS_ALL)
 				{
 					// A Filtering row claims every service in ServicesCollection, so the scan
 					// stops at the first such row. Rows after it are not visited.
-					if (DataPack.IPOutputInstances[i].FilteringMode == MX1_2_IpOutputFilteringMode.Filtering)
+					if (DataPack.IPOutputInstances[i].FilteringMode == MX1_2_IpOutputFilteringMode.GUI_IP_OUT_SERVICE_FLT)
 					{
 						for (int j = 0; j < ServicesCollection.Count; j++)
 						{
@@ -72,7 +72,7 @@ namespace MXWatcher
 						return ExistingServices;
 					}
 					// A Block row contributes only its own FilteringSrvList.
-					if (DataPack.IPOutputInstances[i].FilteringMode == MX1_2_IpOutputFilteringMode.Block)
+					if (DataPack.IPOutputInstances[i].FilteringMode == MX1_2_IpOutputFilteringMode.GUI_IP_OUT_BLOCK_ALL)
 						for (int j = 0; j < DataPack.IPOutputInstances[i].FilteringSrvList.Length; j++)
 						{
 							ExistingServices.Add(DataPack.IPOutputInstances[i].FilteringSrvList[j]);
@@ -109,51 +109,51 @@ namespace MXWatcher
 			for (int i = 0; i < Inputs.Length; i++)
 				switch (Inputs[i])
 				{
-					case MX1_2_InputType.DVB_SPI:
+					case MX1_2_InputType.HW_INPUT_ASI:
 						InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + DVB_SPI_I.ToString();
 						DVB_SPI_I++;
 						break;
-					case MX1_2_InputType.ASI_RS:
+					case MX1_2_InputType.HW_INPUT_FASI:
 						InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + ASI_RS_I.ToString();
 						ASI_RS_I++;
 						break;
-					case MX1_2_InputType.ASI_FIBER:
+					case MX1_2_InputType.HW_INPUT_QPSK:
 						InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + ASI_FIBER_I.ToString();
 						ASI_FIBER_I++;
 						break;
-					case MX1_2_InputType.SPTS_MICA:
+					case MX1_2_InputType.HW_INPUT_8PSK:
 						InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + SPTS_MOD_I.ToString();
 						SPTS_MOD_I++;
 						break;
-					case MX1_2_InputType.SPTS_MOD:
+					case MX1_2_InputType.HW_INPUT_QAM:
 						InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + SPTS_MICA_I.ToString();
 						SPTS_MICA_I++;
 						break;
-					case MX1_2_InputType.DVB_T2:
+					case MX1_2_InputType.HW_INPUT_DS3:
 						InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + DVB_SH_I.ToString();
 						DVB_SH_I++;
 						break;
-					case MX1_2_InputType.DVB_SH:
+					case MX1_2_InputType.HW_INPUT_E3:
 						InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + DVB_T2_I.ToString();
 						DVB_T2_I++;
 						break;
-					case MX1_2_InputType.ISDB_S3:
+					case MX1_2_InputType.HW_INPUT_IP:
 						InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + ISDB_S3_I.ToString();
 						ISDB_S3_I++;
 						break;
-					case MX1_2_InputType.TC8PSK_MICA:
+					case MX1_2_InputType.HW_INPUT_HDD:
 						InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + TC8PSK_I.ToString();
 						TC8PSK_I++;
 						break;
-					case MX1_2_InputType.DSNG:
+					case MX1_2_InputType.HW_INPUT_GE:
 						InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + DSNG_I.ToString();
 						DSNG_I++;
 						break;
-					case MX1_2_InputType.MPEG4:
+					case MX1_2_InputType.HW_INPUT_DVBT:
 						InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + MPEG4_I.ToString();
 						MPEG4_I++;
 						break;
-					case MX1_2_InputType.DVB_C2:
+					case MX1_2_InputType.HW_INPUT_DVB_S2:
 						InputStrings[i] = MX1_2_InputTypeConvertor.MX1_2_InputTypeToString(Inputs[i]) + " " + DVB_C2_I.ToString();
 						DVB_C2_I++;
 						break;
@@ -168,11 +168,11 @@ namespace MXWatcher
 			// pack passed in, not just the label.
 			switch (m_Unit.SaveToConfigDataPack().CardType)
 			{
-				case MXCardType.MX1_2_MCD:
-				case MXCardType.MX1_2_MCD_II:
-					if (MX1_2_IpOutputLinkedDecoder.Decoder_2 == DataPackToProject.LinkedDecoder)
+				case MXCardType.MX1_2_8ASI:
+				case MXCardType.MX1_2_8IP:
+					if (MX1_2_IpOutputLinkedDecoder.GUI_IP_LINKED_DECODER_2 == DataPackToProject.LinkedDecoder)
 					{
-						DataPackToProject.LinkedDecoder = MX1_2_IpOutputLinkedDecoder.Decoder_1;
+						DataPackToProject.LinkedDecoder = MX1_2_IpOutputLinkedDecoder.GUI_IP_LINKED_DECODER_1;
 					}
 					break;
 			}
@@ -283,7 +283,7 @@ namespace MXWatcher
 
 		public MX1_2_FormType GetFormType()
 		{
-			return MX1_2_FormType.MX1_2_IP_OUTPUT_FORM;
+			return MX1_2_FormType.MX1_2_IpOutputFormType;
 		}
 		#endregion
 
@@ -312,13 +312,13 @@ namespace MXWatcher
 				{
 					// Only one row per output may be in Filtering. Choosing it forces every other
 					// row to Bypass with bitrate 0.
-					if (Unit.SaveToIPOutputDataPack()[m_OutputId].IPOutputInstances[IPOutListView.SelectedIndices[0]].FilteringMode == MX1_2_IpOutputFilteringMode.Filtering)
+					if (Unit.SaveToIPOutputDataPack()[m_OutputId].IPOutputInstances[IPOutListView.SelectedIndices[0]].FilteringMode == MX1_2_IpOutputFilteringMode.GUI_IP_OUT_SERVICE_FLT)
 					{
 						for (int i = 0; i < Unit.SaveToIPOutputDataPack()[m_OutputId].IPOutputInstances.Length; i++)
 						{
 							if (i != IPOutListView.SelectedIndices[0])
 							{
-								Unit.SaveToIPOutputDataPack()[m_OutputId].IPOutputInstances[i].FilteringMode = MX1_2_IpOutputFilteringMode.Bypass;
+								Unit.SaveToIPOutputDataPack()[m_OutputId].IPOutputInstances[i].FilteringMode = MX1_2_IpOutputFilteringMode.GUI_IP_OUT_BYPASS_ALL;
 								Unit.SaveToIPOutputDataPack()[m_OutputId].IPOutputInstances[i].Bitrate = 0;
 							}
 						}

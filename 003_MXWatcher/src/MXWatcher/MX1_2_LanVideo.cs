@@ -84,7 +84,7 @@ namespace MXWatcher
 		/// </summary>
 		private System.ComponentModel.Container components = null;
 
-		private MXFramework.MX1_2_FormType m_FormType = MXFramework.MX1_2_FormType.LANStreaming;
+		private MXFramework.MX1_2_FormType m_FormType = MXFramework.MX1_2_FormType.MX1_2_StreamingFormType;
 
 		public MX1_2_LanVideo(MXFramework.MXUnit Unit,ArrayList InputNums)
 		{

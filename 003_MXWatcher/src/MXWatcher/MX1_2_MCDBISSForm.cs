@@ -59,7 +59,7 @@ namespace MXWatcher
                 // For SINGLE_DSCR and MCD_2 the single service is always added as row 0, labelled
                 // "Decoder". In MCD_2, list row i therefore maps to DscrMcdList[i - 1], while in
                 // MCD_3 row i maps to DscrMcdList[i].
-                if (DataPack.DscrCapabilities == MX1_2_DscrCapabilities.SINGLE_DSCR || DataPack.DscrCapabilities == MX1_2_DscrCapabilities.MCD_2)
+                if (DataPack.DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_SINGLE_SRV_ONLY || DataPack.DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_SINGLE_AND_MCD)
                 {
                     ListViewItem TempItem = new ListViewItem("Decoder");
                     TempItem.SubItems.Add(MX1_2_BISSModeConvertor.MX1_2_BISSModeToString(DataPack.DscrSingleService.EcnrType));
@@ -69,13 +69,13 @@ namespace MXWatcher
 
 
                 int Num = 0;
-                if (DataPack.DscrCapabilities == MX1_2_DscrCapabilities.MCD_2 || DataPack.DscrCapabilities == MX1_2_DscrCapabilities.MCD_3)
+                if (DataPack.DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_SINGLE_AND_MCD || DataPack.DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_MCD_ONLY)
                 {
 
                     // MCD_2 spends one descrambler on the single service. For example, with
                     // MaxDescramblersNum = 4, MCD_2 shows 1 Decoder row plus 3 Descrambler rows,
                     // and MCD_3 shows 4 Descrambler rows.
-                    if (DataPack.DscrCapabilities == MX1_2_DscrCapabilities.MCD_3) Num = DataPack.MaxDescramblersNum; else Num = DataPack.MaxDescramblersNum - 1;
+                    if (DataPack.DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_MCD_ONLY) Num = DataPack.MaxDescramblersNum; else Num = DataPack.MaxDescramblersNum - 1;
 
                     for (int i = 0; i < Num; i++)
                     {
@@ -164,7 +164,7 @@ namespace MXWatcher
 
         public MX1_2_FormType GetFormType()
         {
-            return MX1_2_FormType.BISS;
+            return MX1_2_FormType.MX1_2_MCDBISSFormType;
         }
         #endregion
 
@@ -176,7 +176,7 @@ namespace MXWatcher
             {
                 // Applies the same row-to-list mapping as ProjectDataPackToUI: row 0 is
                 // DscrSingleService only for MCD_2.
-                if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.MCD_2)
+                if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_SINGLE_AND_MCD)
                 {
                     if(BISSServicesListView.SelectedIndices[0] == 0)
                     {
@@ -223,21 +223,21 @@ namespace MXWatcher
                 {
                     // The decoder number 20 + channel is the same value SelectPidsButton_Click
                     // puts in its element request.
-                    MX1_2_BISSForm TempBISSForm = new MX1_2_BISSForm(Unit, 0, m_ConnectionLossHandler, MX1_2_BISSOpenType.BISS_MCD, m_DataPacks[m_CurrentChannel].DscrSingleService, 20 + m_CurrentChannel);
+                    MX1_2_BISSForm TempBISSForm = new MX1_2_BISSForm(Unit, 0, m_ConnectionLossHandler, MX1_2_BISSOpenType.BISS_DECODER, m_DataPacks[m_CurrentChannel].DscrSingleService, 20 + m_CurrentChannel);
                     // The pack entry is replaced only when the dialog closes with OK; a cancelled
                     // dialog leaves it unchanged.
                     if (TempBISSForm.ShowDialog() == DialogResult.OK) m_DataPacks[m_CurrentChannel].DscrSingleService = TempBISSForm.DscrList;
                 }
                 else
                 {
-                    if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.MCD_3)
+                    if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_MCD_ONLY)
                     {
-                        MX1_2_BISSForm TempBISSForm = new MX1_2_BISSForm(Unit, 0, m_ConnectionLossHandler, MX1_2_BISSOpenType.BISS_MCD_SERVICE, m_DataPacks[m_CurrentChannel].DscrMcdList[BISSServicesListView.SelectedIndices[0]], 20 + m_CurrentChannel);
+                        MX1_2_BISSForm TempBISSForm = new MX1_2_BISSForm(Unit, 0, m_ConnectionLossHandler, MX1_2_BISSOpenType.BISS_DESCRAMBLER, m_DataPacks[m_CurrentChannel].DscrMcdList[BISSServicesListView.SelectedIndices[0]], 20 + m_CurrentChannel);
                         if (TempBISSForm.ShowDialog() == DialogResult.OK) m_DataPacks[m_CurrentChannel].DscrMcdList[SelectedIndex] = TempBISSForm.DscrList;
                     }
-                    else if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.MCD_2)
+                    else if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_SINGLE_AND_MCD)
                     {
-                        MX1_2_BISSForm TempBISSForm = new MX1_2_BISSForm(Unit, 0, m_ConnectionLossHandler, MX1_2_BISSOpenType.BISS_MCD_SERVICE, m_DataPacks[m_CurrentChannel].DscrMcdList[BISSServicesListView.SelectedIndices[0]-1], 20 + m_CurrentChannel);
+                        MX1_2_BISSForm TempBISSForm = new MX1_2_BISSForm(Unit, 0, m_ConnectionLossHandler, MX1_2_BISSOpenType.BISS_DESCRAMBLER, m_DataPacks[m_CurrentChannel].DscrMcdList[BISSServicesListView.SelectedIndices[0]-1], 20 + m_CurrentChannel);
                         if (TempBISSForm.ShowDialog() == DialogResult.OK) m_DataPacks[m_CurrentChannel].DscrMcdList[SelectedIndex-1] = TempBISSForm.DscrList;
                     }
 
@@ -284,7 +284,7 @@ namespace MXWatcher
                     MX1_2_MCDBISSPidSelectionForm TempForm = new MX1_2_MCDBISSPidSelectionForm(Message.DataPack.Elements, CurrentPids);
                     if (TempForm.ShowDialog() == DialogResult.OK)
                     {
-                        if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.MCD_3)
+                        if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_MCD_ONLY)
                         {
                             // The count is stored in a byte, so at most 255 elements fit. PidList
                             // entries are written from index 0 upward.
@@ -295,7 +295,7 @@ namespace MXWatcher
                                 m_DataPacks[m_CurrentChannel].DscrMcdList[BISSServicesListView.SelectedIndices[0]].PidList[i].Type = TempForm.SelectedElements[i].StreamType;
                             }
                         }
-                       if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.SINGLE_DSCR)
+                       if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_SINGLE_SRV_ONLY)
                         {
                             m_DataPacks[m_CurrentChannel].DscrSingleService.NumOfEs = (byte)TempForm.SelectedElements.Count;
                        
@@ -306,7 +306,7 @@ namespace MXWatcher
                                 m_DataPacks[m_CurrentChannel].DscrSingleService.PidList[i].Type = TempForm.SelectedElements[i].StreamType;
                             }
                         }
-                       if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.MCD_2)
+                       if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_SINGLE_AND_MCD)
                        {
                            
                                // In MCD_2, row 0 is the single service and other rows shift down

@@ -128,7 +128,7 @@ namespace MXWatcher
 		private Stimulsoft.Controls.StiRadioButton EsFilterAutoRadioButton;
 		private Stimulsoft.Controls.StiRadioButton EsFilterManualRadioButton;
 
-		private MX1_2_FormType m_FormType = MX1_2_FormType.MCD12Form;
+		private MX1_2_FormType m_FormType = MX1_2_FormType.MX1_2_MCDFormType;
 
 		/// <summary>
 		/// Labels each input position with its type name and a number counted per type. For
@@ -155,51 +155,51 @@ namespace MXWatcher
 			{
 				switch(Inputs[i])
 				{
-					case MXFramework.MX1_2_InputType.ASIPOL:
+					case MXFramework.MX1_2_InputType.HW_INPUT_ASI:
 						InputStrings[i] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString( Inputs[i] ) + " " + PolInCounter.ToString();
 						PolInCounter++;
 						break;
-					case MXFramework.MX1_2_InputType.ASIBAL:
+					case MXFramework.MX1_2_InputType.HW_INPUT_FASI:
 						InputStrings[i] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString( Inputs[i] ) + " " + BalInCounter.ToString();
 						BalInCounter++;
 						break;
-					case MXFramework.MX1_2_InputType.ASIBNS:
+					case MXFramework.MX1_2_InputType.HW_INPUT_QPSK:
 						InputStrings[i] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString( Inputs[i] ) + " " + BnsInCounter.ToString();
 						BnsInCounter++;
 						break;
-					case MXFramework.MX1_2_InputType.ASIM2T:
+					case MXFramework.MX1_2_InputType.HW_INPUT_8PSK:
 						InputStrings[i] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString( Inputs[i] ) + " " + M2tInCounter.ToString();
 						M2tInCounter++;
 						break;
-					case MXFramework.MX1_2_InputType.ASIAP:
+					case MXFramework.MX1_2_InputType.HW_INPUT_QAM:
 						InputStrings[i] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString( Inputs[i] ) + " " + ApInCounter.ToString();
 						ApInCounter++;
 						break;
-					case MXFramework.MX1_2_InputType.ASIDVB:
+					case MXFramework.MX1_2_InputType.HW_INPUT_DS3:
 						InputStrings[i] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString( Inputs[i] ) + " " + DvbInCounter.ToString();
 						DvbInCounter++;
 						break;
-					case MXFramework.MX1_2_InputType.ASIHEVC:
+					case MXFramework.MX1_2_InputType.HW_INPUT_E3:
 						InputStrings[i] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString( Inputs[i] ) + " " + HevcCounter.ToString();
 						HevcCounter++;
 						break;
-					case MXFramework.MX1_2_InputType.ASIAVC:
+					case MXFramework.MX1_2_InputType.HW_INPUT_DVBT:
 						InputStrings[i] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString( Inputs[i] ) + " " + AvcCounter.ToString();
 						AvcCounter++;
 						break;
-					case MXFramework.MX1_2_InputType.ASIUDP:
+					case MXFramework.MX1_2_InputType.HW_INPUT_DVB_S2:
 						InputStrings[i] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString( Inputs[i] ) + " " + UdpCounter.ToString();
 						UdpCounter++;
 						break;
-					case MXFramework.MX1_2_InputType.ASIPCMp:
+					case MXFramework.MX1_2_InputType.HW_INPUT_GE:
 						InputStrings[i] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString( Inputs[i] ) + " " + AudioCounter.ToString();
 						AudioCounter++;
 						break;
-					case MXFramework.MX1_2_InputType.ASIANCp:
+					case MXFramework.MX1_2_InputType.HW_INPUT_IP:
 						InputStrings[i] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString( Inputs[i] ) + " " + AncCounter.ToString();
 						AncCounter++;
 						break;
-					case MXFramework.MX1_2_InputType.ASIVBID:
+					case MXFramework.MX1_2_InputType.HW_INPUT_HDD:
 						InputStrings[i] = MXFramework.MX1_2_InputTypeConvertor.MX1_2_InputTypeToString( Inputs[i] ) + " " + VbidCounter.ToString();
 						VbidCounter++;
 						break;
@@ -226,7 +226,7 @@ namespace MXWatcher
 			// UNLOCKED, VBID, BAL, AP, ANC, the list is 0, 3, 4.
 			int j = 0;
 			for ( byte i = 0; i < 6; i++ )
-				if ( ((MXMessageClasses.DataPacks.MX1_2_ConfigDataPack)m_Unit.SaveToConfigDataPack()).HwInputType[i] != MXFramework.MX1_2_InputType.UNLOCKED && ((MXMessageClasses.DataPacks.MX1_2_ConfigDataPack)m_Unit.SaveToConfigDataPack()).HwInputType[i] != MXFramework.MX1_2_InputType.ASIANCp && ((MXMessageClasses.DataPacks.MX1_2_ConfigDataPack)m_Unit.SaveToConfigDataPack()).HwInputType[i] != MXFramework.MX1_2_InputType.ASIVBID )
+				if ( ((MXMessageClasses.DataPacks.MX1_2_ConfigDataPack)m_Unit.SaveToConfigDataPack()).HwInputType[i] != MXFramework.MX1_2_InputType.HW_INPUT_NONE && ((MXMessageClasses.DataPacks.MX1_2_ConfigDataPack)m_Unit.SaveToConfigDataPack()).HwInputType[i] != MXFramework.MX1_2_InputType.HW_INPUT_IP && ((MXMessageClasses.DataPacks.MX1_2_ConfigDataPack)m_Unit.SaveToConfigDataPack()).HwInputType[i] != MXFramework.MX1_2_InputType.HW_INPUT_HDD )
 				{
 					CurrInputs[j] = i;
 					j++;
@@ -277,14 +277,14 @@ namespace MXWatcher
 			// The group is shown only for slots that report a filter mode. Nothing here hides it
 			// again, so after a slot that had a mode, another slot with NotAvailable still shows
 			// the group.
-			if( MX1_2_MCDEsFilterMode.NotAvailable != m_CamClass[CamNum].MCDEsFilter )
+			if( MX1_2_MCDEsFilterMode.ES_AUTO_FILTER_MODE_NOT_PRESENT != m_CamClass[CamNum].MCDEsFilter )
 			{
 				this.EsFilterModeGroup.Visible = true;
-				this.EsFilterAutoRadioButton.Checked = MX1_2_MCDEsFilterMode.AutoMode == m_CamClass[CamNum].MCDEsFilter;
-				this.EsFilterManualRadioButton.Checked = MX1_2_MCDEsFilterMode.ManualMode == m_CamClass[CamNum].MCDEsFilter;
+				this.EsFilterAutoRadioButton.Checked = MX1_2_MCDEsFilterMode.ES_AUTO_FILTER_MODE_ON == m_CamClass[CamNum].MCDEsFilter;
+				this.EsFilterManualRadioButton.Checked = MX1_2_MCDEsFilterMode.ES_AUTO_FILTER_MODE_OFF == m_CamClass[CamNum].MCDEsFilter;
 			}
 
-			if( m_CamClass[CamNum].MCDDecMode == MX1_2_MCDDecMode.MCDProMode )
+			if( m_CamClass[CamNum].MCDDecMode == MX1_2_MCDDecMode.MCD_PRO )
 			{
 				MCDPlusRadioButton.Checked = false;
 				MCDProRadioButton.Checked = true;
@@ -305,22 +305,22 @@ namespace MXWatcher
 			ReturnedDataPack.Cam[CamNumber].MaxServInSlot = Convert.ToUInt16( MaxServInSlot.Text );
 
 			if( MCDProRadioButton.Checked == true )
-				ReturnedDataPack.Cam[CamNumber].MCDDecMode = MX1_2_MCDDecMode.MCDProMode;
+				ReturnedDataPack.Cam[CamNumber].MCDDecMode = MX1_2_MCDDecMode.MCD_PRO;
 			else
-				ReturnedDataPack.Cam[CamNumber].MCDDecMode = MX1_2_MCDDecMode.MCDPlusMode;
+				ReturnedDataPack.Cam[CamNumber].MCDDecMode = MX1_2_MCDDecMode.MCD_PLUS;
 
 			// The group is visible only when the slot reported a filter mode. When it is hidden,
 			// NotAvailable is sent back so the unit is not given a mode it did not report.
 			if( this.EsFilterModeGroup.Visible == true )
 			{
 				if( this.EsFilterAutoRadioButton.Checked )
-					ReturnedDataPack.Cam[CamNumber].MCDEsFilter = MX1_2_MCDEsFilterMode.AutoMode;
+					ReturnedDataPack.Cam[CamNumber].MCDEsFilter = MX1_2_MCDEsFilterMode.ES_AUTO_FILTER_MODE_ON;
 				else
-					ReturnedDataPack.Cam[CamNumber].MCDEsFilter = MX1_2_MCDEsFilterMode.ManualMode;			
+					ReturnedDataPack.Cam[CamNumber].MCDEsFilter = MX1_2_MCDEsFilterMode.ES_AUTO_FILTER_MODE_OFF;			
 			}
 			else
 			{
-				ReturnedDataPack.Cam[CamNumber].MCDEsFilter = MX1_2_MCDEsFilterMode.NotAvailable;
+				ReturnedDataPack.Cam[CamNumber].MCDEsFilter = MX1_2_MCDEsFilterMode.ES_AUTO_FILTER_MODE_NOT_PRESENT;
 			}
 
 			// MCDInput is not edited on this tab and is passed through from the unit's stored
@@ -692,7 +692,7 @@ namespace MXWatcher
 			// The transport stream number for a slot is 17 plus the slot index, so slot 0 uses 17
 			// and slot 1 uses 18.
 			int TsNum = 17 + CamNumber;
-			MXFramework.MXServicesForm ServicesForm = new MXServicesForm( m_Unit.LoadServicesForMX1_2_MCD( TsNum ), TsNum, m_Unit.Communicator, MXServiceFormOpenType.MCD, m_Unit.Alias, MXType.MX10_DEFAULT );
+			MXFramework.MXServicesForm ServicesForm = new MXServicesForm( m_Unit.LoadServicesForMX1_2_MCD( TsNum ), TsNum, m_Unit.Communicator, MXServiceFormOpenType.MCDMode, m_Unit.Alias, MXType.MX1_2 );
 			if( ServicesForm.ShowDialog() == DialogResult.OK )
 			{
 				bool ServExists = false;
@@ -768,7 +768,7 @@ namespace MXWatcher
 						{
 							// Without an ES filter mode the slot is also capped by
 							// MAX_MCD_SERV_PER_SLOT. The check below applies in every mode.
-							if( MXFramework.MX1_2_MCDEsFilterMode.NotAvailable == m_CamClass[CamNumber].MCDEsFilter )
+							if( MXFramework.MX1_2_MCDEsFilterMode.ES_AUTO_FILTER_MODE_NOT_PRESENT == m_CamClass[CamNumber].MCDEsFilter )
 							{
 								if( m_CamClass[CamNumber].CurrServInSlot >= MX1_2_MCDServList.MAX_MCD_SERV_PER_SLOT || ( m_CamClass[CamNumber].CurrServInSlot >= m_CamClass[CamNumber].MaxServInSlot ) )
 								{

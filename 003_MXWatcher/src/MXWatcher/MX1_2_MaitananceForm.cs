@@ -16,7 +16,7 @@ namespace MXWatcher
 {
 	public class MX1_2_MaitananceForm : System.Windows.Forms.UserControl, IUITab
 	{
-		MXFramework.MX1_2_FormType m_FormType       = MX1_2_FormType.MX1_2_MaitananceForm;
+		MXFramework.MX1_2_FormType m_FormType       = MX1_2_FormType.MX1_2_MaintenanceFormType;
 
 		private MXFramework.MXUnit m_Unit;
 		private System.Windows.Forms.Label label1;
@@ -449,7 +449,7 @@ namespace MXWatcher
 			// Prepare window for sending software
 			this.Enabled = false;
 			UDownloadStatusForm DownStatusForm = new UDownloadStatusForm();
-			DownStatusForm.LabelText = MX1_2_DownStatConvertor.MX1_2_DownStatToString(MX1_2_DownStat.MX1_2_DOWN_STAT_BOOT_ON);
+			DownStatusForm.LabelText = MX1_2_DownStatConvertor.MX1_2_DownStatToString(MX1_2_DownStat.GUI_DWNLD_IN_PROGRESS);
 			DownStatusForm.Show();	
 			Application.DoEvents();
 
@@ -487,8 +487,8 @@ namespace MXWatcher
 				if (StatusMessage.DataPack != null)
 				{
 					DownStatusForm.LabelText   = MX1_2_DownStatConvertor.MX1_2_DownStatToString((StatusMessage.DataPack as MX1_2_StatusDataPack).DownloadStatus);
-					if ( (StatusMessage.DataPack as MX1_2_StatusDataPack).DownloadStatus == MX1_2_DownStat.MX1_2_DOWN_STAT_DOWNLOAD_OP_SUCCEEDED ||
-						 (StatusMessage.DataPack as MX1_2_StatusDataPack).DownloadStatus == MX1_2_DownStat.MX1_2_DOWN_STAT_DOWNLOAD_OP_FAILED )
+					if ( (StatusMessage.DataPack as MX1_2_StatusDataPack).DownloadStatus == MX1_2_DownStat.GUI_DWNLD_COMPLETED ||
+						 (StatusMessage.DataPack as MX1_2_StatusDataPack).DownloadStatus == MX1_2_DownStat.GUI_DWNLD_FAILED )
 					{
 						// Download complete
 						break;
@@ -512,7 +512,7 @@ namespace MXWatcher
 			// Clear window
 			DownStatusForm.Hide();
 			// Any final status other than FAILED is reported as success.
-			if ((m_Unit.SaveToStatusDataPack() as MX1_2_StatusDataPack).DownloadStatus != MX1_2_DownStat.MX1_2_DOWN_STAT_DOWNLOAD_OP_FAILED)
+			if ((m_Unit.SaveToStatusDataPack() as MX1_2_StatusDataPack).DownloadStatus != MX1_2_DownStat.GUI_DWNLD_FAILED)
 				MessageBox.Show("The software has been successfully sent", "Success");            
 			else
 				MessageBox.Show("Software send error", "Error");
@@ -521,7 +521,7 @@ namespace MXWatcher
 			// Storing the final status and then forcing NOT_DOWNLOADING means the next Send does
 			// not start from a finished status and stop after its first check.
 			m_Unit.LoadFromStatusDataPack(StatusMessage.DataPack);
-			(m_Unit.SaveToStatusDataPack() as MX1_2_StatusDataPack).DownloadStatus = MX1_2_DownStat.MX1_2_DOWN_STAT_NOT_DOWNLOADING;
+			(m_Unit.SaveToStatusDataPack() as MX1_2_StatusDataPack).DownloadStatus = MX1_2_DownStat.GUI_NO_DWNLD;
 		}		
 
 		private void ProjectDataPackToUI(MX1_2_IPConfigDataPack DataPackToProject)

@@ -50,11 +50,11 @@ namespace MXWatcher
             // A QAM type not listed here leaves the radio buttons as they were.
             switch (DataPack.Parameters.QAMGetParams.QAMType)
             {
-                case MXQAMType.MXQAMType16: QAM16.Checked = true; break;
-                case MXQAMType.MXQAMType32: QAM32.Checked = true; break;
-                case MXQAMType.MXQAMType64: QAM64.Checked = true; break;
-                case MXQAMType.MXQAMType128: QAM128.Checked = true; break;
-                case MXQAMType.MXQAMType256: QAM256.Checked = true; break;
+                case MXQAMType.QAM16: QAM16.Checked = true; break;
+                case MXQAMType.QAM32: QAM32.Checked = true; break;
+                case MXQAMType.QAM64: QAM64.Checked = true; break;
+                case MXQAMType.QAM128: QAM128.Checked = true; break;
+                case MXQAMType.QAM256: QAM256.Checked = true; break;
             }
         }
 
@@ -68,11 +68,11 @@ namespace MXWatcher
             DataPackToSave.Parameters.QAMGetParams.Frequency = Convert.ToUInt32(InputFrequencyTextBox.Text);
             DataPackToSave.Parameters.QAMGetParams.SymbolRate = Convert.ToUInt32(SymbolRateTextBox.Text);
             // If no radio button is checked, QAMType keeps the value the pack already had.
-            if (QAM16.Checked) DataPackToSave.Parameters.QAMGetParams.QAMType = MXQAMType.MXQAMType16;
-            if (QAM32.Checked) DataPackToSave.Parameters.QAMGetParams.QAMType = MXQAMType.MXQAMType32;
-            if (QAM64.Checked) DataPackToSave.Parameters.QAMGetParams.QAMType = MXQAMType.MXQAMType64;
-            if (QAM128.Checked) DataPackToSave.Parameters.QAMGetParams.QAMType = MXQAMType.MXQAMType128;
-            if (QAM256.Checked) DataPackToSave.Parameters.QAMGetParams.QAMType = MXQAMType.MXQAMType256;
+            if (QAM16.Checked) DataPackToSave.Parameters.QAMGetParams.QAMType = MXQAMType.QAM16;
+            if (QAM32.Checked) DataPackToSave.Parameters.QAMGetParams.QAMType = MXQAMType.QAM32;
+            if (QAM64.Checked) DataPackToSave.Parameters.QAMGetParams.QAMType = MXQAMType.QAM64;
+            if (QAM128.Checked) DataPackToSave.Parameters.QAMGetParams.QAMType = MXQAMType.QAM128;
+            if (QAM256.Checked) DataPackToSave.Parameters.QAMGetParams.QAMType = MXQAMType.QAM256;
         }
 
         private void UpdateForm()
@@ -163,7 +163,7 @@ namespace MXWatcher
 
         public MX1_2_FormType GetFormType()
         {
-            return MX1_2_FormType.MXRFormQAM;
+            return MX1_2_FormType.MX1_2_QAMFormType;
         }
 
         private void LNBStatusButton_Click(object sender, System.EventArgs e)

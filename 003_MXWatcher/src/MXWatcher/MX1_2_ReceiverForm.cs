@@ -60,7 +60,7 @@ namespace MXWatcher
 		/// </summary>
 		private System.ComponentModel.Container components = null;
 	
-		private MXFramework.MX1_2_FormType m_FormType = MXFramework.MX1_2_FormType.NoneQpsk;
+		private MXFramework.MX1_2_FormType m_FormType = MXFramework.MX1_2_FormType.MX1_2_QPSKFormType;
 		public MX1_2_ReceiverForm(MXFramework.MXUnit NewUnit,int PlaceInIndex,MXFramework.IConnectionLossHandler ConnectionLossHandler)
 		{
 			InitializeComponent();
@@ -382,7 +382,7 @@ namespace MXWatcher
 			else
 				PolarizationNoneRadioButton.Checked = true;
 
-			if(DataPack.Parameters.QpskGetParams.Viterbi == MXFramework.MXViterbiType.AUTO)
+			if(DataPack.Parameters.QpskGetParams.Viterbi == MXFramework.MXViterbiType.Auto)
 				AutoViterbiRadioBtn.Checked = true;
 			else
 			{
@@ -393,28 +393,28 @@ namespace MXWatcher
 				// from its previous state.
 				switch(DataPack.Parameters.QpskGetParams.Viterbi)
 				{
-					case MXFramework.MXViterbiType.Rate1_2:
+					case MXFramework.MXViterbiType.Viterbi1Per2:
 						ViterbiCombo.SelectedIndex = 0;
 						break;
-					case MXFramework.MXViterbiType.Rate2_3:
+					case MXFramework.MXViterbiType.Viterbi2Per3:
 						ViterbiCombo.SelectedIndex = 1;
 						break;
-					case MXFramework.MXViterbiType.Rate3_4:
+					case MXFramework.MXViterbiType.Viterbi3Per4:
 						ViterbiCombo.SelectedIndex = 2;
 						break;
-					case MXFramework.MXViterbiType.Rate4_5:
+					case MXFramework.MXViterbiType.Viterbi4Per5:
 						ViterbiCombo.SelectedIndex = 3;
 						break;
-					case MXFramework.MXViterbiType.Rate5_6:
+					case MXFramework.MXViterbiType.Viterbi5Per6:
 						ViterbiCombo.SelectedIndex = 4;
 						break;
-					case MXFramework.MXViterbiType.Rate6_7:
+					case MXFramework.MXViterbiType.Viterbi6Per7:
 						ViterbiCombo.SelectedIndex = 5;
 						break;
-					case MXFramework.MXViterbiType.Rate7_8:
+					case MXFramework.MXViterbiType.Viterbi7Per8:
 						ViterbiCombo.SelectedIndex = 6;
 						break;
-					case MXFramework.MXViterbiType.Rate8_9:
+					case MXFramework.MXViterbiType.Viterbi8Per9:
 						ViterbiCombo.SelectedIndex = 7;
 						break;
 				}
@@ -441,11 +441,11 @@ namespace MXWatcher
 				if(PolarizationVerticalRadioButton.Checked)
 				DataPackToSave.Parameters.QpskGetParams.Polarization = MXFramework.MXPolarizationType.Vertical;
 			else
-				DataPackToSave.Parameters.QpskGetParams.Polarization = MXFramework.MXPolarizationType.None;
+				DataPackToSave.Parameters.QpskGetParams.Polarization = MXFramework.MXPolarizationType.Off;
 			
 			//save viterbi
 			if(AutoViterbiRadioBtn.Checked)
-				DataPackToSave.Parameters.QpskGetParams.Viterbi = MXFramework.MXViterbiType.AUTO;
+				DataPackToSave.Parameters.QpskGetParams.Viterbi = MXFramework.MXViterbiType.Auto;
 			else
 			{
 				// If Manual is chosen but no rate is selected, SelectedIndex is -1, no case
@@ -453,28 +453,28 @@ namespace MXWatcher
 				switch(ViterbiCombo.SelectedIndex)
 				{
 					case 0:
-						DataPackToSave.Parameters.QpskGetParams.Viterbi = MXFramework.MXViterbiType.Rate1_2;
+						DataPackToSave.Parameters.QpskGetParams.Viterbi = MXFramework.MXViterbiType.Viterbi1Per2;
 						break;
 					case 1:
-						DataPackToSave.Parameters.QpskGetParams.Viterbi = MXFramework.MXViterbiType.Rate2_3;
+						DataPackToSave.Parameters.QpskGetParams.Viterbi = MXFramework.MXViterbiType.Viterbi2Per3;
 						break;
 					case 2:
-						DataPackToSave.Parameters.QpskGetParams.Viterbi = MXFramework.MXViterbiType.Rate3_4;
+						DataPackToSave.Parameters.QpskGetParams.Viterbi = MXFramework.MXViterbiType.Viterbi3Per4;
 						break;
 					case 3:
-						DataPackToSave.Parameters.QpskGetParams.Viterbi = MXFramework.MXViterbiType.Rate4_5;
+						DataPackToSave.Parameters.QpskGetParams.Viterbi = MXFramework.MXViterbiType.Viterbi4Per5;
 						break;
 					case 4:
-						DataPackToSave.Parameters.QpskGetParams.Viterbi = MXFramework.MXViterbiType.Rate5_6;
+						DataPackToSave.Parameters.QpskGetParams.Viterbi = MXFramework.MXViterbiType.Viterbi5Per6;
 						break;
 					case 5:
-						DataPackToSave.Parameters.QpskGetParams.Viterbi = MXFramework.MXViterbiType.Rate6_7;
+						DataPackToSave.Parameters.QpskGetParams.Viterbi = MXFramework.MXViterbiType.Viterbi6Per7;
 						break;
 					case 6:
-						DataPackToSave.Parameters.QpskGetParams.Viterbi = MXFramework.MXViterbiType.Rate7_8;
+						DataPackToSave.Parameters.QpskGetParams.Viterbi = MXFramework.MXViterbiType.Viterbi7Per8;
 						break;
 					case 7:
-						DataPackToSave.Parameters.QpskGetParams.Viterbi = MXFramework.MXViterbiType.Rate8_9;
+						DataPackToSave.Parameters.QpskGetParams.Viterbi = MXFramework.MXViterbiType.Viterbi8Per9;
 						break;
 				}
 			}

@@ -70,23 +70,23 @@ namespace MXWatcher
 			// adds "IP Output 1" and "IP Output 2".
 			IPOutCount = ((MX1_2_ConfigDataPack)ForUnit.SaveToConfigDataPack()).IpOutEnabled;
 			// Every card type except eCARD_DESPIN gets a Decoders tab.
-			if (((MX1_2_ConfigDataPack)ForUnit.SaveToConfigDataPack()).CardType != MXCardType.eCARD_DESPIN)
+			if (((MX1_2_ConfigDataPack)ForUnit.SaveToConfigDataPack()).CardType != MXCardType.MX1_2_8DVB_BB_ASI)
 				DecCount = 1;
 			if (((MX1_2_ConfigDataPack)ForUnit.SaveToConfigDataPack()).CAMCfg[0] || ((MX1_2_ConfigDataPack)ForUnit.SaveToConfigDataPack()).CAMCfg[1])
 				camCount = 1;
 
             foreach (MX1_2_ReceiverDataPack dp in ForUnit.SaveToReceiverCollection())
             {
-                if (dp.InputType == MX1_2_InputType.eINPUT_QPSK) receiver_count++;
-                if (dp.InputType == MX1_2_InputType.eINPUT_DVBS2) 
+                if (dp.InputType == MX1_2_InputType.HW_INPUT_QPSK) receiver_count++;
+                if (dp.InputType == MX1_2_InputType.HW_INPUT_DVB_S2) 
 				{
 					DVBreceiver_count++;
 				}
-				if(dp.InputType == MX1_2_InputType.eINPUT_QAM) 
+				if(dp.InputType == MX1_2_InputType.HW_INPUT_QAM) 
 				{
 					qamreceiver_count++;
 				}
-				if (dp.InputType == MX1_2_InputType.eINPUT_DVBT) 
+				if (dp.InputType == MX1_2_InputType.HW_INPUT_DVBT) 
 				{
 					dvb_t_receiver_count++;
 				}
@@ -94,7 +94,7 @@ namespace MXWatcher
 			// All IP inputs share a single "IP Input" tab, so LinkCount stays 1 however many there
 			// are. Their receiver indexes are passed to it through Links.
 			for (byte i =0; i < ForUnit.SaveToReceiverCollection().Count; i++)
-				if( ((MX1_2_ReceiverDataPack)ForUnit.SaveToReceiverCollection()[i]).InputType == MX1_2_InputType.eINPUT_IP)
+				if( ((MX1_2_ReceiverDataPack)ForUnit.SaveToReceiverCollection()[i]).InputType == MX1_2_InputType.HW_INPUT_IP)
 				{
 					LinkCount = 1;
 					Links.Add(i);
@@ -113,7 +113,7 @@ namespace MXWatcher
 			// each group, while i is the receiver's index in the whole collection.
 			for (byte i=0; i < ForUnit.SaveToReceiverCollection().Count; i++)
 			{
-				if( ((MX1_2_ReceiverDataPack)ForUnit.SaveToReceiverCollection()[i]).InputType == MX1_2_InputType.eINPUT_QPSK)
+				if( ((MX1_2_ReceiverDataPack)ForUnit.SaveToReceiverCollection()[i]).InputType == MX1_2_InputType.HW_INPUT_QPSK)
 				{
 					tabs[recCount] = new StiTabPage("QPSK " + (recCount + 1).ToString());
                     m_ReceiverForm = new MX1_2_ReceiverForm(ForUnit, i, ConnectionLossHandler);
@@ -126,7 +126,7 @@ namespace MXWatcher
 			int DVB_recCount = 0;
 			for (byte i=0; i < ForUnit.SaveToReceiverCollection().Count; i++)
 			{
-				if( ((MX1_2_ReceiverDataPack)ForUnit.SaveToReceiverCollection()[i]).InputType == MX1_2_InputType.eINPUT_DVBS2)
+				if( ((MX1_2_ReceiverDataPack)ForUnit.SaveToReceiverCollection()[i]).InputType == MX1_2_InputType.HW_INPUT_DVB_S2)
 				{
 					tabs[receiver_count + DVB_recCount] = new StiTabPage("DVB-S2 " + (DVB_recCount + 1).ToString());
 					m_DVBRecForm = new MX1_2_DVBReceiverForm(ForUnit, i, ConnectionLossHandler);
@@ -139,7 +139,7 @@ namespace MXWatcher
 			int QAM_recCount = 0;
 			for (byte i=0; i < ForUnit.SaveToReceiverCollection().Count; i++)
 			{
-				if( ((MX1_2_ReceiverDataPack)ForUnit.SaveToReceiverCollection()[i]).InputType == MX1_2_InputType.eINPUT_QAM)
+				if( ((MX1_2_ReceiverDataPack)ForUnit.SaveToReceiverCollection()[i]).InputType == MX1_2_InputType.HW_INPUT_QAM)
 				{
 					tabs[receiver_count + DVB_recCount + QAM_recCount] = new StiTabPage("QAM " + (QAM_recCount + 1).ToString());
 					m_QAMForm = new MX1_2_QAMForm(ForUnit,i, ConnectionLossHandler);
@@ -152,7 +152,7 @@ namespace MXWatcher
             int DVB_T_recCount0 = 0;
             for (byte i=0; i < ForUnit.SaveToReceiverCollection().Count; i++)
 			{
-                if(((MX1_2_ReceiverDataPack)ForUnit.SaveToReceiverCollection()[i]).InputType == MX1_2_InputType.eINPUT_DVBT)
+                if(((MX1_2_ReceiverDataPack)ForUnit.SaveToReceiverCollection()[i]).InputType == MX1_2_InputType.HW_INPUT_DVBT)
 				{
                     tabs[receiver_count + DVB_recCount + QAM_recCount + DVB_T_recCount0] = new StiTabPage("DVB-T " + (DVB_T_recCount0 + 1).ToString());
 					m_DVBTForm = new MX1_2_DVBTForm(ForUnit,i, ConnectionLossHandler);
@@ -176,7 +176,7 @@ namespace MXWatcher
 			tabs[receiver_count + DVB_recCount + QAM_recCount + DVB_T_recCount0 + DecCount] = new StiTabPage("General Decoding");
 			// The General Decoding, CAM, MCD, MCD BISS and IP Output pages each pick an Xtream
 			// variant for ePCIE_XTREAM cards and the MX1.2 variant for every other card type.
-			if(ForUnit.SaveToConfigDataPack().CardType == MXCardType.ePCIE_XTREAM)
+			if(ForUnit.SaveToConfigDataPack().CardType == MXCardType.MX1_2_8_BB_ASI)
 				m_GenDec = new MX_Xtream_GeneralDecoding(ForUnit, m_ConnectionLossHandler);
 			else
 				m_GenDec = new MX1_2_GeneralDecoding(ForUnit, m_ConnectionLossHandler);
@@ -189,7 +189,7 @@ namespace MXWatcher
 				// Each optional page's slot adds its own flag (1) to the running offset. When an
 				// earlier feature is absent, its 0 term simply closes the gap.
 				tabs[receiver_count + DVB_recCount + QAM_recCount + DVB_T_recCount0 + DecCount + camCount] = new StiTabPage("CAMs");
-				if(ForUnit.SaveToConfigDataPack().CardType == MXCardType.ePCIE_XTREAM)
+				if(ForUnit.SaveToConfigDataPack().CardType == MXCardType.MX1_2_8_BB_ASI)
 					m_CamForm = new MX_Xtream_CAMForm(ForUnit, ConnectionLossHandler);
 				else
 					m_CamForm = new MX1_2_CAMForm(ForUnit, ConnectionLossHandler);
@@ -201,7 +201,7 @@ namespace MXWatcher
 			{
 				/// MCD
 				tabs[receiver_count + DVB_recCount + QAM_recCount + DVB_T_recCount0 + DecCount + camCount + MCD] = new StiTabPage("MCD");
-				if(ForUnit.SaveToConfigDataPack().CardType == MXCardType.ePCIE_XTREAM)
+				if(ForUnit.SaveToConfigDataPack().CardType == MXCardType.MX1_2_8_BB_ASI)
 					m_MCDForm = new MX_Xtream_MCDForm(ForUnit, ConnectionLossHandler);
 				else
 					m_MCDForm = new MX1_2_MCDForm(ForUnit, ConnectionLossHandler);
@@ -213,7 +213,7 @@ namespace MXWatcher
 			if (MCDBISS == 1)
 			{
 				tabs[receiver_count + DVB_recCount + QAM_recCount + DVB_T_recCount0 + DecCount + camCount + MCD + MCDBISS] = new StiTabPage("MCD BISS");
-				if(ForUnit.SaveToConfigDataPack().CardType == MXCardType.ePCIE_XTREAM)
+				if(ForUnit.SaveToConfigDataPack().CardType == MXCardType.MX1_2_8_BB_ASI)
 				{
 					m_MCDBISS = new MX_Xtream_MCDBISSForm(ForUnit, ConnectionLossHandler);
 				}
@@ -233,10 +233,10 @@ namespace MXWatcher
 				// The +1 skips past the General Decoding / CAM / MCD / MCD BISS slots already
 				// used, so output i lands in the next free position.
 				tabs[receiver_count + DVB_recCount + QAM_recCount + DVB_T_recCount0 + DecCount + camCount + MCD + MCDBISS + i + 1] = new StiTabPage("IP Output " +(i+1).ToString());
-				if (ForUnit.SaveToConfigDataPack().CardType == MXCardType.ePCIE_XTREAM)
+				if (ForUnit.SaveToConfigDataPack().CardType == MXCardType.MX1_2_8_BB_ASI)
 				{
                     
-                    m_IPOut = new MX_Xtream_IpOutputForm(ForUnit, ConnectionLossHandler, i);
+                    m_IPOut = new MX1_2_IpOutputForm(ForUnit, ConnectionLossHandler, i);
 				}
 				else
 				{

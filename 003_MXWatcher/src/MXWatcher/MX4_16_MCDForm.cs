@@ -42,7 +42,7 @@ namespace MXWatcher
 		/// </summary>
 		private System.ComponentModel.Container components = null;
 
-        private MX1_2_FormType m_FormType = MX1_2_FormType.STATUS;
+        private MX1_2_FormType m_FormType = MX1_2_FormType.MX4_16_MCDFormType;
 
 
         //**************************//
@@ -475,7 +475,7 @@ namespace MXWatcher
             m_Unit.LoadServicesForMX4_16_Decoder((UnitSlot - 1));
             MXDecoder SelectedMXDecoder = m_Unit.Decoders[(UnitSlot - 1)];
 
-            MXServicesForm ElementSelector = new MXServicesForm(SelectedMXDecoder.DecoderServices, UnitSlot, m_Unit.Communicator,MXServiceFormOpenType.FROM_ALL_SELECT_SERVICE,m_Unit.Alias,MXType.DECODER);
+            MXServicesForm ElementSelector = new MXServicesForm(SelectedMXDecoder.DecoderServices, UnitSlot, m_Unit.Communicator,MXServiceFormOpenType.MCDMode,m_Unit.Alias,MXType.MX4_16);
 
             if (ElementSelector.ShowDialog() == DialogResult.OK)
             {

@@ -35,7 +35,7 @@ namespace MXWatcher
 		private Stimulsoft.Controls.StiTextBox HorizontalPolarizationTextBox;
 		private Stimulsoft.Controls.StiTextBox VerticalPolarizationTextBox;
 
-		private MXFramework.MX1_2_FormType m_FormType = MX1_2_FormType.ReceiverForm;
+		private MXFramework.MX1_2_FormType m_FormType = MX1_2_FormType.MX1_2_UnknownFormType;
 		private MXFramework.MXUnit m_Unit; 
 		private IConnectionLossHandler m_ConnectionLossHandler;
 
@@ -522,7 +522,7 @@ namespace MXWatcher
 		/// </summary>
 		public void ProjectReceiverDataPackToUI(MX4_16_ReceiverDataPack ReceiverToProject, MX4_16_ConfigDataPack ConfigDataPackToProject)
 		{
-			if (ConfigDataPackToProject.RfType == MXRfType.TypeC)
+			if (ConfigDataPackToProject.RfType == MXRfType.LNBRf)
 			{
 				ViterbiGroupBox.Visible = true;
 				LNBFrequencyTextBox.Visible = true;
@@ -550,34 +550,34 @@ namespace MXWatcher
 					// previous selection in place.
 					switch (ReceiverToProject.Viterbi)
 					{
-						case MXViterbiType.Manual_1_2:
+						case MXViterbiType.Viterbi1Per2:
 							ViterbiCombo.SelectedIndex=0;
 						break;
-						case MXViterbiType.Manual_2_3:
+						case MXViterbiType.Viterbi2Per3:
 							ViterbiCombo.SelectedIndex=1;
 						break;
-						case MXViterbiType.Manual_3_4:
+						case MXViterbiType.Viterbi3Per4:
 							ViterbiCombo.SelectedIndex=2;
 						break;
-						case MXViterbiType.Manual_4_5:
+						case MXViterbiType.Viterbi4Per5:
 							ViterbiCombo.SelectedIndex=3;
 						break;
-						case MXViterbiType.Manual_5_6:
+						case MXViterbiType.Viterbi5Per6:
 							ViterbiCombo.SelectedIndex=4;
 						break;
-						case MXViterbiType.Manual_6_7:
+						case MXViterbiType.Viterbi6Per7:
 							ViterbiCombo.SelectedIndex=5;
 						break;
-						case MXViterbiType.Manual_7_8:
+						case MXViterbiType.Viterbi7Per8:
 							ViterbiCombo.SelectedIndex=6;
 						break;
-						case MXViterbiType.Manual_8_9:
+						case MXViterbiType.Viterbi8Per9:
 							ViterbiCombo.SelectedIndex=7;
 						break;
 					}
 				}
 
-				if (MXPolarizationType.OffPolar == ReceiverToProject.Polarization)
+				if (MXPolarizationType.Off == ReceiverToProject.Polarization)
 				{
 					PolarizationOffRadioBtn.Checked = true;
 				}
@@ -585,7 +585,7 @@ namespace MXWatcher
 				{
 					// Anything other than Off or Horizontal is shown as Vertical. Only the DC box
 					// for the chosen polarization is refreshed; the other box keeps its old text.
-					if (MXPolarizationType.HorizontalPolar == ReceiverToProject.Polarization)
+					if (MXPolarizationType.Horizontal == ReceiverToProject.Polarization)
 					{
 						HorizontalPolarizationRadioBtn.Checked = true;
 
@@ -649,7 +649,7 @@ namespace MXWatcher
 				return;
 			}
 
-			if (ConfigDataPack.RfType == MXRfType.TypeC)
+			if (ConfigDataPack.RfType == MXRfType.LNBRf)
 			{
 
 				ReceiverDataPack.Control22Khz = KHz22ControlCheckBox.Checked;
@@ -665,47 +665,47 @@ namespace MXWatcher
 					switch (ViterbiCombo.SelectedIndex)
 					{
 						case 0:
-							ReceiverDataPack.Viterbi = MXViterbiType.Manual_1_2;
+							ReceiverDataPack.Viterbi = MXViterbiType.Viterbi1Per2;
 						break;
 						case 1:
-							ReceiverDataPack.Viterbi = MXViterbiType.Manual_2_3;
+							ReceiverDataPack.Viterbi = MXViterbiType.Viterbi2Per3;
 						break;
 						case 2:
-							ReceiverDataPack.Viterbi = MXViterbiType.Manual_3_4;
+							ReceiverDataPack.Viterbi = MXViterbiType.Viterbi3Per4;
 						break;
 						case 3:
-							ReceiverDataPack.Viterbi = MXViterbiType.Manual_4_5;
+							ReceiverDataPack.Viterbi = MXViterbiType.Viterbi4Per5;
 						break;
 						case 4:
-							ReceiverDataPack.Viterbi = MXViterbiType.Manual_5_6;
+							ReceiverDataPack.Viterbi = MXViterbiType.Viterbi5Per6;
 						break;
 						case 5:
-							ReceiverDataPack.Viterbi = MXViterbiType.Manual_6_7;
+							ReceiverDataPack.Viterbi = MXViterbiType.Viterbi6Per7;
 						break;
 						case 6:
-							ReceiverDataPack.Viterbi = MXViterbiType.Manual_7_8;
+							ReceiverDataPack.Viterbi = MXViterbiType.Viterbi7Per8;
 						break;
 						case 7:
-							ReceiverDataPack.Viterbi = MXViterbiType.Manual_8_9;
+							ReceiverDataPack.Viterbi = MXViterbiType.Viterbi8Per9;
 						break;
 					}
 				}
 
 				if (PolarizationOffRadioBtn.Checked)
 				{
-					ReceiverDataPack.Polarization = MXPolarizationType.OffPolar;
+					ReceiverDataPack.Polarization = MXPolarizationType.Off;
 				}
 				else
 				{
 					if (HorizontalPolarizationRadioBtn.Checked)
 					{
-						ReceiverDataPack.Polarization = MXPolarizationType.HorizontalPolar;
+						ReceiverDataPack.Polarization = MXPolarizationType.Horizontal;
 
 						ReceiverDataPack.HorizontalDC = System.Convert.ToUInt32(HorizontalPolarizationTextBox.Text);
 					}
 					else
 					{
-						ReceiverDataPack.Polarization = MXPolarizationType.VerticalPolar;
+						ReceiverDataPack.Polarization = MXPolarizationType.Vertical;
 
 						ReceiverDataPack.VerticalDC = System.Convert.ToUInt32(VerticalPolarizationTextBox.Text);
 					}

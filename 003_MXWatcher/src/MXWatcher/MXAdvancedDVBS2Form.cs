@@ -276,7 +276,7 @@ namespace MXWatcher
 
 			// Only GUI_DVBS_TYPE selects DSNG; every other value, including any not listed here,
 			// shows as S2, so loading then saving turns it into GUI_DVBS2_TYPE.
-			if (datapack.PrefferedDvbType == GUI_DVB_TYPE.GUI_DVBS_TYPE)
+			if (datapack.PrefferedDvbType == GUI_DVB_TYPE.GUI_DSNG_MODE_MASK)
 			{
 				this.DSNGDVBTypeRadioButton.Checked = true;
 			}
@@ -303,11 +303,11 @@ namespace MXWatcher
 
 			if (this.DSNGDVBTypeRadioButton.Checked == true)
 			{
-				datapack.PrefferedDvbType = GUI_DVB_TYPE.GUI_DVBS_TYPE;
+				datapack.PrefferedDvbType = GUI_DVB_TYPE.GUI_DSNG_MODE_MASK;
 			}
 			else
 			{
-				datapack.PrefferedDvbType = GUI_DVB_TYPE.GUI_DVBS2_TYPE;
+				datapack.PrefferedDvbType = GUI_DVB_TYPE.GUI_S2_MODE_MASK;
 			}
 		}
 

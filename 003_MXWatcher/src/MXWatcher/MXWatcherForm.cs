@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using MXMessages;
 using MXFramework;
 using MXUnit = MXFramework.MXUnit;
 using MXDecoder = MXFramework.MXDecoder;
@@ -117,7 +116,7 @@ namespace MXWatcher
 		/// </summary>
 		private void ConnectUnitsOnStartup(StartupConnectionType StartupConnection, MXGroup GroupToConnect)
 		{
-			if (StartupConnection == StartupConnectionType.DontConnect)
+			if (StartupConnection == StartupConnectionType.ConnectNon)
 				return;
 			foreach (MXUnit unit in GroupToConnect.UnitCollection)
 			{
@@ -516,12 +515,12 @@ namespace MXWatcher
 								{
 									IUITab tab = control as IUITab;
 									MX1_2_StatusDataPack status = CurrUnit.SaveToStatusDataPack() as MX1_2_StatusDataPack;
-									if (status.IPOutputRefresh && tab.GetFormType() == MX1_2_FormType.IPOutput)
+									if (status.IPOutputRefresh && tab.GetFormType() == MX1_2_FormType.MX1_2_IpOutputFormType)
 									{
 										tab.GotSelected();
 										status.IPOutputRefresh = false;
 									}
-									if (status.CAMRefresh && tab.GetFormType() == MX1_2_FormType.CAM)
+									if (status.CAMRefresh && tab.GetFormType() == MX1_2_FormType.MX1_2_CAMFormType)
 									{
 										tab.GotSelected();
 										status.CAMRefresh = false;
@@ -529,17 +528,17 @@ namespace MXWatcher
 									// A PrivateDataRefresh triggers this reload but is not
 									// cleared, so it triggers it again on every tick while it
 									// stays set.
-									if ((status.TSOutRefresh || status.PrivateDataRefresh) && tab.GetFormType() == MX1_2_FormType.TSOutput)
+									if ((status.TSOutRefresh || status.PrivateDataRefresh) && tab.GetFormType() == MX1_2_FormType.MX1_2_GeneralDecodingFormType)
 									{
 										tab.GotSelected();
 										status.TSOutRefresh = false;
 									}
-									if (status.MCDRefresh && tab.GetFormType() == MX1_2_FormType.MCD)
+									if (status.MCDRefresh && tab.GetFormType() == MX1_2_FormType.MX1_2_MCDFormType)
 									{
 										tab.GotSelected();
 										status.MCDRefresh = false;
 									}
-									if ((status.DecoderRefresh || status.DisplayRefresh || status.VideoRefresh || status.AudioRefresh) && tab.GetFormType() == MX1_2_FormType.Decoder)
+									if ((status.DecoderRefresh || status.DisplayRefresh || status.VideoRefresh || status.AudioRefresh) && tab.GetFormType() == MX1_2_FormType.MX1_2_DecoderFormType)
 									{
 										tab.GotSelected();
 										status.DecoderRefresh = false;
@@ -553,19 +552,19 @@ namespace MXWatcher
 									{
 										switch (tab.GetFormType())
 										{
-											case MX1_2_FormType.QPSKInput:
-											case MX1_2_FormType.DVBS2Input:
-											case MX1_2_FormType.ASIInput:
+											case MX1_2_FormType.MX1_2_QPSKFormType:
+											case MX1_2_FormType.MX1_2_DVBFormType:
+											case MX1_2_FormType.MX1_2_ASIFormType:
 												tab.GotSelected();
 												status.InputRefresh = false;
 												break;
-											case MX1_2_FormType.MCD:
+											case MX1_2_FormType.MX1_2_MCDFormType:
 											default:
 												System.Diagnostics.Debug.Write("A Recevier datapack changed but was not updated, please fix the swithc above");
 												break;
 										}
 									}
-									if (status.BISSRefresh && tab.GetFormType() == MX1_2_FormType.BISS)
+									if (status.BISSRefresh && tab.GetFormType() == MX1_2_FormType.MX1_2_MCDBISSFormType)
 									{
 										tab.GotSelected();
 										status.BISSRefresh = false;

@@ -50,7 +50,7 @@ namespace MXWatcher
         private Stimulsoft.Controls.StiListBox CAM1CasIdsListBox;
         private Stimulsoft.Controls.StiListBox CAM2CasIdsListBox;
 
-        private MX1_2_FormType                      m_FormType = MX1_2_FormType.TSP2MX_FORM;
+        private MX1_2_FormType                      m_FormType = MX1_2_FormType.MX1_2_CAMFormType;
         public  MXUnit                              Unit
         {
             get
@@ -138,21 +138,21 @@ namespace MXWatcher
 		{
 			switch(inp)
 			{
-				case MX1_2_CamInput.MX1_2_CAM_INPUT_ASI_1:
-				case MX1_2_CamInput.MX1_2_CAM_INPUT_ASI_2:
-				case MX1_2_CamInput.MX1_2_CAM_INPUT_ASI_3:
-				case MX1_2_CamInput.MX1_2_CAM_INPUT_ASI_4:
-				case MX1_2_CamInput.MX1_2_CAM_INPUT_ASI_5:
-				case MX1_2_CamInput.MX1_2_CAM_INPUT_ASI_6:
-				case MX1_2_CamInput.MX1_2_CAM_INPUT_ASI_11:
-				case MX1_2_CamInput.MX1_2_CAM_INPUT_ASI_12:
-				case MX1_2_CamInput.MX1_2_CAM_INPUT_ASI_13:
-				case MX1_2_CamInput.MX1_2_CAM_INPUT_ASI_14:
-				case MX1_2_CamInput.MX1_2_CAM_INPUT_ASI_15:
-				case MX1_2_CamInput.MX1_2_CAM_INPUT_ASI_16:
-				case MX1_2_CamInput.MX1_2_CAM_INPUT_ASI_17:
-				case MX1_2_CamInput.MX1_2_CAM_INPUT_ASI_18:
-				case MX1_2_CamInput.MX1_2_CAM_INPUT_ASI_19:        
+				case MX1_2_CamInput.GUI_CAM_HW_INPUT_1:
+				case MX1_2_CamInput.GUI_CAM_HW_INPUT_2:
+				case MX1_2_CamInput.GUI_CAM_HW_INPUT_3:
+				case MX1_2_CamInput.GUI_CAM_HW_INPUT_4:
+				case MX1_2_CamInput.GUI_CAM_HW_INPUT_5:
+				case MX1_2_CamInput.GUI_CAM_HW_INPUT_6:
+				case MX1_2_CamInput.GUI_CAM_HW_INPUT_7:
+				case MX1_2_CamInput.GUI_CAM_HW_INPUT_8:
+				case MX1_2_CamInput.GUI_CAM_HW_INPUT_9:
+				case MX1_2_CamInput.GUI_CAM_HW_INPUT_10:
+				case MX1_2_CamInput.GUI_CAM_HW_INPUT_11:
+				case MX1_2_CamInput.GUI_CAM_HW_INPUT_12:
+				case MX1_2_CamInput.GUI_CAM_HW_INPUT_13:
+				case MX1_2_CamInput.GUI_CAM_HW_INPUT_14:
+				case MX1_2_CamInput.GUI_CAM_HW_INPUT_15:        
 					return true;
 				default:
 					return false;
@@ -238,10 +238,10 @@ namespace MXWatcher
             // Only the input source is read back from the screen. Every other field keeps the
             // value from the unit's stored data. The input text is mapped back through
             // BoardInputs, so it must be a name that GetBoardInput knows.
-            DataPackToSave[0].InputSrc= Unit.BoardInputs.GetBoardInput(CAM1InputComboBox.Text);
-            DataPackToSave[1].InputSrc= Unit.BoardInputs.GetBoardInput(CAM2InputComboBox.Text);
-            DataPackToSave[2].InputSrc= Unit.BoardInputs.GetBoardInput(CAM3InputComboBox.Text);
-            DataPackToSave[3].InputSrc= Unit.BoardInputs.GetBoardInput(CAM4InputComboBox.Text);
+            DataPackToSave[0].InputSrc= (MX1_2_CamInput)Unit.BoardInputs.GetBoardInput(CAM1InputComboBox.Text);
+            DataPackToSave[1].InputSrc= (MX1_2_CamInput)Unit.BoardInputs.GetBoardInput(CAM2InputComboBox.Text);
+            DataPackToSave[2].InputSrc= (MX1_2_CamInput)Unit.BoardInputs.GetBoardInput(CAM3InputComboBox.Text);
+            DataPackToSave[3].InputSrc= (MX1_2_CamInput)Unit.BoardInputs.GetBoardInput(CAM4InputComboBox.Text);
 		}
 
 		#region Component Designer generated code

@@ -48,7 +48,7 @@ namespace MXWatcher
         MXFramework.MX1_2_BoardInputs_NEW[] ASI3Inputs = new MXFramework.MX1_2_BoardInputs_NEW[32];
         MXFramework.MX1_2_BoardInputs_NEW[] ASI4Inputs = new MXFramework.MX1_2_BoardInputs_NEW[32];
 
-        MXFramework.MX1_2_FormType m_FormType = MXFramework.MX1_2_FormType.MX_Xtream_GeneralDecoding;
+        MXFramework.MX1_2_FormType m_FormType = MXFramework.MX1_2_FormType.MX1_2_GeneralDecodingFormType;
 
         public MX_Xtream_GeneralDecoding(MXFramework.MXUnit Unit, MXFramework.IConnectionLossHandler ConnectionLossHanlder)
         {
@@ -69,7 +69,7 @@ namespace MXWatcher
             ProjectTSOutDataPackToUI(m_Unit.SaveToTSOutDataPackArray(), m_Unit.SaveToCamDataPackArray());
             // For the T and T2 card types no decoder info is passed. Every other card type reads
             // Decoders[0], so the unit must have at least one decoder.
-            if (m_Unit.SaveToConfigDataPack().CardType != MXFramework.MXCardType.MX_Xtream_T2 && m_Unit.SaveToConfigDataPack().CardType != MXFramework.MXCardType.MX_Xtream_T)
+            if (m_Unit.SaveToConfigDataPack().CardType != MXFramework.MXCardType.MX1_2_8TS_IP && m_Unit.SaveToConfigDataPack().CardType != MXFramework.MXCardType.MX1_2_8DVB_BB_ASI)
                 ProjectDecoderConfigDataPackToUI(m_Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack, m_Unit.Decoders[0].DecoderInfo as MX1_2_DecoderInfoDataPack);
             else
                 ProjectDecoderConfigDataPackToUI(m_Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack, null);
@@ -389,7 +389,7 @@ namespace MXWatcher
             {
                 SendTSoutMX1_2_CommandMessage = new TSOutMX1_2_CommandMessage();
                 SendTSoutMX1_2_CommandMessage.DataPack = TSoutDataPacksToSend[i];
-                if (!m_Unit.Communicator.SendMXMessage(SendTSoutMX1_2_CommandMessage, m_Unit.Alias))
+                if (!m_Unit.Communicator.SendMXMessage(SendTSoutMX1_2_CommandMessage, m_Unit.Alias, false))
                 {
                     m_ConnectionLossHandler.HandleConnectionLoss();
                     return;
@@ -402,7 +402,7 @@ namespace MXWatcher
             {
                 GenlockMX1_2_CommandMessage SendGenlockCommandMessage = new GenlockMX1_2_CommandMessage();
                 SaveUIToGenlockDataPack(ref SendGenlockCommandMessage.DataPack);
-                if (!m_Unit.Communicator.SendMXMessage(SendGenlockCommandMessage, m_Unit.Alias))
+                if (!m_Unit.Communicator.SendMXMessage(SendGenlockCommandMessage, m_Unit.Alias, false))
                 {
                     m_ConnectionLossHandler.HandleConnectionLoss();
                     return;
@@ -427,7 +427,7 @@ namespace MXWatcher
                 // TSoutId selects which output the device reports. After a successful send the
                 // reply is read back from RequestMessage.DataPack.
                 RequestMessage.DataPack.TSoutId = j;
-                if (m_Unit.Communicator.SendMXMessage(RequestMessage, m_Unit.Alias))
+                if (m_Unit.Communicator.SendMXMessage(RequestMessage, m_Unit.Alias, false))
                 {
                     m_Unit.LoadFromTSOutDataPack(RequestMessage.DataPack, j);
 

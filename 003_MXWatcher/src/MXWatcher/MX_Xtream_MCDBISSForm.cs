@@ -109,8 +109,8 @@ namespace MXWatcher
                 // input, so the name must round-trip through GetBoardInput.
                 InputComboBox.Text = Unit.BoardInputs.GetInputName(DataPack.InputSrc);
 
-                if (DataPack.DscrCapabilities == MX1_2_DscrCapabilities.SingleService ||
-                    DataPack.DscrCapabilities == MX1_2_DscrCapabilities.MultipleAndSingle)
+                if (DataPack.DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_SINGLE_SRV_ONLY ||
+                    DataPack.DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_SINGLE_AND_MCD)
                 {
                     ListViewItem DecoderListItem = new ListViewItem("Decoder");
 
@@ -119,11 +119,11 @@ namespace MXWatcher
                     BISSServicesListView.Items.Add(DecoderListItem);
                 }
 
-                if (DataPack.DscrCapabilities == MX1_2_DscrCapabilities.MultiService ||
-                    DataPack.DscrCapabilities == MX1_2_DscrCapabilities.MultipleAndSingle)                
+                if (DataPack.DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_MCD_ONLY ||
+                    DataPack.DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_SINGLE_AND_MCD)                
                 {
                     int MaxServices;
-                    if (DataPack.DscrCapabilities == MX1_2_DscrCapabilities.MultiService)
+                    if (DataPack.DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_MCD_ONLY)
                     {
                         MaxServices = DataPack.MaxDescramblersNum;
                     }
@@ -204,7 +204,7 @@ namespace MXWatcher
 
 		public MX1_2_FormType GetFormType()
 		{
-			return MX1_2_FormType.MX1_2_MCDBISSForm;
+			return MX1_2_FormType.MX1_2_MCDBISSFormType;
 		}
 
 		private void BISSServicesListView_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -217,7 +217,7 @@ namespace MXWatcher
 				// Row-to-list mapping must match ProjectDataPackToUI. In mixed mode row 0 is the
 				// single service and the other rows are offset by one. In every other mode the row
 				// index is used directly in DscrMcdList.
-				if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.MultipleAndSingle)
+				if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_SINGLE_AND_MCD)
 				{
 					if (BISSServicesListView.SelectedIndices[0] == 0)
 					{
@@ -273,7 +273,7 @@ namespace MXWatcher
 				if (BISSServicesListView.SelectedItems[0].Text == "Decoder")
 				{
 					// Show Edit Dialog
-					MX1_2_BISSForm BISSForm = new MX1_2_BISSForm(Unit, 0, m_ConnectionLossHandler, MX1_2_BISSOpenType.SingleService, m_DataPacks[m_CurrentChannel].DscrSingleService, 21);
+					MX1_2_BISSForm BISSForm = new MX1_2_BISSForm(Unit, 0, m_ConnectionLossHandler, MX1_2_BISSOpenType.BISS_DECODER, m_DataPacks[m_CurrentChannel].DscrSingleService, 21);
 					if (BISSForm.ShowDialog() == DialogResult.OK)
 					{
 						// The edited copy is stored only on OK. Cancel leaves the pack unchanged.
@@ -282,19 +282,19 @@ namespace MXWatcher
 				}
 				else
 				{
-					if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.MultiService)
+					if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_MCD_ONLY)
 					{
 						// Show Edit Dialog
-						MX1_2_BISSForm BISSForm = new MX1_2_BISSForm(Unit, 0, m_ConnectionLossHandler, MX1_2_BISSOpenType.MultipleService, m_DataPacks[m_CurrentChannel].DscrMcdList[BISSServicesListView.SelectedIndices[0]], 20 + m_CurrentChannel);
+						MX1_2_BISSForm BISSForm = new MX1_2_BISSForm(Unit, 0, m_ConnectionLossHandler, MX1_2_BISSOpenType.BISS_DESCRAMBLER, m_DataPacks[m_CurrentChannel].DscrMcdList[BISSServicesListView.SelectedIndices[0]], 20 + m_CurrentChannel);
 						if (BISSForm.ShowDialog() == DialogResult.OK)
 						{
 							m_DataPacks[m_CurrentChannel].DscrMcdList[Index] = BISSForm.DscrList;
 						}
 					}
-					else if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.MultipleAndSingle)
+					else if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_SINGLE_AND_MCD)
 					{
 						// Show Edit Dialog
-						MX1_2_BISSForm BISSForm = new MX1_2_BISSForm(Unit, 0, m_ConnectionLossHandler, MX1_2_BISSOpenType.MultipleService, m_DataPacks[m_CurrentChannel].DscrMcdList[BISSServicesListView.SelectedIndices[0]-1], 20 + m_CurrentChannel);
+						MX1_2_BISSForm BISSForm = new MX1_2_BISSForm(Unit, 0, m_ConnectionLossHandler, MX1_2_BISSOpenType.BISS_DESCRAMBLER, m_DataPacks[m_CurrentChannel].DscrMcdList[BISSServicesListView.SelectedIndices[0]-1], 20 + m_CurrentChannel);
 						if (BISSForm.ShowDialog() == DialogResult.OK)
 						{
 							m_DataPacks[m_CurrentChannel].DscrMcdList[Index - 1] = BISSForm.DscrList;
@@ -338,7 +338,7 @@ namespace MXWatcher
                     MX1_2_MCDBISSPidSelectionForm SelectionForm = new MX1_2_MCDBISSPidSelectionForm(Request.DataPack.Elements, SelectedElements);
 					if (SelectionForm.ShowDialog() == DialogResult.OK)
 					{
-						if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.MultiService)
+						if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_MCD_ONLY)
 						{
 							// The count is stored as a byte, so the selection is written into the
 							// existing PidList entries by index.
@@ -350,7 +350,7 @@ namespace MXWatcher
 								m_DataPacks[m_CurrentChannel].DscrMcdList[BISSServicesListView.SelectedIndices[0]].PidList[i].Type = SelectionForm.SelectedElements[i].StreamType;
 							}
 						}
-						if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.SingleService)
+						if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_SINGLE_SRV_ONLY)
 						{
 							m_DataPacks[m_CurrentChannel].DscrSingleService.NumOfEs = (byte)SelectionForm.SelectedElements.Count;
 
@@ -360,7 +360,7 @@ namespace MXWatcher
 								m_DataPacks[m_CurrentChannel].DscrSingleService.PidList[i].Type = SelectionForm.SelectedElements[i].StreamType;
 							}
 						}
-						if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.MultipleAndSingle)
+						if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_SINGLE_AND_MCD)
 						{
 							// Same row mapping as ProjectDataPackToUI: row 0 is the single
 							// service, and row n is DscrMcdList[n-1].

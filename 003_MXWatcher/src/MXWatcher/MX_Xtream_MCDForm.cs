@@ -22,7 +22,7 @@ namespace MXWatcher
 		MXUnit m_Unit;
 		private Label CamText;
 		IConnectionLossHandler m_ConnectionLossHandler;
-		private MX1_2_FormType m_FormType = MX1_2_FormType.MX1_2_MCD_FORM;
+		private MX1_2_FormType m_FormType = MX1_2_FormType.MX1_2_MCDFormType;
 
 		private MX1_2_CamClass[] m_CamClass;
 		private int CamNumber;
@@ -160,14 +160,14 @@ namespace MXWatcher
             // state they had before.
             if (MX1_2_MCDEsFilterMode.ES_AUTO_FILTER_MODE_NOT_PRESENT != m_CamClass[CamNum].MCDEsFilter)
             {
-                EsFilterAutoRadioButton.Checked = (MX1_2_MCDEsFilterMode.ES_AUTO_FILTER_MODE == m_CamClass[CamNum].MCDEsFilter ? true : false);
-                EsFilterManualRadioButton.Checked = (MX1_2_MCDEsFilterMode.ES_MANUAL_FILTER_MODE == m_CamClass[CamNum].MCDEsFilter ? true : false);
+                EsFilterAutoRadioButton.Checked = (MX1_2_MCDEsFilterMode.ES_AUTO_FILTER_MODE_ON == m_CamClass[CamNum].MCDEsFilter ? true : false);
+                EsFilterManualRadioButton.Checked = (MX1_2_MCDEsFilterMode.ES_AUTO_FILTER_MODE_OFF == m_CamClass[CamNum].MCDEsFilter ? true : false);
             }
             else
             {
                 Debug.WriteLine("Strange: MX1_2_MCDEsFilterMode.ES_AUTO_FILTER_MODE_NOT_PRESENT");
             }
-            if (m_CamClass[CamNum].MCDDecMode == MX1_2_MCDDecMode.MCD_PRO_MODE)
+            if (m_CamClass[CamNum].MCDDecMode == MX1_2_MCDDecMode.MCD_PRO)
             {
                 MCDPlusRadioButton.Checked = false;
                 MCDProRadioButton.Checked = true;
@@ -191,13 +191,13 @@ namespace MXWatcher
             // Manual mode is sent whenever Auto is not checked, including when neither button was
             // ever set.
             if (EsFilterAutoRadioButton.Checked)
-                ReturnValue.Cam[CamNumber].MCDEsFilter = MX1_2_MCDEsFilterMode.ES_AUTO_FILTER_MODE;
+                ReturnValue.Cam[CamNumber].MCDEsFilter = MX1_2_MCDEsFilterMode.ES_AUTO_FILTER_MODE_ON;
             else
-                ReturnValue.Cam[CamNumber].MCDEsFilter = MX1_2_MCDEsFilterMode.ES_MANUAL_FILTER_MODE;
+                ReturnValue.Cam[CamNumber].MCDEsFilter = MX1_2_MCDEsFilterMode.ES_AUTO_FILTER_MODE_OFF;
 			if(MCDProRadioButton.Checked)
-				ReturnValue.Cam[CamNumber].MCDDecMode = MX1_2_MCDDecMode.MCD_PRO_MODE;
+				ReturnValue.Cam[CamNumber].MCDDecMode = MX1_2_MCDDecMode.MCD_PRO;
             else
-                ReturnValue.Cam[CamNumber].MCDDecMode = MX1_2_MCDDecMode.MCD_PLUS_MODE;                
+                ReturnValue.Cam[CamNumber].MCDDecMode = MX1_2_MCDDecMode.MCD_PLUS;                
 			// The input value is not edited on this panel, so it is carried over from the unit's
 			// last known pack.
 			ReturnValue.MCDInput = (m_Unit.SaveToMCDDataPack() as MX1_2_MCDDataPack).MCDInput;
@@ -589,7 +589,7 @@ namespace MXWatcher
                 default: EsmuxId = 17;
                     break;
             }
-			MXServicesForm temp = new MXServicesForm(m_Unit.LoadServicesForMX1_2_MCD(EsmuxId), EsmuxId, m_Unit.Communicator, MXServiceFormOpenType.OPEN_FOR_INPUT, m_Unit.Alias, MXType.I10);
+			MXServicesForm temp = new MXServicesForm(m_Unit.LoadServicesForMX1_2_MCD(EsmuxId), EsmuxId, m_Unit.Communicator, MXServiceFormOpenType.MCDMode, m_Unit.Alias, MXType.MX1_2);
 			if (temp.ShowDialog() == DialogResult.OK)
 			{
 				bool bServFound = false;

@@ -149,7 +149,7 @@ namespace MXWatcher
         {
             MXFramework.MXBoardInputs boardInputs = Unit.BoardInputs;
             // Aux inputs are excluded from every input choice.
-            object[] Inputs = boardInputs.GetAvailableInputsExluding(null, new MX_Xtream_InputType[]{MX_Xtream_InputType.aux}); 
+            object[] Inputs = boardInputs.GetAvailableInputsExluding(null, new MX_Xtream_InputType[]{MX_Xtream_InputType.HW_INPUT_AUX}); 
             for (int i = 0; i < InputComboBoxes.Length; i++)
             {
                 InputComboBoxes[i].Items.AddRange(Inputs);
@@ -873,7 +873,7 @@ namespace MXWatcher
 
 		public MX1_2_FormType GetFormType()
 		{
-			return MX1_2_FormType.MuxForm;
+			return MX1_2_FormType.MX_Xtream_MUXFormType;
 		}
 
         #endregion

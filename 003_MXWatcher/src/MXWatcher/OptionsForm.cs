@@ -118,9 +118,9 @@ namespace MXWatcher
 			InitializeComponent();
 
             //1. configure Startup Connection
-            if (SConnection == StartupConnectionType.EveryUnit)
+            if (SConnection == StartupConnectionType.ConnectAll)
                 ConnectAllUnits.Checked = true;
-            else if (SConnection == StartupConnectionType.OnlyEnabledUnits)
+            else if (SConnection == StartupConnectionType.ConnectEnabled)
                 ConnectOnlyEnabled.Checked = true;
             else
                 ConnectNon.Checked = true;
@@ -505,11 +505,11 @@ namespace MXWatcher
 			
             // 1. configure Startup Connection
             if (ConnectAllUnits.Checked)
-                m_StartupConnection = StartupConnectionType.EveryUnit;
+                m_StartupConnection = StartupConnectionType.ConnectAll;
             else if (ConnectOnlyEnabled.Checked)
-                m_StartupConnection = StartupConnectionType.OnlyEnabledUnits;
+                m_StartupConnection = StartupConnectionType.ConnectEnabled;
             else
-                m_StartupConnection = StartupConnectionType.NoConnection;
+                m_StartupConnection = StartupConnectionType.ConnectNon;
 
             m_PopupBars = PopupBarsCheckButton.Checked;
 
