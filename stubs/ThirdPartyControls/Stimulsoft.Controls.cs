@@ -166,9 +166,9 @@ namespace Stimulsoft.Controls
         private void MeasureItem(object sender, MeasureItemEventArgs e)
         {
             MenuItem Item = (MenuItem)sender;
-            Size TextSize = TextRenderer.MeasureText(Item.Text.Replace("&", ""), m_Font);
-            e.ItemHeight = Item.Text == "-" ? 5 : Math.Max(TextSize.Height + 4, 20);
-            e.ItemWidth = TextSize.Width + (Item.Parent is MainMenu ? 4 : KImageWidth + 16);
+            SizeF TextSize = e.Graphics.MeasureString(Item.Text.Replace("&", ""), m_Font);
+            e.ItemHeight = Item.Text == "-" ? 5 : Math.Max((int)TextSize.Height + 4, 20);
+            e.ItemWidth = (int)TextSize.Width + (Item.Parent is MainMenu ? 8 : KImageWidth + 24);
         }
 
         private void DrawItem(object sender, DrawItemEventArgs e)
@@ -192,7 +192,13 @@ namespace Stimulsoft.Controls
                 TextLeft += KImageWidth;
             }
             Color TextColor = !Item.Enabled ? SystemColors.GrayText : Selected ? SystemColors.HighlightText : SystemColors.MenuText;
-            TextRenderer.DrawText(e.Graphics, Item.Text, m_Font, new Rectangle(TextLeft, e.Bounds.Top, e.Bounds.Width - TextLeft, e.Bounds.Height), TextColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+            using (Brush TextBrush = new SolidBrush(TextColor))
+            using (StringFormat Format = new StringFormat(StringFormatFlags.NoWrap))
+            {
+                Format.LineAlignment = StringAlignment.Center;
+                Format.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.Show;
+                e.Graphics.DrawString(Item.Text, m_Font, TextBrush, new RectangleF(TextLeft, e.Bounds.Top, e.Bounds.Right - TextLeft, e.Bounds.Height), Format);
+            }
         }
     }
 }

@@ -321,6 +321,8 @@ namespace MXFramework
             SaveNode.AddSubItem(new DataNodeItem(KVerFilePath, m_VerFilePath));     
       
             SaveNode.AddSubItem(new DataNodeItem(KLogQPSKStatus, m_LogQPSKStatus.ToString()));
+
+            SaveNode.AddSubItem(new DataNodeItem(KPopupBars, m_PopupBars.ToString()));
       
             SaveNode.AddSubItem(new DataNodeItem(KPS, m_Password));
 
