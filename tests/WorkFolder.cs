@@ -30,3 +30,35 @@ namespace MXWatcher.Tests
         }
     }
 }
+
+namespace MXWatcher.Tests
+{
+    /// <summary>
+    /// Stand-in units started in the test process, one per loopback address.
+    /// </summary>
+    public static class StandIn
+    {
+        private static readonly System.Collections.Generic.Dictionary<string, MXUnitStandIn.Unit> Units = new System.Collections.Generic.Dictionary<string, MXUnitStandIn.Unit>();
+
+        public static MXUnitStandIn.Unit Start(string Address, string Kind)
+        {
+            if (!Units.ContainsKey(Address))
+            {
+                Units[Address] = new MXUnitStandIn.Unit(Kind);
+                MXUnitStandIn.Program.Serve(System.Net.IPAddress.Parse(Address), Units[Address]);
+            }
+            return Units[Address];
+        }
+
+        /// <summary>
+        /// A unit of the program, connected to a new stand-in unit of that kind.
+        /// </summary>
+        public static MXFramework.MXUnit Connected(string Address, string Kind)
+        {
+            Start(Address, Kind);
+            MXFramework.MXUnit Unit = new MXFramework.MXUnit(Kind, Address);
+            Unit.ConnectionInits();
+            return Unit;
+        }
+    }
+}

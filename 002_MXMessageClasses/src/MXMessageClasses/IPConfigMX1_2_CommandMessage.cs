@@ -23,9 +23,9 @@ namespace MXMessageClasses
 
             MsgData[0] = DataPack.netId;
             // Each address is written as 4 bytes in network order at its fixed offset.
-            this.ByteArrayMemCpy(NetworkOrderULongToByteArray((ulong)DataPack.UnitIPAddress.Address), MsgData, 1);
-            this.ByteArrayMemCpy(NetworkOrderULongToByteArray((ulong)DataPack.SubnetMask.Address), MsgData, 5);
-            this.ByteArrayMemCpy(NetworkOrderULongToByteArray((ulong)DataPack.Gateway.Address), MsgData, 9);
+            this.ByteArrayMemCpy(DataPack.UnitIPAddress.GetAddressBytes(), MsgData, 1);
+            this.ByteArrayMemCpy(DataPack.SubnetMask.GetAddressBytes(), MsgData, 5);
+            this.ByteArrayMemCpy(DataPack.Gateway.GetAddressBytes(), MsgData, 9);
             MsgData[13] = (byte)DataPack.PhyMode;
             
             return GenerateMXMessage(MXMessageType.Command, MXMessageActualMode.IPConfig, MsgData, MXType.MX1_2);
