@@ -107,6 +107,9 @@ namespace MXUnitStandIn
             m_Config.IpOutEnabled = 2;
             m_Config.McdEnabled = true;
             m_Config.VendorName = "Stand-in";
+            if (Xtream)
+                m_MuxXml = "<adiMux><routing><module id=\"mux.1\"><ctrl name=\"mux-input\" type=\"input-id\" id=\"1\" value=\"asi.1\" pcr=\"local\" /></module></routing>" +
+                    "<output id=\"1\" rate=\"8000\"><service input=\"0\" old=\"101\" new=\"201\" pids=\"1\"><pid old=\"512\" new=\"612\" outputs=\"1\" info=\"0\" /></service></output></adiMux>";
 
             for (int i = 0; i < Inputs.Length; i++)
             {
