@@ -50,15 +50,77 @@ namespace MXWatcher.Tests
             return Units[Address];
         }
 
+        private static readonly System.Collections.Generic.Dictionary<string, MXFramework.MXUnit> Program = new System.Collections.Generic.Dictionary<string, MXFramework.MXUnit>();
+
         /// <summary>
-        /// A unit of the program, connected to a new stand-in unit of that kind.
+        /// A unit of the program connected to the stand-in unit of that kind at Address; the
+        /// first call for an address connects it, later ones hand on the same unit.
         /// </summary>
         public static MXFramework.MXUnit Connected(string Address, string Kind)
         {
-            Start(Address, Kind);
-            MXFramework.MXUnit Unit = new MXFramework.MXUnit(Kind, Address);
-            Unit.ConnectionInits();
-            return Unit;
+            if (!Program.ContainsKey(Address))
+            {
+                Start(Address, Kind);
+                Program[Address] = new MXFramework.MXUnit(Kind, Address);
+                Program[Address].ConnectionInits();
+            }
+            return Program[Address];
+        }
+    }
+
+    /// <summary>
+    /// Answers the next dialog of a type that the code under test opens with ShowDialog: fills it
+    /// and clicks one of its buttons, as a user would.
+    /// </summary>
+    public static class Dialog
+    {
+        /// <summary>
+        /// Clicks the first button of the next message box.
+        /// </summary>
+        public static void AnswerMessageBox()
+        {
+            Answer<System.Windows.Forms.Form>(delegate { }, null, "MessageBoxForm");
+        }
+
+        public static void Answer<T>(System.Action<T> Fill, string Button, string TypeName = null) where T : System.Windows.Forms.Form
+        {
+            System.Windows.Forms.Timer Timer = new System.Windows.Forms.Timer();
+            Timer.Interval = 50;
+            Timer.Tick += delegate
+            {
+                foreach (System.Windows.Forms.Form Form in System.Windows.Forms.Application.OpenForms)
+                    if (Form is T && Form.Visible && (TypeName == null || Form.GetType().Name == TypeName))
+                    {
+                        Timer.Stop();
+                        Fill((T)Form);
+                        foreach (System.Windows.Forms.Control Control in Form.Controls)
+                            if (Control is System.Windows.Forms.Button && (Button == null || Control.Name == Button))
+                            {
+                                ((System.Windows.Forms.Button)Control).PerformClick();
+                                return;
+                            }
+                        ((System.Windows.Forms.Button)Form.Controls.Find(Button, true)[0]).PerformClick();
+                        return;
+                    }
+            };
+            Timer.Start();
+        }
+
+        /// <summary>
+        /// Runs a private handler of a form, as its control would.
+        /// </summary>
+        public static void Click(object Form, string Handler)
+        {
+            Form.GetType().GetMethod(Handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)
+                .Invoke(Form, new object[] { null, System.EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Sets the text of a control of a form, found by its name.
+        /// </summary>
+        public static void Type(System.Windows.Forms.Form Form, string Control, string Text)
+        {
+            Form.Controls.Find(Control, true)[0].Text = Text;
         }
     }
 }

@@ -28,6 +28,7 @@ namespace MXWatcher
 			this.UnitsListView.Columns.Add("Unit", 140);
 			this.UnitsListView.Columns.Add("IP Address", 110);
 			this.UnitsListView.Columns.Add("State", 110);
+			this.UnitsListView.ForeColor = System.Drawing.SystemColors.WindowText;
 			this.UnitsListView.FullRowSelect = true;
 			this.UnitsListView.Location = new System.Drawing.Point(8, 72);
 			this.UnitsListView.Size = new System.Drawing.Size(400, 200);
