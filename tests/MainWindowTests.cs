@@ -33,57 +33,55 @@ namespace MXWatcher.Tests
         public void GroupsAreAddedEditedAndDeleted()
         {
             TreeView Tree;
-            using (MXWatcherForm Form = Start(out Tree))
-            {
-                Tree.SelectedNode = Tree.Nodes[0];
-                Dialog.Answer<UAddGroupForm>(f => Dialog.Type(f, "GroupTextBox", "Newsroom"), "OKButton");
-                Form.AddGroup_Click(null, null);
-                Assert.Equal("Newsroom", SavedGroups().GroupCollection[1].GroupAlias);
+            MXWatcherForm Form = Start(out Tree);
+            Tree.SelectedNode = Tree.Nodes[0];
+            Dialog.Answer<UAddGroupForm>(f => Dialog.Type(f, "GroupTextBox", "Newsroom"), "OKButton");
+            Form.AddGroup_Click(null, null);
+            Assert.Equal("Newsroom", SavedGroups().GroupCollection[1].GroupAlias);
 
-                Tree.SelectedNode = Tree.Nodes[0].Nodes[1];
-                Dialog.Answer<UAddGroupForm>(f => { Dialog.Type(f, "GroupTextBox", "News"); Dialog.Type(f, "DescTextBox", "Floor 2"); }, "OKButton");
-                Form.EditGroup_Click(null, null);
-                Assert.Equal("News", Tree.Nodes[0].Nodes[1].Text);
-                Assert.Equal("Floor 2", SavedGroups().GroupCollection[1].GroupDescription);
+            Tree.SelectedNode = Tree.Nodes[0].Nodes[1];
+            Dialog.Answer<UAddGroupForm>(f => { Dialog.Type(f, "GroupTextBox", "News"); Dialog.Type(f, "DescTextBox", "Floor 2"); }, "OKButton");
+            Form.EditGroup_Click(null, null);
+            Assert.Equal("News", Tree.Nodes[0].Nodes[1].Text);
+            Assert.Equal("Floor 2", SavedGroups().GroupCollection[1].GroupDescription);
 
-                Form.DeleteGroup_Click(null, null);
-                Assert.Equal(1, Tree.Nodes[0].Nodes.Count);
-                Assert.Equal(1, SavedGroups().GroupCollection.Count);
-            }
+            Form.DeleteGroup_Click(null, null);
+            Assert.Equal(1, Tree.Nodes[0].Nodes.Count);
+            Assert.Equal(1, SavedGroups().GroupCollection.Count);
+            Window.Close(Form);
         }
 
         [Fact]
         public void UnitsAreAddedFlaggedAndDeletedAndATakenAddressIsRefused()
         {
             TreeView Tree;
-            using (MXWatcherForm Form = Start(out Tree))
-            {
-                TreeNode Studio = Tree.Nodes[0].Nodes[0];
-                Tree.SelectedNode = Studio;
-                Dialog.Answer<UEditUnitForm>(f => { Dialog.Type(f, "AliasTextBox", "Rack 2"); Dialog.Type(f, "IPAddressTextBox", "127.0.0.41"); }, "OKButton");
-                Form.AddUnit_Click(null, null);
-                Dialog.Answer<UEditUnitForm>(f => { Dialog.Type(f, "AliasTextBox", "Rack 3"); Dialog.Type(f, "IPAddressTextBox", "127.0.0.41"); }, "OKButton");
-                Dialog.AnswerMessageBox();
-                Form.AddUnit_Click(null, null);
-                MXUnitCollection Units = SavedGroups().GroupCollection[0].UnitCollection;
-                Assert.Equal(2, Units.Count);
-                Assert.Equal("Rack 2", Units[1].Alias);
+            MXWatcherForm Form = Start(out Tree);
+            TreeNode Studio = Tree.Nodes[0].Nodes[0];
+            Tree.SelectedNode = Studio;
+            Dialog.Answer<UEditUnitForm>(f => { Dialog.Type(f, "AliasTextBox", "Rack 2"); Dialog.Type(f, "IPAddressTextBox", "127.0.0.41"); }, "OKButton");
+            Form.AddUnit_Click(null, null);
+            Dialog.Answer<UEditUnitForm>(f => { Dialog.Type(f, "AliasTextBox", "Rack 3"); Dialog.Type(f, "IPAddressTextBox", "127.0.0.41"); }, "OKButton");
+            Dialog.AnswerMessageBox();
+            Form.AddUnit_Click(null, null);
+            MXUnitCollection Units = SavedGroups().GroupCollection[0].UnitCollection;
+            Assert.Equal(2, Units.Count);
+            Assert.Equal("Rack 2", Units[1].Alias);
 
-                Tree.SelectedNode = Studio.Nodes[1];
-                Dialog.Click(Form, "EnableDisableUnit_Click");
-                Dialog.Click(Form, "EnableDisableQPSKRedundancyMenuItem_Click");
-                Units = SavedGroups().GroupCollection[0].UnitCollection;
-                Assert.False(Units[1].Enabled);
-                Assert.True(Units[1].QPSKRedundancy);
+            Tree.SelectedNode = Studio.Nodes[1];
+            Dialog.Click(Form, "EnableDisableUnit_Click");
+            Dialog.Click(Form, "EnableDisableQPSKRedundancyMenuItem_Click");
+            Units = SavedGroups().GroupCollection[0].UnitCollection;
+            Assert.False(Units[1].Enabled);
+            Assert.True(Units[1].QPSKRedundancy);
 
-                Dialog.Answer<UEditUnitForm>(f => Dialog.Type(f, "IPAddressTextBox", "127.0.0.40"), "OKButton");
-                Dialog.AnswerMessageBox();
-                Form.EditUnitInfoBtn_Click(null, null);
-                Assert.Equal("127.0.0.41", SavedGroups().GroupCollection[0].UnitCollection[1].IP);
+            Dialog.Answer<UEditUnitForm>(f => Dialog.Type(f, "IPAddressTextBox", "127.0.0.40"), "OKButton");
+            Dialog.AnswerMessageBox();
+            Form.EditUnitInfoBtn_Click(null, null);
+            Assert.Equal("127.0.0.41", SavedGroups().GroupCollection[0].UnitCollection[1].IP);
 
-                Form.DeleteUnitMenuItem_Click(null, null);
-                Assert.Equal(1, SavedGroups().GroupCollection[0].UnitCollection.Count);
-            }
+            Form.DeleteUnitMenuItem_Click(null, null);
+            Assert.Equal(1, SavedGroups().GroupCollection[0].UnitCollection.Count);
+            Window.Close(Form);
         }
     }
 }

@@ -18,14 +18,13 @@ namespace MXWatcher.Tests
             Root.GroupCollection.AddGroup(Group);
             Root.SaveToXMLFile(Path.Combine(Folder, "Groups.xml"));
 
-            using (MXWatcherForm Form = new MXWatcherForm())
-            {
-                TreeView Tree = (TreeView)Form.Controls.Find("GroupsTreeView", true)[0];
-                TreeNode GroupNode = Tree.Nodes[0].Nodes[0];
-                Assert.Equal("Studio", GroupNode.Text);
-                Assert.Equal("Rack 1", GroupNode.Nodes[0].Text);
-                Assert.Equal("127.0.0.2", ((MXUnit)GroupNode.Nodes[0].Tag).IP);
-            }
+            MXWatcherForm Form = new MXWatcherForm();
+            TreeView Tree = (TreeView)Form.Controls.Find("GroupsTreeView", true)[0];
+            TreeNode GroupNode = Tree.Nodes[0].Nodes[0];
+            Assert.Equal("Studio", GroupNode.Text);
+            Assert.Equal("Rack 1", GroupNode.Nodes[0].Text);
+            Assert.Equal("127.0.0.2", ((MXUnit)GroupNode.Nodes[0].Tag).IP);
+            Window.Close(Form);
         }
 
         [Fact]

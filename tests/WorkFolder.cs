@@ -69,6 +69,27 @@ namespace MXWatcher.Tests
     }
 
     /// <summary>
+    /// Closes main windows in tests.
+    /// </summary>
+    public static class Window
+    {
+        /// <summary>
+        /// Disposes a main window, which saves the configuration and ends the program's message
+        /// loop. The quit it posts is taken here by the loop of a dialog that closes itself, so
+        /// that the dialogs of later tests still run.
+        /// </summary>
+        public static void Close(System.Windows.Forms.Form Form)
+        {
+            Form.Dispose();
+            using (System.Windows.Forms.Form Drain = new System.Windows.Forms.Form())
+            {
+                Drain.Shown += delegate { Drain.BeginInvoke(new System.Windows.Forms.MethodInvoker(Drain.Close)); };
+                Drain.ShowDialog();
+            }
+        }
+    }
+
+    /// <summary>
     /// Answers the next dialog of a type that the code under test opens with ShowDialog: fills it
     /// and clicks one of its buttons, as a user would.
     /// </summary>

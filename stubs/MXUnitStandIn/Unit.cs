@@ -41,6 +41,11 @@ namespace MXUnitStandIn
         /// </summary>
         public int SoftwareLength = -1;
 
+        /// <summary>
+        /// Resets the unit was told to do.
+        /// </summary>
+        public int Resets;
+
         public Unit(string Kind)
         {
             if (Array.IndexOf(Kinds, Kind) < 0)
@@ -428,7 +433,11 @@ namespace MXUnitStandIn
         private bool Take(MXMessageActualMode Mode, byte[] Body)
         {
             if (Mode == MXMessageActualMode.RestartChannel)
+            {
+                Resets++;
+                Console.WriteLine("Reset");
                 return true;
+            }
             try
             {
                 if (!m_MX1_2)

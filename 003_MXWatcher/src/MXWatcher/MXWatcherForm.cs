@@ -1404,6 +1404,7 @@ namespace MXWatcher
 		{
 			IMXWatcherConfig config = MXWatcherConfigGetter.GetConfig();
 			config.SelectLocalHostIP();
+			MXWatcherGroups.SetLocalIPToUnitsCommunicators(config.LocalIPAddress, MXWatcherGroups.Groups);
 			config.SaveConfiguration();
 		}
 
