@@ -83,5 +83,32 @@ namespace MXWatcher.Tests
             Assert.Equal(1, SavedGroups().GroupCollection[0].UnitCollection.Count);
             Window.Close(Form);
         }
+
+        [Fact]
+        public void GroupDVBS2AdvancedSettingsReachEveryEnabledUnitOfTheGroup()
+        {
+            string Folder = WorkFolder.Create();
+            StandIn.Start("127.0.0.21", "MX1_2");
+            StandIn.Start("127.0.0.22", "MX1_2");
+            MXGroup Root = new MXGroup();
+            MXGroup Group = new MXGroup();
+            Group.UnitCollection.AddUnit(new MXUnit("On", "127.0.0.21"));
+            Group.UnitCollection.AddUnit(new MXUnit("Off", "127.0.0.22"));
+            Group.UnitCollection[1].Enabled = false;
+            Root.GroupCollection.AddGroup(Group);
+            Root.SaveToXMLFile(Path.Combine(Folder, "Groups.xml"));
+            MXWatcherForm Form = new MXWatcherForm();
+            TreeView Tree = (TreeView)Form.Controls.Find("GroupsTreeView", true)[0];
+            Tree.SelectedNode = Tree.Nodes[0].Nodes[0];
+            Dialog.Answer<MXAdvancedDVBS2Form>(f => Dialog.Type(f, "PLS1TextBox", "77"), "SetButton");
+            Dialog.Click(Form, "DVBS2_Advanced_Click");
+            foreach (MXUnit Unit in Group.UnitCollection)
+            {
+                MXMessageClasses.DVBS2AdvancedMX1_2_RequestMessage Request = new MXMessageClasses.DVBS2AdvancedMX1_2_RequestMessage();
+                Assert.True(Unit.Communicator.SendMXMessage(Request, true));
+                Assert.Equal(Unit.Enabled ? 77u : 0u, Request.DataPack.Pls1Value);
+            }
+            Window.Close(Form);
+        }
     }
 }

@@ -298,6 +298,7 @@ namespace MXFramework
                 return;
             }
 
+            Unit.LoadAndReplaceReceiverDataPack(Request.DataPack);
             ProjectDataPackToUI((Unit.SaveToReceiverCollection()[InputNum]) as MXMessageClasses.DataPacks.MX1_2_ReceiverDataPack);
         }
 
