@@ -137,6 +137,25 @@ namespace MXWatcher.Tests
         }
 
         /// <summary>
+        /// A control of a form held in a field of that name.
+        /// </summary>
+        public static T Field<T>(object Form, string Name)
+        {
+            return (T)Form.GetType().GetField(Name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(Form);
+        }
+
+        /// <summary>
+        /// Presses a panel of a panels component with the mouse: a click, or a double click.
+        /// </summary>
+        public static void Press(PanelsComponent.PanelsComponent Panels, int Panel, bool Double)
+        {
+            System.Windows.Forms.Control Pressed = Field<System.Windows.Forms.Panel[]>(Panels, "m_Panels")[Panel];
+            System.Reflection.BindingFlags Flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            typeof(System.Windows.Forms.Control).GetMethod("OnMouseDown", Flags).Invoke(Pressed, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 5, 5, 0) });
+            typeof(System.Windows.Forms.Control).GetMethod(Double ? "OnDoubleClick" : "OnClick", Flags).Invoke(Pressed, new object[] { System.EventArgs.Empty });
+        }
+
+        /// <summary>
         /// Sets the text of a control of a form, found by its name.
         /// </summary>
         public static void Type(System.Windows.Forms.Form Form, string Control, string Text)

@@ -37,8 +37,13 @@ namespace MXUnitStandIn
             Thread.Sleep(Timeout.Infinite);
         }
 
+        private static readonly HashSet<IPAddress> Served = new HashSet<IPAddress>();
+
         public static void Serve(IPAddress Address, Unit TheUnit)
         {
+            lock (Served)
+                if (!Served.Add(Address))
+                    return;
             UdpClient Socket = new UdpClient(new IPEndPoint(Address, KPort));
             Thread Udp = new Thread(delegate () { ServeUdp(Socket, TheUnit); });
             Udp.IsBackground = true;
@@ -61,6 +66,10 @@ namespace MXUnitStandIn
                     Answer = TheUnit.Answer(Datagram);
                 if (Answer != null)
                     Socket.Send(Answer, Answer.Length, From);
+                // A unit given a new control address on this machine answers there as well.
+                IPAddress Moved = TheUnit.ControlAddress;
+                if (Moved != null && IPAddress.IsLoopback(Moved))
+                    Serve(Moved, TheUnit);
             }
         }
 

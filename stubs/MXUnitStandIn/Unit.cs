@@ -46,6 +46,11 @@ namespace MXUnitStandIn
         /// </summary>
         public int Resets;
 
+        /// <summary>
+        /// Restarts of its CAMs the unit was told to do.
+        /// </summary>
+        public int CamRestarts;
+
         public Unit(string Kind)
         {
             if (Array.IndexOf(Kinds, Kind) < 0)
@@ -199,6 +204,27 @@ namespace MXUnitStandIn
             Net.SubnetMask = IPAddress.Parse("255.255.255.0");
             Net.Gateway = IPAddress.Parse("10.0.0.1");
             m_State["net0"] = Net;
+            for (byte i = 0; i < 3; i++)
+            {
+                MX1_2_MCDBISSDataPack MCDBISS = new MX1_2_MCDBISSDataPack();
+                MCDBISS.ChannelId = i;
+                MCDBISS.DscrCapabilities = MX1_2_DscrCapabilities.GUI_DSCR_SINGLE_AND_MCD;
+                MCDBISS.MaxDescramblersNum = 3;
+                MCDBISS.DscrSingleService.SrvId = 101;
+                m_State["mcdbiss" + i] = MCDBISS;
+            }
+        }
+
+        /// <summary>
+        /// The address of the unit's control NIC, null on units that have none.
+        /// </summary>
+        public IPAddress ControlAddress
+        {
+            get
+            {
+                lock (this)
+                    return m_MX1_2 ? State<MX1_2_IPConfigDataPack>("net0").UnitIPAddress : null;
+            }
         }
 
         private void InitMX4_16()
@@ -491,6 +517,8 @@ namespace MXUnitStandIn
                 case MXMessageActualMode.Cam:
                     MX1_2_CamDataPack Cam = State<MX1_2_CamDataPack>("cam" + Id);
                     Cam.InputSrc = (MX1_2_CamInput)Body[1];
+                    if (Body[2] == 85)
+                        CamRestarts++;
                     return true;
                 case MXMessageActualMode.Video:
                     State<MX1_2_VideoDataPack>("video" + Id).PreferedPid = Frame.ToU16(Body, 2);

@@ -708,7 +708,7 @@ namespace MXWatcher
 			open.Filter = "Video Files (*.*)|*.*";
 			open.FilterIndex = 1;
 			// RestoreDirectory puts the working directory back after the dialog closes, which
-			// keeps the vlc.exe lookup pointing at the same folder.
+			// keeps the vlc lookup pointing at the same folder.
 			open.RestoreDirectory = true;
 
 			if ( open.ShowDialog() == DialogResult.OK )
@@ -733,9 +733,8 @@ namespace MXWatcher
 			+ ":duplicate{dst=std{access=udp,mux=ts,url=" + Unit.IP + ":"+ StreamPortTextBox.Text +"}}"
 			+ Encoding.ASCII.GetChars(Quote)[0].ToString();
 
-			// vlc.exe is looked up in the current working directory, not the program folder, so a
-			// Browse dialog or another change of directory can move where it is found.
-			Process.Start(Directory.GetCurrentDirectory() + "\\vlc.exe ",strCommand);
+			// vlc is looked up in the current working directory, then on the system's path.
+			Process.Start("vlc",strCommand);
 
 		}
 
@@ -748,7 +747,7 @@ namespace MXWatcher
 			sOutputArgument = "udp:@:" + DecodePortTextBox.Text;
 			// udp:@:port tells VLC to listen on that local port on all interfaces and play the
 			// stream that arrives there.
-			Process.Start(Directory.GetCurrentDirectory() + "\\vlc.exe ", sOutputArgument );
+			Process.Start("vlc", sOutputArgument );
 		}
 
 		private void SendUnitStreamCommand(int InputNum)
