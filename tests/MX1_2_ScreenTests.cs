@@ -250,6 +250,26 @@ namespace MXWatcher.Tests
                 Dialog.Click(Timer, "StopButton_Click");
             }
             Assert.Equal(0, MXChannelTimer.TimerCollection.Count);
+
+            // On the hour list, a service is switched to at its hour and minute.
+            Dialog.Field<RadioButton>(Timer, "HourListadioButton").Checked = true;
+            Dialog.Answer<MX1_2_ChannelTimerSelectForm>(f =>
+            {
+                Dialog.Field<ListView>(f, "ServicesListView").Items[3].Checked = true;
+                Dialog.Answer<MXHourTimerSet>(h => h.ChannelHours.Items[0].Text = System.DateTime.Now.ToString("H:mm"), "OKButton");
+            }, "OKButton");
+            Dialog.Click(Timer, "StartButton_Click");
+            try
+            {
+                System.Diagnostics.Stopwatch Waited = System.Diagnostics.Stopwatch.StartNew();
+                while (Decoder(ForUnit, 1).ServiceId != 104 && Waited.ElapsedMilliseconds < 3000)
+                    System.Threading.Thread.Sleep(100);
+                Assert.Equal(104u, Decoder(ForUnit, 1).ServiceId);
+            }
+            finally
+            {
+                Dialog.Click(Timer, "StopButton_Click");
+            }
         }
 
         [Fact]

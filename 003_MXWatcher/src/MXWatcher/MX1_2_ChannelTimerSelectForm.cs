@@ -257,7 +257,7 @@ namespace MXWatcher
 				| System.Windows.Forms.AnchorStyles.Right)));
 			this.OKButton.Location = new System.Drawing.Point(253, 236);
 			this.OKButton.Name = "OKButton";
-			this.OKButton.Size = new System.Drawing.Size(0, 28);
+			this.OKButton.Size = new System.Drawing.Size(75, 28);
 			this.OKButton.TabIndex = 4;
 			this.OKButton.Text = "OK";
 			this.OKButton.UseVisualStyleBackColor = false;
