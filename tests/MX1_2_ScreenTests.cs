@@ -8,15 +8,11 @@ using Xunit;
 namespace MXWatcher.Tests
 {
     /// <summary>
-    /// The screens that MX1_2_UI builds for a stand-in MX1_2 unit, shown in a window as the main
-    /// window shows them.
+    /// The screens that MX1_2_UI builds for a stand-in MX1_2 unit.
     /// </summary>
     public class MX1_2_ScreenTests
     {
         private const string Address = "127.0.0.23";
-
-        private static Form Window;
-        private static UserControl ConfigForm;
 
         private static MXUnit Unit()
         {
@@ -24,43 +20,24 @@ namespace MXWatcher.Tests
             return StandIn.Connected(Address, "MX1_2");
         }
 
-        /// <summary>
-        /// The first screen of type T among the unit's tabs, in a shown window.
-        /// </summary>
         private static T Screen<T>(int Skip = 0) where T : Control
         {
-            MXUnit ForUnit = Unit();
-            if (Window == null)
-            {
-                Window = new Form();
-                Window.Size = new System.Drawing.Size(800, 600);
-                Stimulsoft.Controls.StiTabControl Pages = new Stimulsoft.Controls.StiTabControl();
-                Pages.Dock = DockStyle.Fill;
-                Pages.Controls.AddRange(new MX1_2_UI().CreateTabPages(ForUnit, out ConfigForm, null));
-                Window.Controls.Add(Pages);
-                Window.Show();
-            }
-            if (ConfigForm is T)
-                return (T)(Control)ConfigForm;
-            TabControl Tabs = (TabControl)Window.Controls[0];
-            T Found = Tabs.TabPages.Cast<TabPage>().SelectMany(Page => Page.Controls.OfType<T>()).Skip(Skip).First();
-            Tabs.SelectedTab = (TabPage)Found.Parent;
-            return Found;
+            return Screens.Of<T>(Unit(), Skip);
         }
 
         private static void Reload(object Form)
         {
-            Form.GetType().GetMethod("GotSelected").Invoke(Form, null);
+            Screens.Reload(Form);
         }
 
         private static string Text(Control Form, string Name)
         {
-            return Form.Controls.Find(Name, true)[0].Text;
+            return Screens.Text(Form, Name);
         }
 
         private static Form Opened(string TypeName)
         {
-            return Application.OpenForms.Cast<Form>().Last(f => f.GetType().Name == TypeName && f.Visible);
+            return Screens.Opened(TypeName);
         }
 
         [Fact]

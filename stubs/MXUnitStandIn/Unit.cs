@@ -118,8 +118,10 @@ namespace MXUnitStandIn
             m_Config.McdEnabled = true;
             m_Config.VendorName = "Stand-in";
             if (Xtream)
-                m_MuxXml = "<adiMux><routing><module id=\"mux.1\"><ctrl name=\"mux-input\" type=\"input-id\" id=\"1\" value=\"asi.1\" pcr=\"local\" /></module></routing>" +
-                    "<output id=\"1\" rate=\"8000\"><service input=\"0\" old=\"101\" new=\"201\" pids=\"1\"><pid old=\"512\" new=\"612\" outputs=\"1\" info=\"0\" /></service></output></adiMux>";
+                m_MuxXml = "<adiMux><routing><module id=\"mux.1\"><ctrl name=\"mux-input\" type=\"input-id\" id=\"1\" value=\"asi.1\" pcr=\"local\" />" +
+                    "<ctrl name=\"mux-input\" type=\"input-id\" id=\"2\" value=\"asi.2\" /></module></routing>" +
+                    "<output id=\"1\" rate=\"8000\"><service input=\"0\" old=\"101\" new=\"201\" pids=\"1\"><pid old=\"512\" new=\"612\" outputs=\"1\" info=\"0\" /></service></output>" +
+                    "<output id=\"2\" rate=\"6000\" /><output id=\"3\" rate=\"6000\" /><output id=\"4\" rate=\"6000\" /></adiMux>";
 
             for (int i = 0; i < Inputs.Length; i++)
             {

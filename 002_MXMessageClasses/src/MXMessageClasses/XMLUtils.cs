@@ -31,7 +31,9 @@ namespace MXMessageClasses
         public static void PostXml(string IP, string path, XmlDocument xml)
         {
             WebClient MXWebClient = new WebClient();
-            MXWebClient.UploadFile("http://" + IP + "/" + path, "POST", "c:\\1.mux.xml");
+            string FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "mux.xml");
+            xml.Save(FileName);
+            MXWebClient.UploadFile("http://" + IP + "/" + path, "POST", FileName);
         }
 
         //helpers

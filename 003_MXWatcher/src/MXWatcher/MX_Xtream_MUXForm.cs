@@ -991,8 +991,8 @@ namespace MXWatcher
 
             // change the dots back to spaces
             string NameToConvert = XmlName.ToUpper();
-            // Dots become spaces in the name as stored, so "sdi.in.2" comes back as "sdi in 2".
-            XmlName = XmlName.Replace(".", " ");
+            // Upper case with dots back to spaces, so "asi.2" comes back as the board's "ASI 2".
+            XmlName = NameToConvert.Replace(".", " ");
             return XmlName;
         }
 
@@ -1171,9 +1171,6 @@ namespace MXWatcher
             // The unit's stored copy is updated before the document is posted to the device at
             // Unit.IP.
             Unit.LoadFromMuxXmlNode(doc.DocumentElement);
-
-            // debug only!
-            doc.Save("c:\\1.mux.xml");
 
             XMLUtils.PostXml(Unit.IP,"", doc);
         }
