@@ -82,7 +82,7 @@ namespace MXUnitStandIn
 
         private static byte[] Element(uint Pid, uint BitRate, MXDataType Type, string Language, bool Encrypted)
         {
-            return Frame.Join(Frame.U16(Pid), Frame.U16(BitRate), new byte[] { (byte)Type }, Frame.Text(Language, 4), new byte[] { Frame.Bool(Encrypted), 0, 0 });
+            return Frame.Join(Frame.U16(Pid), Frame.U16(BitRate), new byte[] { (byte)MXDataTypeConvertor.MXDataTypeToInt(Type) }, Frame.Text(Language, 4), new byte[] { Frame.Bool(Encrypted), 0, 0 });
         }
 
         #region Initial state
@@ -899,7 +899,7 @@ namespace MXUnitStandIn
                 Elements = new MXElementCollection();
             string Answer = Frame.Hex(uint.Parse(Request.Substring(0, Request.Length - 4)), 1) + Frame.Digits((ulong)Elements.Count, 2);
             foreach (MXElement E in Elements)
-                Answer += Frame.Hex(E.PID, 4) + Frame.Hex(E.BitRate % 256, 2) + Frame.Hex((ulong)E.StreamType, 2) + E.Language.PadRight(3).Substring(0, 3) + (E.Encrypted ? "1" : "0");
+                Answer += Frame.Hex(E.PID, 4) + Frame.Hex(E.BitRate % 256, 2) + Frame.Hex((ulong)MXDataTypeConvertor.MXDataTypeToInt(E.StreamType), 2) + E.Language.PadRight(3).Substring(0, 3) + (E.Encrypted ? "1" : "0");
             return MXMessageBase.StringToByteArray(Answer);
         }
 
