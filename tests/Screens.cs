@@ -12,11 +12,10 @@ namespace MXWatcher.Tests
     public static class Screens
     {
         private static readonly Dictionary<MXUnit, TabControl> Tabs = new Dictionary<MXUnit, TabControl>();
-        private static readonly Dictionary<MXUnit, UserControl> ConfigForms = new Dictionary<MXUnit, UserControl>();
 
         /// <summary>
-        /// The configuration form of the unit, or the screen of type T (after Skip others) with
-        /// its tab selected.
+        /// The screen of type T (after Skip others) with its tab selected; the configuration form
+        /// is on the first tab.
         /// </summary>
         public static T Of<T>(MXUnit Unit, int Skip = 0) where T : Control
         {
@@ -28,14 +27,14 @@ namespace MXWatcher.Tests
                 Window.Size = new System.Drawing.Size(800, 600);
                 Stimulsoft.Controls.StiTabControl Pages = new Stimulsoft.Controls.StiTabControl();
                 Pages.Dock = DockStyle.Fill;
-                Pages.Controls.AddRange(new MXUIDealer().DealUI(Unit.SaveToConfigDataPack(), out Size).CreateTabPages(Unit, out ConfigForm, null));
+                Stimulsoft.Controls.StiTabPage[] UnitPages = new MXUIDealer().DealUI(Unit.SaveToConfigDataPack(), out Size).CreateTabPages(Unit, out ConfigForm, null);
+                Pages.Controls.Add(new Stimulsoft.Controls.StiTabPage("Info"));
+                Pages.TabPages[0].Controls.Add(ConfigForm);
+                Pages.Controls.AddRange(UnitPages);
                 Window.Controls.Add(Pages);
                 Window.Show();
                 Tabs[Unit] = Pages;
-                ConfigForms[Unit] = ConfigForm;
             }
-            if (ConfigForms[Unit] is T)
-                return (T)(Control)ConfigForms[Unit];
             T Found = Tabs[Unit].TabPages.Cast<TabPage>().SelectMany(Page => Page.Controls.OfType<T>()).Skip(Skip).First();
             Tabs[Unit].SelectedTab = (TabPage)Found.Parent;
             return Found;

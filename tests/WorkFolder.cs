@@ -113,7 +113,15 @@ namespace MXWatcher.Tests
                     if (Form is T && Form.Visible && (TypeName == null || Form.GetType().Name == TypeName))
                     {
                         Timer.Stop();
-                        Fill((T)Form);
+                        try
+                        {
+                            Fill((T)Form);
+                        }
+                        catch
+                        {
+                            Form.Close();
+                            throw;
+                        }
                         foreach (System.Windows.Forms.Control Control in Form.Controls)
                             if (Control is System.Windows.Forms.Button && (Button == null || Control.Name == Button))
                             {

@@ -261,7 +261,12 @@ namespace MXUnitStandIn
             }
             m_State["dec"] = Decoders;
             m_State["out"] = Output;
-            m_State["mcd"] = new MX4_16_MCDDataPack();
+            MX4_16_MCDDataPack MCD = new MX4_16_MCDDataPack();
+            MCD.MCDMode = true;
+            MCD.MCDInput = MXInputType.ASI1BoardSrc;
+            foreach (MX4_16_CamClass Cam in MCD.Cam)
+                Cam.MaxServInSlot = 8;
+            m_State["mcd"] = MCD;
         }
 
         #endregion
@@ -867,7 +872,8 @@ namespace MXUnitStandIn
             }
             string Measures = (RfLocked ? "111000" : "000000") + Pad("1E-7") + Pad("45") + Pad("0") + Pad("2E-7") + Pad("-35") + Pad("12.5");
             byte[] Cams = Frame.Join(new byte[] { 1, 5 }, Frame.Text("Ready", 20), new byte[] { 0, 0 }, new byte[20]);
-            return Frame.Join(new byte[] { 1, 1, 0, 0, 1, 1, 1, 1, 1 }, Alarms, Encoding.ASCII.GetBytes(Measures), Cams, new byte[16]);
+            // The status opens with the alarm-present flag and the alarm refresh flag.
+            return Frame.Join(new byte[] { (byte)(RfLocked ? 0 : 1), 1, 0, 0, 1, 1, 1, 1, 1 }, Alarms, Encoding.ASCII.GetBytes(Measures), Cams, new byte[16]);
         }
 
         private static string Pad(string Value)

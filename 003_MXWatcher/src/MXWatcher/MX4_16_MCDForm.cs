@@ -368,6 +368,7 @@ namespace MXWatcher
             this.ServiceList.Name = "ServiceList";
             this.ServiceList.Size = new System.Drawing.Size(136, 264);
             this.ServiceList.TabIndex = 29;
+            this.ServiceList.SelectedIndexChanged += new System.EventHandler(this.OnSelectedItemChange);
             // 
             // MX4_16_MCDForm
             // 
