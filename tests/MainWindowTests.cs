@@ -110,5 +110,25 @@ namespace MXWatcher.Tests
             }
             Window.Close(Form);
         }
+
+        [Fact]
+        public void StatusTickOfAConnectedMX4_16UnitWithATabOpenKeepsTheWindowRunning()
+        {
+            string Folder = WorkFolder.Create();
+            StandIn.Start("127.0.0.30", "MX4_16");
+            MXGroup Root = new MXGroup();
+            Root.UnitCollection.AddUnit(new MXUnit("MX4", "127.0.0.30"));
+            Root.SaveToXMLFile(Path.Combine(Folder, "Groups.xml"));
+            MXWatcherForm Form = new MXWatcherForm();
+            Form.Show();
+            TreeView Tree = (TreeView)Form.Controls.Find("GroupsTreeView", true)[0];
+            Tree.SelectedNode = Tree.Nodes[0].Nodes[0];
+            Dialog.Click(Form, "ConnectButton_Click");
+            TabControl Tabs = (TabControl)Form.Controls.Find("MaintabControl", true)[0];
+            Tabs.SelectedIndex = 1;
+            Dialog.Click(Form, "StatusTimer_Tick");
+            Assert.True(((MXUnit)Tree.SelectedNode.Tag).Connected);
+            Window.Close(Form);
+        }
     }
 }

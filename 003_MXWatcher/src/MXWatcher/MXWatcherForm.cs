@@ -511,7 +511,8 @@ namespace MXWatcher
 						{
 							foreach (Control control in MaintabControl.SelectedTab.Controls)
 							{
-								if (control is IUITab)
+								// The refresh flags are those of MX1_2 units.
+								if (control is IUITab && CurrUnit.SaveToStatusDataPack() is MX1_2_StatusDataPack)
 								{
 									IUITab tab = control as IUITab;
 									MX1_2_StatusDataPack status = CurrUnit.SaveToStatusDataPack() as MX1_2_StatusDataPack;
