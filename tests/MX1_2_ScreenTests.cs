@@ -25,40 +25,25 @@ namespace MXWatcher.Tests
             return Screens.Of<T>(Unit(), Skip);
         }
 
-        private static void Reload(object Form)
-        {
-            Screens.Reload(Form);
-        }
-
-        private static string Text(Control Form, string Name)
-        {
-            return Screens.Text(Form, Name);
-        }
-
-        private static Form Opened(string TypeName)
-        {
-            return Screens.Opened(TypeName);
-        }
-
         [Fact]
         public void ConfigurationPanelShowsTheUnitAndItsInputSyncAndResetsIt()
         {
             MX1_2_ConfigurationForm Config = Screen<MX1_2_ConfigurationForm>();
-            Assert.Equal("3.4.25", Text(Config, "SWVersionLabel"));
-            Assert.Equal("Stand-in", Text(Config, "VendorNameLabel").TrimEnd('\0'));
+            Assert.Equal("3.4.25", Screens.Text(Config, "SWVersionLabel"));
+            Assert.Equal("Stand-in", Screens.Text(Config, "VendorNameLabel").TrimEnd('\0'));
             ListView Inputs = (ListView)Config.Controls.Find("InputsListView", true)[0];
             Assert.Equal(6, Inputs.Items.Count);
             System.Drawing.Rectangle Row = Inputs.Items[0].Bounds;
             typeof(MX1_2_ConfigurationForm).GetMethod("InputsListView_MouseMove", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                 .Invoke(Config, new object[] { Inputs, new MouseEventArgs(MouseButtons.None, 0, Row.X + 2, Row.Y + 2, 0) });
-            Assert.Equal("On", Text(Opened("MX1_2_InputSyncPopupForm"), "SyncStatusLabel"));
+            Assert.Equal("On", Screens.Text(Screens.Opened("MX1_2_InputSyncPopupForm"), "SyncStatusLabel"));
 
             int Resets = StandIn.Start(Address, "MX1_2").Resets;
             Dialog.AnswerMessageBox();
             Dialog.Click(Config, "RstUnit_Click");
             Assert.Equal(Resets + 1, StandIn.Start(Address, "MX1_2").Resets);
             Dialog.Click(Config, "AlarmsButton_Click");
-            Opened("AlarmsForm").Close();
+            Screens.Opened("AlarmsForm").Close();
         }
 
         [Fact]
@@ -67,12 +52,12 @@ namespace MXWatcher.Tests
             foreach (Control Form in new Control[] { Screen<MX1_2_ReceiverForm>(), Screen<MX1_2_DVBReceiverForm>(), Screen<MX1_2_QAMForm>(), Screen<MX1_2_DVBTForm>() })
             {
                 string Frequency = Form is MX1_2_QAMForm ? "506" : "1310";
-                Reload(Form);
+                Screens.Reload(Form);
                 Form.Controls.Find("InputFrequencyTextBox", true)[0].Text = Frequency;
                 Dialog.Click(Form, "ApplyButton_Click");
                 Form.Controls.Find("InputFrequencyTextBox", true)[0].Text = "0";
-                Reload(Form);
-                Assert.Equal(Frequency, Text(Form, "InputFrequencyTextBox"));
+                Screens.Reload(Form);
+                Assert.Equal(Frequency, Screens.Text(Form, "InputFrequencyTextBox"));
             }
         }
 
@@ -80,13 +65,13 @@ namespace MXWatcher.Tests
         public void QamTabRefusesASymbolRateOutOfRange()
         {
             MX1_2_QAMForm Form = Screen<MX1_2_QAMForm>();
-            Reload(Form);
-            string Rate = Text(Form, "SymbolRateTextBox");
+            Screens.Reload(Form);
+            string Rate = Screens.Text(Form, "SymbolRateTextBox");
             Form.Controls.Find("SymbolRateTextBox", true)[0].Text = "869";
             Dialog.AnswerMessageBox();
             Dialog.Click(Form, "ApplyButton_Click");
-            Reload(Form);
-            Assert.Equal(Rate, Text(Form, "SymbolRateTextBox"));
+            Screens.Reload(Form);
+            Assert.Equal(Rate, Screens.Text(Form, "SymbolRateTextBox"));
         }
 
         [Fact]
@@ -95,9 +80,9 @@ namespace MXWatcher.Tests
             MXUnit ForUnit = Unit();
             MX1_2_ReceiverForm Form = Screen<MX1_2_ReceiverForm>();
             Dialog.Click(Form, "LNBStatusButton_Click");
-            Form Status = Opened("MX1_2_LNBStat");
+            Form Status = Screens.Opened("MX1_2_LNBStat");
             Dialog.Click(Status, "UpdateStatusTimer_Tick");
-            Assert.Equal("12.5 dB", Text(Status, "S2NTextBox"));
+            Assert.Equal("12.5 dB", Screens.Text(Status, "S2NTextBox"));
             MX1_2_ReceiverDataPack Qpsk = (MX1_2_ReceiverDataPack)ForUnit.SaveToReceiverCollection()[0];
             ulong Frequency = Qpsk.Parameters.QpskGetParams.Frequency;
             Qpsk.Parameters.QpskGetParams.Frequency = 0;
@@ -105,7 +90,7 @@ namespace MXWatcher.Tests
             Command.DataPack = Qpsk;
             Assert.True(ForUnit.Communicator.SendMXMessage(Command, true));
             Dialog.Click(Status, "UpdateStatusTimer_Tick");
-            Assert.Equal("??.? dB", Text(Status, "S2NTextBox"));
+            Assert.Equal("??.? dB", Screens.Text(Status, "S2NTextBox"));
             Qpsk.Parameters.QpskGetParams.Frequency = Frequency;
             Assert.True(ForUnit.Communicator.SendMXMessage(Command, true));
             Status.Close();
@@ -168,7 +153,7 @@ namespace MXWatcher.Tests
                 new string[] { "VBIInfoButton_Click", "MX1_2_VBIInfoForm", "VBIPidTextBox", "700" } })
             {
                 Dialog.Click(Form, Info[0]);
-                Form Opened = MX1_2_ScreenTests.Opened(Info[1]);
+                Form Opened = Screens.Opened(Info[1]);
                 Dialog.Field<Control>(Opened, Info[2]).Text = Info[3];
                 Dialog.Click(Opened, "SetButton_Click");
                 Dialog.Field<Control>(Opened, Info[2]).Text = "1";
@@ -178,7 +163,7 @@ namespace MXWatcher.Tests
             }
 
             Dialog.Click(Form, "DisplayInfoButton_Click");
-            Form Display = Opened("MX1_2_DisplayInfoForm");
+            Form Display = Screens.Opened("MX1_2_DisplayInfoForm");
             CheckBox Subtitles = Dialog.Field<CheckBox>(Display, "SubtitlesCheckBox");
             bool Shown = !Subtitles.Checked;
             Subtitles.Checked = Shown;
@@ -189,7 +174,7 @@ namespace MXWatcher.Tests
             Display.Close();
 
             Dialog.Click(Form, "BissInfoButton_Click");
-            Form BISS = Opened("MX1_2_BISSForm");
+            Form BISS = Screens.Opened("MX1_2_BISSForm");
             ComboBox Mode = Dialog.Field<ComboBox>(BISS, "BISSComboBox");
             Mode.SelectedIndex = 1;
             Dialog.Field<TextBox>(BISS, "BISSTextBox").Text = "0123456789AB";
@@ -254,7 +239,7 @@ namespace MXWatcher.Tests
         {
             MXUnit ForUnit = Unit();
             MX1_2_GeneralDecoding Form = Screen<MX1_2_GeneralDecoding>();
-            Reload(Form);
+            Screens.Reload(Form);
             ComboBox Out = Dialog.Field<ComboBox>(Form, "ASIOut1ComboBox");
             Out.SelectedIndex = Out.Items.Count - 1;
             Dialog.Field<ComboBox>(Form, "GenlockModeComboBox").SelectedIndex = 1;
@@ -263,14 +248,14 @@ namespace MXWatcher.Tests
             Dialog.Click(Form, "ApplyButton_Click");
             Dialog.Field<TextBox>(Form, "GenlockXOffsetTextBox").Text = "0";
             Dialog.Field<TextBox>(Form, "Prv1InputPIDTextBox").Text = "0";
-            Reload(Form);
-            Assert.Equal("12", Text(Form, "GenlockXOffsetTextBox"));
-            Assert.Equal("300", Text(Form, "Prv1InputPIDTextBox"));
+            Screens.Reload(Form);
+            Assert.Equal("12", Screens.Text(Form, "GenlockXOffsetTextBox"));
+            Assert.Equal("300", Screens.Text(Form, "Prv1InputPIDTextBox"));
             Assert.Equal(Dialog.Field<byte[]>(Form, "ASI1Inputs")[Out.Items.Count - 1], ForUnit.SaveToTSOutDataPackArray()[0].InputSrc);
 
             Pick(1, 1);
             Dialog.Click(Form, "Prv1InputPIDSButton_Click");
-            Assert.Equal("529", Text(Form, "Prv1InputPIDTextBox"));
+            Assert.Equal("529", Screens.Text(Form, "Prv1InputPIDTextBox"));
         }
 
         [Fact]
@@ -278,13 +263,13 @@ namespace MXWatcher.Tests
         {
             MXUnitStandIn.Unit StandInUnit = StandIn.Start(Address, "MX1_2");
             MX1_2_CAMForm Form = Screen<MX1_2_CAMForm>();
-            Reload(Form);
+            Screens.Reload(Form);
             ComboBox Input = Dialog.Field<ComboBox>(Form, "CAM1InputComboBox");
             Input.SelectedIndex = 2;
             string Chosen = Input.Text;
             Dialog.Click(Form, "CAM1ApplyButton_Click");
             Input.SelectedIndex = 0;
-            Reload(Form);
+            Screens.Reload(Form);
             Assert.Equal(Chosen, Input.Text);
             int Restarts = StandInUnit.CamRestarts;
             Dialog.Click(Form, "CAM1ResetButton_Click");
@@ -295,7 +280,7 @@ namespace MXWatcher.Tests
         public void McdAddsThePickedStreamsAppliesAndRemovesThem()
         {
             MX1_2_MCDForm Form = Screen<MX1_2_MCDForm>();
-            Reload(Form);
+            Screens.Reload(Form);
             ListView Services = Dialog.Field<ListView>(Form, "ServiceList");
             Dialog.Answer<MXServicesForm>(f =>
             {
@@ -305,7 +290,7 @@ namespace MXWatcher.Tests
             }, "OKButton");
             Dialog.Click(Form, "AddElement_Click");
             Dialog.Click(Form, "ApplyButton_Click");
-            Reload(Form);
+            Screens.Reload(Form);
             Assert.Equal("103", Services.Items.Cast<ListViewItem>().Last().Text);
             Services.Items[Services.Items.Count - 1].Selected = true;
             Assert.Equal(2, Dialog.Field<ListView>(Form, "ElementList").Items.Count);
@@ -313,7 +298,7 @@ namespace MXWatcher.Tests
             int Count = Services.Items.Count;
             Dialog.Click(Form, "RemoveService_Click");
             Dialog.Click(Form, "ApplyButton_Click");
-            Reload(Form);
+            Screens.Reload(Form);
             Assert.Equal(Count - 1, Services.Items.Count);
         }
 
@@ -321,7 +306,7 @@ namespace MXWatcher.Tests
         public void McdBissSetsAServiceItsBissAndPidsAndAppliesThem()
         {
             MX1_2_MCDBISSForm Form = Screen<MX1_2_MCDBISSForm>();
-            Reload(Form);
+            Screens.Reload(Form);
             ListView Services = Dialog.Field<ListView>(Form, "BISSServicesListView");
             Services.Items[1].Selected = true;
             Dialog.Answer<MX1_2_BISSForm>(f =>
@@ -354,7 +339,7 @@ namespace MXWatcher.Tests
         {
             MXUnit ForUnit = Unit();
             MX1_2_IpOutputForm Form = Screen<MX1_2_IpOutputForm>();
-            Reload(Form);
+            Screens.Reload(Form);
             ListView Outputs = Dialog.Field<ListView>(Form, "IPOutListView");
             Outputs.Items[0].Selected = true;
             Dialog.Answer<MX1_2_IpOutChangeForm>(f =>
@@ -368,7 +353,7 @@ namespace MXWatcher.Tests
             Dialog.Click(Form, "IPOutListView_DoubleClick");
             Dialog.Field<CheckBox>(Form, "IpOutputEnabledCheckBox").Checked = true;
             Dialog.Click(Form, "ApplyButton_Click");
-            Reload(Form);
+            Screens.Reload(Form);
             Assert.Equal("239.1.1.9", Outputs.Items[0].SubItems[1].Text);
             Assert.Equal("5000", Outputs.Items[0].SubItems[2].Text);
             Assert.Equal(102u, ForUnit.SaveToIPOutputDataPack()[0].IPOutputInstances[0].FilteringSrvList[0]);
@@ -415,7 +400,7 @@ namespace MXWatcher.Tests
             MXUnit ForUnit = new MXUnit("Moving", "127.0.0.24");
             ForUnit.ConnectionInits();
             MX1_2_MaitananceForm Form = new MX1_2_MaitananceForm(ForUnit);
-            Reload(Form);
+            Screens.Reload(Form);
             Dialog.Field<Control>(Form, "IpStreamingIPAddressTextBox").Text = "10.0.1.30";
             Dialog.Click(Form, "IpSreamingIPConfigApplyButton_Click");
             Assert.Equal("10.0.1.30", ForUnit.SaveToIPStreamingConfigDataPack().UnitIPAddress.ToString());

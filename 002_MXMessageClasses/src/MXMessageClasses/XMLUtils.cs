@@ -30,10 +30,9 @@ namespace MXMessageClasses
 
         public static void PostXml(string IP, string path, XmlDocument xml)
         {
-            WebClient MXWebClient = new WebClient();
             string FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "mux.xml");
             xml.Save(FileName);
-            MXWebClient.UploadFile("http://" + IP + "/" + path, "POST", FileName);
+            PostXmlFile(IP, path, FileName);
         }
 
         //helpers
