@@ -86,6 +86,11 @@ namespace MXWatcher.Tests
                 Drain.Shown += delegate { Drain.BeginInvoke(new System.Windows.Forms.MethodInvoker(Drain.Close)); };
                 Drain.ShowDialog();
             }
+            // The status poll that the window started never ends; it is left an empty tree, so
+            // that it holds the shared send lock for no unit whose stand-in stops after the test.
+            MXWatcher.MXWatcherGroups.Groups.GroupCollection.Clear();
+            while (MXWatcher.MXWatcherGroups.Groups.UnitCollection.Count > 0)
+                MXWatcher.MXWatcherGroups.Groups.UnitCollection.RemoveUnitAt(0);
         }
     }
 
