@@ -13,6 +13,9 @@ namespace MXWatcher.Tests
         private static MXWatcherForm Start(out TreeView Tree)
         {
             string Folder = WorkFolder.Create();
+            // The units answer, so that the status poll of the window holds the send lock briefly.
+            StandIn.Start("127.0.0.40", "MX1_2");
+            StandIn.Start("127.0.0.41", "MX1_2");
             MXGroup Root = new MXGroup();
             MXGroup Group = new MXGroup();
             Group.GroupAlias = "Studio";

@@ -11,10 +11,11 @@ namespace MXWatcher.Tests
         public void StartShowsTheGroupsFileInTheTree()
         {
             string Folder = WorkFolder.Create();
+            StandIn.Start("127.0.0.42", "MX1_2");
             MXGroup Root = new MXGroup();
             MXGroup Group = new MXGroup();
             Group.GroupAlias = "Studio";
-            Group.UnitCollection.AddUnit(new MXUnit("Rack 1", "127.0.0.2"));
+            Group.UnitCollection.AddUnit(new MXUnit("Rack 1", "127.0.0.42"));
             Root.GroupCollection.AddGroup(Group);
             Root.SaveToXMLFile(Path.Combine(Folder, "Groups.xml"));
 
@@ -23,7 +24,7 @@ namespace MXWatcher.Tests
             TreeNode GroupNode = Tree.Nodes[0].Nodes[0];
             Assert.Equal("Studio", GroupNode.Text);
             Assert.Equal("Rack 1", GroupNode.Nodes[0].Text);
-            Assert.Equal("127.0.0.2", ((MXUnit)GroupNode.Nodes[0].Tag).IP);
+            Assert.Equal("127.0.0.42", ((MXUnit)GroupNode.Nodes[0].Tag).IP);
             Window.Close(Form);
         }
 
@@ -31,20 +32,21 @@ namespace MXWatcher.Tests
         public void GroupTreeIsSavedAndLoadedBack()
         {
             string File = Path.Combine(WorkFolder.Create(), "Groups.xml");
+            StandIn.Start("127.0.0.43", "MX1_2");
             new MXGroup().SaveToXMLFile(File);
             MXWatcherGroups.LoadUnitsFromXML(File);
             MXGroup Group = new MXGroup();
             Group.GroupAlias = "North";
             Group.GroupDescription = "Uplink";
             MXWatcherGroups.AddGroup(MXWatcherGroups.Groups, Group);
-            MXWatcherGroups.AddUnit(Group, new MXUnit("Decoder A", "127.0.0.3"));
+            MXWatcherGroups.AddUnit(Group, new MXUnit("Decoder A", "127.0.0.43"));
             MXWatcherGroups.SaveUnitsToXML();
 
             MXWatcherGroups.LoadUnitsFromXML(File);
             MXGroup Loaded = MXWatcherGroups.Groups.GroupCollection[0];
             Assert.Equal("North", Loaded.GroupAlias);
             Assert.Equal("Uplink", Loaded.GroupDescription);
-            Assert.Equal("127.0.0.3", Loaded.UnitCollection[0].IP);
+            Assert.Equal("127.0.0.43", Loaded.UnitCollection[0].IP);
         }
     }
 }

@@ -26,7 +26,26 @@ namespace MXWatcher.Tests
             Directory.SetCurrentDirectory(Folder);
             MXFramework.MXWatcherConfigGetter.GetConfig().InitConfig();
             MXFramework.MXLogger.InitLogger();
+            EmptyGroupTree(MXWatcher.MXWatcherGroups.Groups);
             return Folder;
+        }
+
+        /// <summary>
+        /// The status poll of each main window a test opened never ends, and polls the group tree
+        /// of the program; a tree of disabled units, emptied, keeps it from holding the send lock,
+        /// which shows the wait form of the program's sends, during later tests.
+        /// </summary>
+        public static void EmptyGroupTree(MXFramework.MXGroup Group)
+        {
+            foreach (MXFramework.MXUnit Unit in Group.UnitCollection)
+                Unit.Enabled = false;
+            foreach (MXFramework.MXGroup SubGroup in Group.GroupCollection)
+                EmptyGroupTree(SubGroup);
+            if (Group != MXWatcher.MXWatcherGroups.Groups)
+                return;
+            Group.GroupCollection.Clear();
+            while (Group.UnitCollection.Count > 0)
+                Group.UnitCollection.RemoveUnitAt(0);
         }
     }
 }
@@ -86,11 +105,12 @@ namespace MXWatcher.Tests
                 Drain.Shown += delegate { Drain.BeginInvoke(new System.Windows.Forms.MethodInvoker(Drain.Close)); };
                 Drain.ShowDialog();
             }
-            // The status poll that the window started never ends; it is left an empty tree, so
-            // that it holds the shared send lock for no unit whose stand-in stops after the test.
-            MXWatcher.MXWatcherGroups.Groups.GroupCollection.Clear();
-            while (MXWatcher.MXWatcherGroups.Groups.UnitCollection.Count > 0)
-                MXWatcher.MXWatcherGroups.Groups.UnitCollection.RemoveUnitAt(0);
+            WorkFolder.EmptyGroupTree(MXWatcher.MXWatcherGroups.Groups);
+            // Ending the program's message loop disposed its open forms; the wait form that every
+            // communicator shares is made anew, as the next start of the program would.
+            System.Reflection.FieldInfo WaitForm = typeof(MXFramework.MXCommunicator).GetField("WaitForm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            if (((System.Windows.Forms.Form)WaitForm.GetValue(null)).IsDisposed)
+                WaitForm.SetValue(null, new MXWatcher.UPleaseWaitForm());
         }
     }
 
