@@ -32,17 +32,14 @@ namespace MXWatcher.Tests
 
         /// <summary>
         /// The status poll of each main window a test opened never ends, and polls the group tree
-        /// of the program; a tree of disabled units, emptied, keeps it from holding the send lock,
+        /// of the program; emptying every group of it, so that a poll part-way through a group
+        /// starts that group again and finds it empty, keeps the poll from holding the send lock,
         /// which shows the wait form of the program's sends, during later tests.
         /// </summary>
         public static void EmptyGroupTree(MXFramework.MXGroup Group)
         {
-            foreach (MXFramework.MXUnit Unit in Group.UnitCollection)
-                Unit.Enabled = false;
             foreach (MXFramework.MXGroup SubGroup in Group.GroupCollection)
                 EmptyGroupTree(SubGroup);
-            if (Group != MXWatcher.MXWatcherGroups.Groups)
-                return;
             Group.GroupCollection.Clear();
             while (Group.UnitCollection.Count > 0)
                 Group.UnitCollection.RemoveUnitAt(0);
