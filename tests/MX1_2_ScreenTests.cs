@@ -172,15 +172,25 @@ namespace MXWatcher.Tests
             Dialog.Click(Display, "ReloadButton_Click");
             Assert.Equal(Shown, Subtitles.Checked);
             Display.Close();
+        }
 
+        [Fact]
+        public void DecoderBissOfAUnitWithoutTheMcdBissBoardSetsItsKeyAndActiveIdAndReloadsThem()
+        {
+            WorkFolder.Create();
+            MX1_2_DecodersForm Form = Screens.Of<MX1_2_DecodersForm>(StandIn.Connected("127.0.0.31", "MX1_2_NoMCDBISS"));
+            Dialog.Press(Dialog.Field<PanelsComponent.PanelsComponent>(Form, "DecodersComponent"), 0, false);
+            Assert.True(Dialog.Field<Control>(Form, "BissInfoButton").Visible);
             Dialog.Click(Form, "BissInfoButton_Click");
             Form BISS = Screens.Opened("MX1_2_BISSForm");
             ComboBox Mode = Dialog.Field<ComboBox>(BISS, "BISSComboBox");
-            Mode.SelectedIndex = 1;
-            Dialog.Field<TextBox>(BISS, "BISSTextBox").Text = "0123456789AB";
+            Mode.SelectedIndex = 2;
+            Dialog.Field<RadioButton>(BISS, "BuriedIdRadioButton").Checked = true;
+            Dialog.Field<TextBox>(BISS, "BISSTextBox").Text = "0123456789ABCDEF";
             Dialog.Click(BISS, "SetButton_Click");
             Dialog.Click(BISS, "ReloadButton_Click");
-            Assert.Equal(1, Mode.SelectedIndex);
+            Assert.Equal(2, Mode.SelectedIndex);
+            Assert.True(Dialog.Field<RadioButton>(BISS, "BuriedIdRadioButton").Checked);
             BISS.Close();
         }
 
@@ -313,8 +323,9 @@ namespace MXWatcher.Tests
             {
                 Pick(2);
                 Dialog.Click(f, "ChangeServiceIDButton_Click");
-                Dialog.Field<ComboBox>(f, "BISSComboBox").SelectedIndex = 1;
-                Dialog.Field<TextBox>(f, "BISSTextBox").Text = "0123456789AB";
+                Dialog.Field<ComboBox>(f, "BISSComboBox").SelectedIndex = 2;
+                Dialog.Field<RadioButton>(f, "BuriedIdRadioButton").Checked = true;
+                Dialog.Field<TextBox>(f, "BISSTextBox").Text = "0123456789ABCDEF";
             }, "SetButton");
             Dialog.Click(Form, "BISSServicesListView_DoubleClick");
             Assert.Equal("103", Services.Items[1].SubItems[2].Text);
@@ -328,8 +339,9 @@ namespace MXWatcher.Tests
             Assert.True(Unit().Communicator.SendMXMessage(Request, true));
             Assert.True(Request.DataPack.CurrentWorkMode);
             Assert.Equal(103u, Request.DataPack.DscrMcdList[0].SrvId);
-            Assert.Equal(MX1_2_BISSMode.BISS_1, Request.DataPack.DscrMcdList[0].EcnrType);
-            Assert.Equal(0x01, Request.DataPack.DscrMcdList[0].BissCw.SessionWord[0]);
+            Assert.Equal(MX1_2_BISSMode.BISS_E, Request.DataPack.DscrMcdList[0].EcnrType);
+            Assert.Equal(0x01, Request.DataPack.DscrMcdList[0].BissCw.EncSessWord[0]);
+            Assert.Equal(MX1_2_ActiveId.GUI_USE_BURIED_ID, Request.DataPack.DscrMcdList[0].BissCw.ActiveIdMode);
             Assert.Equal(1, Request.DataPack.DscrMcdList[0].NumOfEs);
             Assert.Equal(0x220u, Request.DataPack.DscrMcdList[0].PidList[0].Pid);
         }

@@ -97,6 +97,24 @@ namespace MXWatcher.Tests
         }
 
         [Fact]
+        public void SavedConfigurationIsLoadedBackIntoTheUnit()
+        {
+            MXUnit Unit = MX4();
+            string File = System.IO.Path.GetFullPath("unit.xml");
+            Unit.SaveConfigurationToDataNode(File).SaveToXMLFile(File);
+            uint Saved = Unit.SaveToReceiverDataPack().InpFreq;
+            ReceiverMX4_16_CommandMessage Change = new ReceiverMX4_16_CommandMessage();
+            Change.DataPack.InpFreq = Saved + 60;
+            Assert.True(Unit.Communicator.SendMXMessage(Change, true));
+            Unit.LoadConfigurationFromDataNode(new BasicDataNode.DataNodeFolder(File), File);
+            Assert.Equal(Saved, Unit.SaveToReceiverDataPack().InpFreq);
+            Unit.SetAllUnitDataPacks();
+            ReceiverMX4_16_RequestMessage Request = new ReceiverMX4_16_RequestMessage();
+            Assert.True(Unit.Communicator.SendMXMessage(Request, true));
+            Assert.Equal(Saved, Request.DataPack.InpFreq);
+        }
+
+        [Fact]
         public void MX4DecodersSendThePickedServiceTheAppliedOutputAndTheChannelReset()
         {
             MXUnit Unit = MX4();
@@ -175,6 +193,21 @@ namespace MXWatcher.Tests
             Dialog.Click(Form, "GeneralDecodingApplyConfigurationBtn_Click");
             Assert.Equal(MXGenLockType.NTSC, Output(Unit).GenLock);
             Assert.Equal(MXTSOutSrcType.TSOutDecoder3, Decoders(Unit).TSOutSrc);
+        }
+
+        [Fact]
+        public void McdUnitThatHoldsAServiceConnectsAndListsIt()
+        {
+            MXUnit Unit = MCD();
+            MCDMX4_16_CommandMessage Hold = new MCDMX4_16_CommandMessage();
+            Hold.DataPack.Cam[0].MaxServInSlot = 8;
+            Hold.DataPack.Cam[0].CurrServInSlot = 1;
+            Hold.DataPack.Cam[0].ServList[0].ServiceID = 102;
+            Assert.True(Unit.Communicator.SendMXMessage(Hold, true));
+            MXUnit Again = new MXUnit("MX4_16_MCD", Unit.IP);
+            Again.ConnectionInits();
+            ListBox Services = Dialog.Field<ListBox>(Screens.Of<MX4_16_MCDForm>(Again), "ServiceList");
+            Assert.Equal("102", Services.Items[0]);
         }
 
         [Fact]

@@ -18,7 +18,7 @@ namespace MXUnitStandIn
 
         /// <summary>
         /// Arguments are address=kind pairs, e.g. 127.0.0.2=MX1_2 127.0.0.3=MX_Xtream
-        /// 127.0.0.4=MX4_16; kinds are MX1_2, MX_Xtream, MX4_16, MX16 and MX4_16_MCD.
+        /// 127.0.0.4=MX4_16; kinds are MX1_2, MX_Xtream, MX4_16, MX16, MX4_16_MCD and MX1_2_NoMCDBISS.
         /// </summary>
         public static void Main(string[] Args)
         {

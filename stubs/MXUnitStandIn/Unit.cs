@@ -19,7 +19,7 @@ namespace MXUnitStandIn
     /// </summary>
     public class Unit
     {
-        public static readonly string[] Kinds = { "MX1_2", "MX_Xtream", "MX4_16", "MX16", "MX4_16_MCD" };
+        public static readonly string[] Kinds = { "MX1_2", "MX_Xtream", "MX4_16", "MX16", "MX4_16_MCD", "MX1_2_NoMCDBISS" };
 
         private const int KProgramDownload = 0x14;
         private const int KNewProgramDownload = 0x17;
@@ -55,7 +55,7 @@ namespace MXUnitStandIn
         {
             if (Array.IndexOf(Kinds, Kind) < 0)
                 throw new ArgumentException("Unknown unit kind " + Kind);
-            m_MX1_2 = Kind == "MX1_2" || Kind == "MX_Xtream";
+            m_MX1_2 = Kind.StartsWith("MX1_2") || Kind == "MX_Xtream";
             m_Version = m_MX1_2 ? MXTypeAndVersion.MX1_2_OLD_BOOT : MXTypeAndVersion.MX4_16;
             string[] Names = { "News", "Sport", "Movies", "Music" };
             for (uint i = 0; i < Names.Length; i++)
@@ -78,6 +78,8 @@ namespace MXUnitStandIn
                 m_MX4_16_Config = new byte[] { (byte)(Kind == "MX4_16_MCD" ? 249 : 149), 1, 2, 7, 1, 74, (byte)(Kind == "MX16" ? 60 : 30), 14, 1, 1 };
             if (!m_MX1_2)
                 InitMX4_16();
+            // An MX1_2 unit without the MCD BISS board has per-decoder BISS instead.
+            m_Config.MCDBissCfg &= Kind != "MX1_2_NoMCDBISS";
         }
 
         private static byte[] Element(uint Pid, uint BitRate, MXDataType Type, string Language, bool Encrypted)

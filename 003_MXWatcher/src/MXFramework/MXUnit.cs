@@ -1457,7 +1457,7 @@ namespace MXFramework
                     OutputDataPack.LoadFromDataNode(DataNode.GetSubFolderByName("OutputDataPack"));
                     LoadFromOutputDataPack(OutputDataPack);
 
-                    MXReceiverDataPack ReceiverDataPack = new MXReceiverDataPack();
+                    MXReceiverDataPack ReceiverDataPack = new MX4_16_ReceiverDataPack();
                     ReceiverDataPack.LoadFromDataNode(DataNode.GetSubFolderByName("ReceiverDataPack"));
                     LoadFromReceiverDataPack(ReceiverDataPack);
                     break;

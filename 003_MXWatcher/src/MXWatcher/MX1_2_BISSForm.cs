@@ -424,6 +424,7 @@ namespace MXWatcher
 				DscrListDataPack.BissCw.ActiveIdValue[j] = Convert.ToByte(MXMessageBase.ByteArrayToString(Byte),16);				
 				j++;
 			}
+			DscrListDataPack.BissCw.ActiveIdMode=BuriedIdRadioButton.Checked?MX1_2_ActiveId.GUI_USE_BURIED_ID:MX1_2_ActiveId.GUI_USE_INJECTED_ID;
 			// The service ID is read back only in NTSD mode, the only mode where
 			// ChangeServiceIDButton is enabled.
 			if(m_OpenType == MX1_2_BISSOpenType.BISS_DESCRAMBLER)
@@ -465,6 +466,7 @@ namespace MXWatcher
 				DataPack.ActiveIdValue[j]=Convert.ToByte(MXMessageBase.ByteArrayToString(Byte),16);				
 				j++;
 			}
+			DataPack.ActiveId=BuriedIdRadioButton.Checked?MX1_2_ActiveId.GUI_USE_BURIED_ID:MX1_2_ActiveId.GUI_USE_INJECTED_ID;
 			DataPack.DecoderId=m_DecoderId;
 		}
 

@@ -730,7 +730,7 @@ namespace MXWatcher
 			strCommand = DP.GetDosPath(StreamFilePathTextBox.Text)
 			+ " --sout " + Encoding.ASCII.GetChars(Quote)[0].ToString() + "#transcode{vcodec=mp2v,vb="
 			+ stiTextBox1.Text + ",scale=1,acodec=mp2a,ab=192,channels=2}"
-			+ ":duplicate{dst=std{access=udp,mux=ts,url=" + Unit.IP + ":"+ StreamPortTextBox.Text +"}}"
+			+ ":duplicate{dst=std{access=udp,mux=ts,dst=" + Unit.IP + ":"+ StreamPortTextBox.Text +"}}"
 			+ Encoding.ASCII.GetChars(Quote)[0].ToString();
 
 			// vlc is looked up in the current working directory, then on the system's path.
@@ -744,8 +744,8 @@ namespace MXWatcher
 
 			//VLC -> vlc [options] [stream] [options] [:option=value]
 
-			sOutputArgument = "udp:@:" + DecodePortTextBox.Text;
-			// udp:@:port tells VLC to listen on that local port on all interfaces and play the
+			sOutputArgument = "udp://@:" + DecodePortTextBox.Text;
+			// udp://@:port tells VLC to listen on that local port on all interfaces and play the
 			// stream that arrives there.
 			Process.Start("vlc", sOutputArgument );
 		}

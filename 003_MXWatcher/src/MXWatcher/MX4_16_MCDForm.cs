@@ -58,8 +58,8 @@ namespace MXWatcher
             // is replaced here.
             m_CamClass = DuplicateCamClass( ((MX4_16_MCDDataPack)m_Unit.SaveToMCDDataPack()).Cam);
             
-            ProjectMCDDataPackToUI(CamNumber, ((MX4_16_MCDDataPack)m_Unit.SaveToMCDDataPack()));
             MXConfig = MXWatcherConfigGetter.GetConfig();
+            ProjectMCDDataPackToUI(CamNumber, ((MX4_16_MCDDataPack)m_Unit.SaveToMCDDataPack()));
         }
             
 	
