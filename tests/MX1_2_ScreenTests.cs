@@ -96,20 +96,6 @@ namespace MXWatcher.Tests
             Status.Close();
         }
 
-        /// <summary>
-        /// Answers the next services picker: selects a service by its row and, when given, one
-        /// of its streams, then presses OK.
-        /// </summary>
-        private static void Pick(int Service, int Stream = -1)
-        {
-            Dialog.Answer<MXServicesForm>(f =>
-            {
-                Dialog.Field<ListView>(f, "ServicesListView").Items[Service].Selected = true;
-                if (Stream >= 0)
-                    Dialog.Field<ListView>(f, "ElementsListView").Items[Stream].Selected = true;
-            }, "OKButton");
-        }
-
         private static MX1_2_DecoderInfoDataPack Decoder(MXUnit ForUnit, byte Id)
         {
             DecoderMX1_2_RequestMessage Request = new DecoderMX1_2_RequestMessage();
@@ -125,7 +111,7 @@ namespace MXWatcher.Tests
             MX1_2_DecodersForm Form = Screen<MX1_2_DecodersForm>();
             PanelsComponent.PanelsComponent Panels = Dialog.Field<PanelsComponent.PanelsComponent>(Form, "DecodersComponent");
             Dialog.Press(Panels, 1, false);
-            Pick(3);
+            Screens.Pick(3);
             Dialog.Press(Panels, 1, true);
             Assert.Equal(104u, Decoder(ForUnit, 1).ServiceId);
             Assert.Equal("Service Name: Music", Panels.GetLabelByName(1, UIConsts.DecoderLabelServiceNameText).Text);
@@ -263,7 +249,7 @@ namespace MXWatcher.Tests
             Assert.Equal("300", Screens.Text(Form, "Prv1InputPIDTextBox"));
             Assert.Equal(Dialog.Field<byte[]>(Form, "ASI1Inputs")[Out.Items.Count - 1], ForUnit.SaveToTSOutDataPackArray()[0].InputSrc);
 
-            Pick(1, 1);
+            Screens.Pick(1, 1);
             Dialog.Click(Form, "Prv1InputPIDSButton_Click");
             Assert.Equal("529", Screens.Text(Form, "Prv1InputPIDTextBox"));
         }
@@ -292,12 +278,7 @@ namespace MXWatcher.Tests
             MX1_2_MCDForm Form = Screen<MX1_2_MCDForm>();
             Screens.Reload(Form);
             ListView Services = Dialog.Field<ListView>(Form, "ServiceList");
-            Dialog.Answer<MXServicesForm>(f =>
-            {
-                Dialog.Field<ListView>(f, "ServicesListView").Items[2].Selected = true;
-                Dialog.Field<ListView>(f, "ElementsListView").Items[0].Checked = true;
-                Dialog.Field<ListView>(f, "ElementsListView").Items[1].Checked = true;
-            }, "OKButton");
+            Screens.PickStreams(2, 0, 1);
             Dialog.Click(Form, "AddElement_Click");
             Dialog.Click(Form, "ApplyButton_Click");
             Screens.Reload(Form);
@@ -321,7 +302,7 @@ namespace MXWatcher.Tests
             Services.Items[1].Selected = true;
             Dialog.Answer<MX1_2_BISSForm>(f =>
             {
-                Pick(2);
+                Screens.Pick(2);
                 Dialog.Click(f, "ChangeServiceIDButton_Click");
                 Dialog.Field<ComboBox>(f, "BISSComboBox").SelectedIndex = 2;
                 Dialog.Field<RadioButton>(f, "BuriedIdRadioButton").Checked = true;

@@ -121,7 +121,7 @@ namespace MXWatcher.Tests
             DecodersForm Form = Screens.Of<DecodersForm>(Unit);
             Screens.Reload(Form);
             PanelsComponent.PanelsComponent Panels = Dialog.Field<PanelsComponent.PanelsComponent>(Form, "DecodersComponent");
-            Dialog.Answer<MXServicesForm>(f => Dialog.Field<ListView>(f, "ServicesListView").Items[3].Selected = true, "OKButton");
+            Screens.Pick(3);
             Dialog.Press(Panels, 2, true);
             Assert.Equal(104u, ((MX4_16_DecoderInfoDataPack)Decoders(Unit).Decoders[2]).ServiceIdOrVideoPid);
 
@@ -147,11 +147,7 @@ namespace MXWatcher.Tests
             PanelsComponent.PanelsComponent Panels = Dialog.Field<PanelsComponent.PanelsComponent>(Form, "DecodersComponent");
             Dialog.Field<ComboBox>(Form, "ModeComboBox").Text = "PAL";
             Dialog.Field<RadioButton>(Form, "Mosaic16RadioButton").Checked = true;
-            Dialog.Answer<MXServicesForm>(f =>
-            {
-                Dialog.Field<ListView>(f, "ServicesListView").Items[1].Selected = true;
-                Dialog.Field<ListView>(f, "ElementsListView").Items[0].Selected = true;
-            }, "OKButton");
+            Screens.Pick(1, 0);
             Dialog.Press(Panels, 9, true);
             MXOutputDataPack Sent = Output(Unit);
             Assert.Equal(MXScreenType.Mosaic16ChPAL, Sent.ScreenType);
@@ -159,7 +155,7 @@ namespace MXWatcher.Tests
 
             Dialog.Field<RadioButton>(Form, "QuadRadioButton").Checked = true;
             Dialog.Field<ComboBox>(Form, "ModeComboBox").Text = "PAL";
-            Dialog.Answer<MXServicesForm>(f => Dialog.Field<ListView>(f, "ServicesListView").Items[2].Selected = true, "OKButton");
+            Screens.Pick(2);
             Dialog.Press(Panels, 0, true);
             Assert.Equal(MXScreenType.QuadPAL, Output(Unit).ScreenType);
             Assert.Equal(103u, ((MX4_16_DecoderInfoDataPack)Decoders(Unit).Decoders[0]).ServiceIdOrVideoPid);
@@ -218,12 +214,7 @@ namespace MXWatcher.Tests
             Dialog.Click(Form, "Cam2_Click");
             ListBox Services = Dialog.Field<ListBox>(Form, "ServiceList");
             int Count = Services.Items.Count;
-            Dialog.Answer<MXServicesForm>(f =>
-            {
-                Dialog.Field<ListView>(f, "ServicesListView").Items[1].Selected = true;
-                Dialog.Field<ListView>(f, "ElementsListView").Items[0].Checked = true;
-                Dialog.Field<ListView>(f, "ElementsListView").Items[1].Checked = true;
-            }, "OKButton");
+            Screens.PickStreams(1, 0, 1);
             Dialog.Click(Form, "AddElement_Click");
             Dialog.Click(Form, "ApplyButton_Click");
             Screens.Reload(Form);

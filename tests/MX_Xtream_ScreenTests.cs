@@ -77,11 +77,7 @@ namespace MXWatcher.Tests
             Dialog.Click(Form, "Cam3_Click");
             ListView Services = Dialog.Field<ListView>(Form, "ServiceList");
             int Count = Services.Items.Count;
-            Dialog.Answer<MXServicesForm>(f =>
-            {
-                Dialog.Field<ListView>(f, "ServicesListView").Items[2].Selected = true;
-                Dialog.Field<ListView>(f, "ElementsListView").Items[0].Checked = true;
-            }, "OKButton");
+            Screens.PickStreams(2, 0);
             Dialog.Click(Form, "AddElement_Click");
             Dialog.Click(Form, "ApplyButton_Click");
             Screens.Reload(Form);

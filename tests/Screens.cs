@@ -54,6 +54,34 @@ namespace MXWatcher.Tests
         }
 
         /// <summary>
+        /// Answers the next services picker: selects a service by its row and, when given, one
+        /// of its streams, then presses OK.
+        /// </summary>
+        public static void Pick(int Service, int Stream = -1)
+        {
+            Dialog.Answer<MXServicesForm>(f =>
+            {
+                Dialog.Field<ListView>(f, "ServicesListView").Items[Service].Selected = true;
+                if (Stream >= 0)
+                    Dialog.Field<ListView>(f, "ElementsListView").Items[Stream].Selected = true;
+            }, "OKButton");
+        }
+
+        /// <summary>
+        /// Answers the next services picker: selects a service by its row, checks the streams of
+        /// the given rows, then presses OK.
+        /// </summary>
+        public static void PickStreams(int Service, params int[] Streams)
+        {
+            Dialog.Answer<MXServicesForm>(f =>
+            {
+                Dialog.Field<ListView>(f, "ServicesListView").Items[Service].Selected = true;
+                foreach (int Stream in Streams)
+                    Dialog.Field<ListView>(f, "ElementsListView").Items[Stream].Checked = true;
+            }, "OKButton");
+        }
+
+        /// <summary>
         /// The last shown form of a type.
         /// </summary>
         public static Form Opened(string TypeName)
