@@ -154,8 +154,8 @@ namespace MXFramework
         /// <returns>The int representing that type.</returns>
         public static int MXDataTypeToInt(MXDataType Data)
         {
-            // Reserved, PrivateData, Mpeg2MotoVideo and PESPrivate have no case here and all
-            // return 0, the same as Reserved, so a round trip from 128 gives 0 and not 128.
+            // PrivateData and PESPrivate have no case here and both
+            // return 0, the same as Reserved.
             switch (Data)
             {
                 case MXDataType.Reserved:
@@ -182,6 +182,8 @@ namespace MXFramework
                     return 15;
                 case MXDataType.H264Video:
                     return 27;
+                case MXDataType.Mpeg2MotoVideo:
+                    return 128;
                 case MXDataType.AC3DolbyAudio:
                     return 129;
 
