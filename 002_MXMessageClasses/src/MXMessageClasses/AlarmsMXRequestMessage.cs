@@ -116,19 +116,18 @@ namespace MXMessageClasses
 					// now read all decoders
 
 					// first count decoders
-					int DecoderCount = 1;
-					// Counts decoders from 1 until the first number with no alarms, so a gap ends
-					// the count: alarms for decoders 1 and 3 give one entry.
-					while (GetDecoderAlarms(DecoderCount) != null)
-						DecoderCount++;
-
-					DecoderCount--;
+					int DecoderCount = 0;
+					// The count is the highest decoder number that has alarms, so a gap does not
+					// end the count: alarms for decoders 1 and 3 give three entries.
+					foreach (int key in AlarmsDecoderNumber)
+						if (key > DecoderCount)
+							DecoderCount = key;
 					
 					DataPack.DecodersAlarms = new string[DecoderCount][];
 
 					// now build decoders alarms
 					for (int i = 0; i < DecoderCount; i++)
-						DataPack.DecodersAlarms[i] = GetDecoderAlarms(i+1);
+						DataPack.DecodersAlarms[i] = GetDecoderAlarms(i+1) ?? new string[0];
 				}
 			}
 			catch(Exception e)
