@@ -92,17 +92,17 @@ namespace MXMessageClasses.DataPacks
         }
 
         /// <summary>
-        /// Appends to what is already held and pairs this[i] with sub-folder i, so it assumes the
-        /// list starts empty and every add is accepted; otherwise the wrong pack is loaded or
-        /// indexing fails.
+        /// Appends to what is already held one pack loaded from each sub-folder; packs refused by
+        /// CanAddDecoderInfo are skipped.
         /// </summary>
         public void LoadFromDataNode(DataNodeFolder DataNode)
         {
             for (int i = 0; i < DataNode.SubFolders.Count; i++)
             {
-                AddDecoderInfo(new MX4_16_DecoderInfoDataPack());
+                MX4_16_DecoderInfoDataPack SubDataPack = new MX4_16_DecoderInfoDataPack();
                 
-                (this[i] as MX4_16_DecoderInfoDataPack).LoadFromDataNode(DataNode.SubFolders[i]);
+                SubDataPack.LoadFromDataNode(DataNode.SubFolders[i]);
+                AddDecoderInfo(SubDataPack);
             }
         }
     }
