@@ -69,9 +69,9 @@ namespace MXMessageClasses.DataPacks
 			RetVal.AddSubItem(new DataNodeItem(KTestSignal, TestSignal.ToString()));
 			RetVal.AddSubItem(new DataNodeItem(KOSD, OSD.ToString()));
 			RetVal.AddSubItem(new DataNodeItem(KDataPID, DataPID.ToString()));
-			// Enums are stored as their integer values so they load back by casting. AC3 is not
-			// written here.
+			// Enums are stored as their integer values so they load back by casting.
 			RetVal.AddSubItem(new DataNodeItem(KPalOrNTSC, ((int)PalOrNTSC).ToString()));
+			RetVal.AddSubItem(new DataNodeItem(KAC3, ((int)AC3).ToString()));
 			RetVal.AddSubItem(new DataNodeItem(KCC, ((int)TTXCC).ToString()));
 			RetVal.AddSubItem(new DataNodeItem(KStcDelay, StcDelay.ToString()));
 
@@ -89,7 +89,7 @@ namespace MXMessageClasses.DataPacks
 			OSD = Convert.ToBoolean(DataNode.GetValueOfSubItem(KOSD));
 			DataPID = Convert.ToUInt32(DataNode.GetValueOfSubItem(KDataPID));
 			PalOrNTSC = (MXPalNTSCType)Convert.ToInt32(DataNode.GetValueOfSubItem(KPalOrNTSC));
-			// AC3 is not read here either, so after a load it keeps whatever value it had before.
+			AC3 = (MXAC3Type)Convert.ToInt32(DataNode.GetValueOfSubItem(KAC3));
 			TTXCC = (MXTTXCCType)Convert.ToInt32(DataNode.GetValueOfSubItem(KCC));
 			StcDelay = Convert.ToUInt32(DataNode.GetValueOfSubItem(KStcDelay));
 		}
