@@ -92,10 +92,10 @@ namespace MXMessageClasses.DataPacks
         {
             for (int Index = 0; Index < DataNode.SubFolders.Count; Index++)
             {
-                // this[Index] assumes the list started empty and that the add was accepted;
-                // otherwise the wrong item or a missing index is hit.
-                AddDecoderOutput(new MXDecoderOutput());
-                this[Index].LoadFromDataNode(DataNode.SubFolders[Index]);
+                // Each output is loaded before it is offered to AddDecoderOutput.
+                MXDecoderOutput DecoderOutput = new MXDecoderOutput();
+                DecoderOutput.LoadFromDataNode(DataNode.SubFolders[Index]);
+                AddDecoderOutput(DecoderOutput);
             }
         }
     }
