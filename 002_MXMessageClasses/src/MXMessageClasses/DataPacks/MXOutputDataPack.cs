@@ -115,13 +115,14 @@ namespace MXMessageClasses.DataPacks
         }
 
         /// <summary>
-        /// ScreenType and the two Mosaic10RndOverTime values are not read back here and keep their
-        /// current values.
+        /// ScreenType is not read back here and keeps its current value.
         /// </summary>
         public void LoadFromDataNode(DataNodeFolder DataNode)
         {
             DecoderOutput.LoadFromDataNode(DataNode.GetSubFolderByName("DecodersOutput"));
             GenLock = (MXGenLockType)Convert.ToInt32(DataNode.GetValueOfSubItem(KGenLock));
+            Mosaic10RndOverTime1 = Convert.ToInt32(DataNode.GetValueOfSubItem(KMosaic10RndOverTime1));
+            Mosaic10RndOverTime2 = Convert.ToInt32(DataNode.GetValueOfSubItem(KMosaic10RndOverTime2));
             LoadQuadPidsFromDataNode(DataNode.SubFolders[1]);
             LoadMosaicPidsFromDataNode(DataNode.SubFolders[2]);
         }
