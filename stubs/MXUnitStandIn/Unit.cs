@@ -905,7 +905,7 @@ namespace MXUnitStandIn
             MXElementCollection Elements;
             if (!m_Elements.TryGetValue(Service, out Elements))
                 Elements = new MXElementCollection();
-            string Answer = Frame.Hex(uint.Parse(Request.Substring(0, Request.Length - 4)), 1) + Frame.Digits((ulong)Elements.Count, 2);
+            string Answer = Frame.Hex(Convert.ToUInt32(Request.Substring(0, Request.Length - 4), 16), 1) + Frame.Digits((ulong)Elements.Count, 2);
             foreach (MXElement E in Elements)
                 Answer += Frame.Hex(E.PID, 4) + Frame.Hex(E.BitRate % 256, 2) + Frame.Hex((ulong)MXDataTypeConvertor.MXDataTypeToInt(E.StreamType), 2) + E.Language.PadRight(3).Substring(0, 3) + (E.Encrypted ? "1" : "0");
             return MXMessageBase.StringToByteArray(Answer);

@@ -51,7 +51,7 @@ namespace MXMessageClasses
             int Actual = (int)(MXMessageActualMode.ServicesInfoList);
 
             byte[][] TempDataGroup = new byte[2][];
-            TempDataGroup[0] = StringToByteArray(DataPack.DecoderNumber.ToString());
+            TempDataGroup[0] = StringToByteArray(DataPack.DecoderNumber.ToString("X"));
             // The service id goes out as four hex chars.
             TempDataGroup[1] = DecToCharHex(DataPack.ServiceID, 4);
 
