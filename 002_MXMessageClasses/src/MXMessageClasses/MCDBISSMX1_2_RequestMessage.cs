@@ -78,11 +78,10 @@ namespace MXMessageClasses
             /* Get Channel Id and Verify received Cam SlotId*/
             int ResponseSlotId = (int)SnapBytesFromByteArray(ref ByteToConvert,1)[0];
 
-            // Slot 255 marks an invalid slot and drops the data pack to null; later use of
-            // DataPack, such as GetLoadText, then meets null.
+            // Slot 255 marks an invalid slot and is reported as an error; the data pack is kept.
             if (ResponseSlotId == 255)
             {
-                DataPack = null;
+                m_ErrorOccured = true;
             }//INValid Slot ID
             else if(ResponseSlotId != DataPack.ChannelId)
                 m_ErrorOccured = true;
