@@ -47,7 +47,7 @@ namespace MXMessageClasses
 			}
 		}
 		/// <summary>
-		/// Each record is 72 bytes: four 2-byte fields, type, 3 skipped bytes and two 32-byte
+		/// Each record is 76 bytes: four 2-byte fields, type, 3 skipped bytes and two 32-byte
 		/// names.
 		/// </summary>
 		private void FillMX1_2_Service(ref byte[] DecodedMsg, out MXService CurrMXService)
@@ -69,9 +69,9 @@ namespace MXMessageClasses
 		}
 		private int GetNumOfMX1_2_Services(int Size)
 		{
-			// Four header bytes precede the records; e.g. 148 bytes gives (148-4)/72 = 2 services,
+			// Four header bytes precede the records; e.g. 156 bytes gives (156-4)/76 = 2 services,
 			// and a partial record is dropped.
-			double TempSize = (double)(Size-4)/72;
+			double TempSize = (double)(Size-4)/76;
 			int NumOfServices = (int)TempSize;
 			return NumOfServices;
 		}
