@@ -540,9 +540,13 @@ namespace MXMessageClasses
                 {
                     if (Alarm[1] == 0x01)
                     {
-                        // An id outside the mapped decoder ranges gives -1, so the index is -2 and
-                        // this throws.
-                        Decoders[GetAlarmNumString(Alarm[0]) - 1].Add(GetAlarmString(Alarm[0]));
+                        // An id outside the mapped decoder ranges gives -1 and is listed with the
+                        // general alarms.
+                        int DecoderNum = GetAlarmNumString(Alarm[0]);
+                        if (DecoderNum == -1)
+                            Generals.Add(GetAlarmString(Alarm[0]));
+                        else
+                            Decoders[DecoderNum - 1].Add(GetAlarmString(Alarm[0]));
                     }
                 }
             }
