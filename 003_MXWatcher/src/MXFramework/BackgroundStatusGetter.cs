@@ -70,7 +70,7 @@ namespace MXFramework
 							// Each decoder fed from the weaker of the first two QPSK inputs is
 							// moved to the stronger one. When the S2N values are equal, every
 							// decoder stays where it is.
-							if(TempUnit.QPSKRedundancy && TempUnit.Decoders.Count>1)
+							if(TempUnit.QPSKRedundancy && TempUnit.Decoders.Count>1 && RedCount>1)
 							{
 								for(int k =0; k<TempUnit.Decoders.Count;k++)
 								{
@@ -121,12 +121,11 @@ namespace MXFramework
 				
 			}
 			//A Collection within a collection found modified:
-			//Repeat until not modified
+			//The next sweep polls the collection again
 			catch (System.Exception)
 			{
-				// Polls the whole collection again from the start, so units before the failure are
-				// polled a second time.
-				UnitsForEach(UnitCollection);
+				// Units after the failure are polled again on the next sweep of GetStatusInternal.
+				return;
 			}
 		}
 		/// <summary>
