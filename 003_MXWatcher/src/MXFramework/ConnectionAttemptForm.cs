@@ -183,11 +183,14 @@ namespace MXFramework
 			m_AbortBehaviour.OnAbort() ;
 		}
 		/// <summary>
-		/// Closing is always cancelled, so the one shared form is never disposed and can be shown
+		/// Closing by the user is cancelled, so the one shared form is never disposed and can be shown
 		/// again. Closing the window runs the abort behaviour and reports Cancel instead.
 		/// </summary>
 		private void ConnectionAttemptForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
+			FormClosingEventArgs fe = e as FormClosingEventArgs ;
+			if ( fe != null && fe.CloseReason != CloseReason.UserClosing )
+				return ;
 			e.Cancel = true ;
 			m_AbortBehaviour.OnAbort() ;
 			DialogResult = System.Windows.Forms.DialogResult.Cancel ;
