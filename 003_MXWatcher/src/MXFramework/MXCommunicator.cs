@@ -159,6 +159,7 @@ namespace MXFramework
 								IPToCreate=RunIp;
 						}
 						IPEndPoint LocalEndPoint=new IPEndPoint(m_LocalHostEntry.AddressList[IPToCreate],m_Port);
+						m_Socket.Client.Bind(LocalEndPoint);
 					}
 				}
 				catch (Exception e)
@@ -193,12 +194,12 @@ namespace MXFramework
 					// Blocks until a datagram arrives. The returned array replaces the 1500-byte
 					// buffer, so its length is that of the datagram.
 					RecvBuf=m_Socket.Receive(ref RemoteTarget); 
-					m_RecievedResponse=true;
 						
 					
 					this.m_RecievedString=new byte [RecvBuf.Length];
 					for(int i=0;i<RecvBuf.Length;i++)
 						m_RecievedString[i]=RecvBuf[i];
+					m_RecievedResponse=true;
 				
 				}
 				catch (Exception e)
