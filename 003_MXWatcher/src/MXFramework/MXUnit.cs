@@ -1229,6 +1229,8 @@ namespace MXFramework
                 case MXCardType.MX1_2_8ASI:
                 case MXCardType.MX1_2_8QAM:
                 case MXCardType.MX1_2_8QPSK:
+                case MXCardType.MX1_2_8QPSK_4B_CAM:
+                case MXCardType.MX1_2_8DVB_BB_ASI:
                 case MXCardType.MX1_2_8TS_IP:
                 case MXCardType.MX1_2_8TS:
                 case MXCardType.MX1_2_8TS_Genlock:
@@ -1292,7 +1294,7 @@ namespace MXFramework
                     if (null != m_MuxData)
                     {
                         XmlDocument xmlDoc = new XmlDocument();
-                        xmlDoc.AppendChild(m_MuxData);
+                        xmlDoc.AppendChild(xmlDoc.ImportNode(m_MuxData, true));
                         xmlDoc.Save(GetMuxXmlFileName(FileName));
                     }
 
@@ -1418,10 +1420,10 @@ namespace MXFramework
                             SaveToCamDataPackArray()[0].LoadFromDataNode(DataNode.GetSubFoldersByName("CamDataPack")[0]);
                     if (((MX1_2_ConfigDataPack)SaveToConfigDataPack()).CAMCfg[1])
                         if (DataNode.GetSubFolderByName("CamDataPack") != null)
-                            SaveToCamDataPackArray()[1].LoadFromDataNode(DataNode.GetSubFoldersByName("CamDataPack")[1]);
+                            SaveToCamDataPackArray()[1].LoadFromDataNode(DataNode.GetSubFoldersByName("CamDataPack")[((MX1_2_ConfigDataPack)SaveToConfigDataPack()).CAMCfg[0] ? 1 : 0]);
                     for (int i = 0; i < ((MX1_2_ConfigDataPack)SaveToConfigDataPack()).IpOutEnabled; i++)
-                        if (DataNode.GetSubFolderByName("IPOutputDataPack") != null)
-                            SaveToIPOutputDataPack()[i].LoadFromDataNode(DataNode.GetSubFolderByName("IPOutputDataPack"));
+                        if (DataNode.GetSubFoldersByName("IPOutputDataPack").Count > i)
+                            SaveToIPOutputDataPack()[i].LoadFromDataNode(DataNode.GetSubFoldersByName("IPOutputDataPack")[i]);
                     // The mux file is read back only for the 8_BB_ASI card type. A missing or bad
                     // mux file leaves the current mux data unchanged.
                     if (MXCardType.MX1_2_8_BB_ASI == MXCardTypeConvertor.IntToMXCardType(Convert.ToInt32(DataNode.GetValueOfSubItem(KMXUnitType))))
