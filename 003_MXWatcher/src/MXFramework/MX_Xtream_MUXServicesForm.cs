@@ -1060,7 +1060,7 @@ namespace MXFramework
         string Input = SelectedServiceListViewItem.SubItems[InputColumn.Index].Text;
         string ServiceID = SelectedServiceListViewItem.SubItems[ServiceIDColumn.Index].Text;
 
-        if (m_IsDec && ServiceID.IndexOf("0x") != 0)
+        if (!m_IsDec && ServiceID.IndexOf("0x") != 0)
         {
             ServiceID = "0x" + ServiceID;
             SelectedServiceListViewItem.SubItems[ServiceIDColumn.Index].Text = ServiceID;
@@ -1303,7 +1303,7 @@ namespace MXFramework
         else
         {
             ListViewItem item = FindTheService(Input, OriginalServiceID);
-            RemoveServiceInformaion(Input, OriginalServiceID);
+            RemoveServiceInformaion(Input, null != item ? item.SubItems[ServiceIDColumn.Index].Text : OriginalServiceID);
             if (null != item)
             {
                 item.Remove();
