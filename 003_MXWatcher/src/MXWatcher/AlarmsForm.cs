@@ -186,7 +186,7 @@ namespace MXWatcher
 
 		private void AlarmsClock_Tick(object sender, System.EventArgs e)
 		{
-			UpdateAlarms();
+			NewUpdateAlarms();
 		}
 
 		private void AlarmsForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
