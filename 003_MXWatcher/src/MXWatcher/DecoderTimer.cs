@@ -52,7 +52,7 @@ namespace MXWatcher
       // only for a timer that is not in interval mode.
       foreach (MXTimer Timer in MXChannelTimer.TimerCollection)
       {
-        if (Timer.DecoderID == m_DecoderID)
+        if (Timer.Unit == m_Unit && Timer.DecoderID == m_DecoderID)
         {
           StartButton.Enabled = false;
           if (!Timer.IsInterval)
@@ -319,7 +319,8 @@ namespace MXWatcher
         // Any timer already running for this decoder is stopped and removed before the new one is
         // added, so the decoder's switching is replaced, not doubled.
         for (int i = 0; i < MXChannelTimer.TimerCollection.Count; i++) {
-          if (((MXTimer)MXChannelTimer.TimerCollection[i]).DecoderID == m_DecoderID) {
+          if (((MXTimer)MXChannelTimer.TimerCollection[i]).Unit == m_Unit &&
+              ((MXTimer)MXChannelTimer.TimerCollection[i]).DecoderID == m_DecoderID) {
             ((MXTimer)MXChannelTimer.TimerCollection[i]).StopTimer();
             MXChannelTimer.TimerCollection.RemoveTimerAt(i);
           }
