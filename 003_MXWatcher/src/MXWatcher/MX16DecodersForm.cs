@@ -994,6 +994,9 @@ namespace MXWatcher
 			int i = this.DecodersComponent.SelectedPanel;
 			if (i == -1) 
 				return;
+			// In 10-channel mode, panels 8 and 9 map to decoder indices 1 and 2.
+			if (this.m_MX16Mode == MX16Mode.In10ChannelsMode && (i == 8 || i == 9))
+				i -= 7;
 			// A combo index of -1 matches no case, so the decoder keeps its stored input.
 			switch (InputComboBox.SelectedIndex)
 			{
@@ -1043,9 +1046,13 @@ namespace MXWatcher
 				{
 					if (TTXOn.Checked)
 					{
-						// Convert.ToUInt32 throws on empty or non-numeric text, before anything is
-						// sent.
-						OutputDataPack.DecoderOutput[i].TTXId = System.Convert.ToUInt32(TTXPid.Text);
+						// Empty, non-numeric or out-of-range text keeps the stored PID.
+						try
+						{
+							OutputDataPack.DecoderOutput[i].TTXId = System.Convert.ToUInt32(TTXPid.Text);
+						}
+						catch (FormatException) {}
+						catch (OverflowException) {}
 						OutputDataPack.DecoderOutput[i].TTXCC = MXTTXCCType.TTXON;
 					}
 					else
@@ -1087,10 +1094,20 @@ namespace MXWatcher
 						OutputDataPack.ScreenType = MXScreenType.Mosaic10ChPAL; 
 					else
 						OutputDataPack.ScreenType = MXScreenType.Mosaic10ChNTSC;
-					// Convert.ToInt16 throws on empty or non-numeric text, or on values outside
-					// -32768 to 32767.
-					OutputDataPack.Mosaic10RndOverTime1 = System.Convert.ToInt16(this.RoundOvertime1TextBox.Text);
-					OutputDataPack.Mosaic10RndOverTime2 = System.Convert.ToInt16(this.RoundOvertime2TextBox.Text);
+					// Empty or non-numeric text, or values outside -32768 to 32767, keep the
+					// stored overtime.
+					try
+					{
+						OutputDataPack.Mosaic10RndOverTime1 = System.Convert.ToInt16(this.RoundOvertime1TextBox.Text);
+					}
+					catch (FormatException) {}
+					catch (OverflowException) {}
+					try
+					{
+						OutputDataPack.Mosaic10RndOverTime2 = System.Convert.ToInt16(this.RoundOvertime2TextBox.Text);
+					}
+					catch (FormatException) {}
+					catch (OverflowException) {}
 				}
 				else
 				{
