@@ -404,8 +404,10 @@ namespace MXWatcher
 				// Each pair of characters becomes one byte parsed as base-16. For example, "1A2B"
 				// gives 0x1A and 0x2B, stored at positions 0 and 1.
 				Byte[0]=(byte)BISSTextBox.Text[i];
-				if(i!=BISSTextBox.Text.Length)
+				if(i+1<BISSTextBox.Text.Length)
 					Byte[1]=(byte)BISSTextBox.Text[i+1];
+				else
+					Byte[1]=(byte)'0';
 				// The session word goes to SessionWord for BISS 1 and to EncSessWord for BISS E.
 				// In Disabled mode neither is written, although the loop still runs.
 				if(DscrListDataPack.EcnrType==MX1_2_BISSMode.BISS_1)
@@ -419,8 +421,10 @@ namespace MXWatcher
 			for(int i=0;i<ActiveIdValueTextBox.Text.Length;i=i+2)
 			{
 				Byte[0]=(byte)ActiveIdValueTextBox.Text[i];
-				if(i!=ActiveIdValueTextBox.Text.Length)
+				if(i+1<ActiveIdValueTextBox.Text.Length)
 					Byte[1]=(byte)ActiveIdValueTextBox.Text[i+1];
+				else
+					Byte[1]=(byte)'0';
 				DscrListDataPack.BissCw.ActiveIdValue[j] = Convert.ToByte(MXMessageBase.ByteArrayToString(Byte),16);				
 				j++;
 			}
@@ -461,8 +465,10 @@ namespace MXWatcher
 			for(int i=0;i<ActiveIdValueTextBox.Text.Length;i=i+2)
 			{
 				Byte[0]=(byte)ActiveIdValueTextBox.Text[i];
-				if(i!=ActiveIdValueTextBox.Text.Length)
+				if(i+1<ActiveIdValueTextBox.Text.Length)
 					Byte[1]=(byte)ActiveIdValueTextBox.Text[i+1];
+				else
+					Byte[1]=(byte)'0';
 				DataPack.ActiveIdValue[j]=Convert.ToByte(MXMessageBase.ByteArrayToString(Byte),16);				
 				j++;
 			}
