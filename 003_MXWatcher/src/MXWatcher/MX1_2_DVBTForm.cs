@@ -159,7 +159,15 @@ namespace MXWatcher
 			// The receiver pack is edited in place, so the unit's cached copy already holds the UI
 			// values before the send; a failed send leaves that copy changed.
 			MX1_2_ReceiverDataPack CurReceiverPack = Unit.SaveToReceiverCollection()[m_PlaceInIndex] as MX1_2_ReceiverDataPack;
-			SaveUIToReceiverDataPack(ref CurReceiverPack);
+			try
+			{
+				SaveUIToReceiverDataPack(ref CurReceiverPack);
+			}
+			catch(Exception)
+			{
+				MessageBox.Show("Input frequency must be a whole non-negative number.");
+				return;
+			}
 			ReceiverMX1_2_CommandMessage CommandMsg = new ReceiverMX1_2_CommandMessage();
 			CommandMsg.DataPack = CurReceiverPack;
 			
