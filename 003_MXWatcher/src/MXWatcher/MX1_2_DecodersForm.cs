@@ -743,10 +743,9 @@ namespace MXWatcher
         m_ConnectionLossHandler.HandleConnectionLoss();
         return;
       }
-      // Projects the unit's cached decoder data pack. The reply is stored to the unit only on the
-      // next line.
-      ProjectDecoderInfoToUI((MX1_2_DecoderInfoDataPack)m_Unit.SaveToDecoderDataPack().Decoders[DecodersComponent.SelectedPanel]);
+      // The reply is cached on the unit first, and then the cached data is shown.
       Unit.Decoders[CurrSelectedPanel].DecoderInfo = DecMsg.DataPack;
+      ProjectDecoderInfoToUI((MX1_2_DecoderInfoDataPack)m_Unit.Decoders[DecodersComponent.SelectedPanel].DecoderInfo);
       
       // Send a Display request as well to get Display data
       DisplayMX1_2_RequestMessage DispMsg = new DisplayMX1_2_RequestMessage();
