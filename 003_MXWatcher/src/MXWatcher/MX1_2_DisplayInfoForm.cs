@@ -356,7 +356,7 @@ namespace MXWatcher
 				{
 					CCComboBox.Visible = false;
 					TTXCCCheckBox.Checked = false;
-					TTXCCGroupBox.Enabled = false;
+					TTXCCGroupBox.Enabled = true;
 				}
 			}
 			else
