@@ -534,10 +534,13 @@ namespace MXWatcher
         private void SaveUIToGenlockDataPack(ref MX1_2_GenlockDataPack DataPackToSave)
         {
             DataPackToSave.Mode = (GUI_Genlock_Type)GenlockModeComboBox.SelectedIndex;
-            // Convert.ToUInt32 throws on empty or non-numeric text, and this path runs whenever
-            // the unit supports genlock, even when the mode is Off.
-            DataPackToSave.XOffset = Convert.ToUInt32(GenlockXOffsetTextBox.Text);
-            DataPackToSave.YOffset = Convert.ToUInt32(GenlockYoffsetTextBox.Text);
+            // Empty or non-numeric text leaves that offset as it is in the pack. This path runs
+            // whenever the unit supports genlock, even when the mode is Off.
+            uint offset;
+            if (UInt32.TryParse(GenlockXOffsetTextBox.Text, out offset))
+                DataPackToSave.XOffset = offset;
+            if (UInt32.TryParse(GenlockYoffsetTextBox.Text, out offset))
+                DataPackToSave.YOffset = offset;
         }
 		private void SaveUIToPrivateDataDataPack( ref MX1_2_PrivateDataDataPack[] DataPackToSave)
 		{
