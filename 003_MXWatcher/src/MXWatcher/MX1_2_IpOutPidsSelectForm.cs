@@ -451,8 +451,8 @@ namespace MXWatcher
          foreach (MXElement element in m_nonBlockedPids)
          {
             dataPack.PIDsList[i] = new MUXPidsListEntry();
-            dataPack.PIDsList[i].OldPID = (byte)element.PID; //set the pid for the pat is always the pid in the PMT
-            dataPack.PIDsList[i].NewPID = (byte)element.PID; //No new PID is set
+            dataPack.PIDsList[i].OldPID = (ushort)element.PID; //set the pid for the pat is always the pid in the PMT
+            dataPack.PIDsList[i].NewPID = (ushort)element.PID; //No new PID is set
             dataPack.PIDsList[i].Outputs = 0;  //no output is set by default
             dataPack.PIDsList[i].Info = 0;
             dataPack.PIDsList[i].reserved[0] = 0;
@@ -462,8 +462,8 @@ namespace MXWatcher
          foreach (MXElement element in m_BlockedPids)
          {
             dataPack.PIDsList[i] = new MUXPidsListEntry();
-            dataPack.PIDsList[i].OldPID = (byte)element.PID; //set the pid for the pat is always the pid in the PMT
-            dataPack.PIDsList[i].NewPID = (byte)element.PID; //No new PID is set
+            dataPack.PIDsList[i].OldPID = (ushort)element.PID; //set the pid for the pat is always the pid in the PMT
+            dataPack.PIDsList[i].NewPID = 8192; //8192 marks the PID as blocked
             dataPack.PIDsList[i].Outputs = 0;  //no output is set by default
             dataPack.PIDsList[i].Info = 0;
             dataPack.PIDsList[i].reserved[0] = 0;
