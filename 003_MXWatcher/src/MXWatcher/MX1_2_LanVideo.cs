@@ -753,11 +753,16 @@ namespace MXWatcher
 		private void SendUnitStreamCommand(int InputNum)
 		{
 			//send IP
-			IPAddress IP = IPAddress.Parse(this.InputIps[InputNum].Text);
+			IPAddress IP;
+			if(!IPAddress.TryParse(this.InputIps[InputNum].Text, out IP) || IP.AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork)
+				return;
 			ulong IPAddVal = (ulong)IP.Address;
 
 			//send Port
-			uint TestPort = Convert.ToUInt16(this.InputPorts[InputNum].Text);
+			ushort ParsedPort;
+			if(!UInt16.TryParse(this.InputPorts[InputNum].Text, out ParsedPort))
+				return;
+			uint TestPort = ParsedPort;
 
 			//send Mode
 			byte UCastMode;
