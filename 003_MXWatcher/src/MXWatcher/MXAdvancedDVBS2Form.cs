@@ -253,6 +253,14 @@ namespace MXWatcher
 		{
 			// Setting DialogResult on a modal form closes it; the caller is expected to read the
 			// values with SaveUItoDataPack afterwards.
+			uint pls;
+			if (!UInt32.TryParse(this.PLS1TextBox.Text, out pls) ||
+				!UInt32.TryParse(this.PLS2TextBox.Text, out pls) ||
+				!UInt32.TryParse(this.PLS3TextBox.Text, out pls))
+			{
+				MessageBox.Show(this, "PL Signature values must be whole numbers from 0 to 4294967295.", "Advanced Options");
+				return;
+			}
 			this.DialogResult = DialogResult.OK;
 		}
 
