@@ -187,8 +187,14 @@ namespace MXWatcher
 			this.SelectedOrigIP=this.OrigIPTextBox.Text;
 			this.SelectedRedunIP=this.RedunIPTextBox.Text;
 			// Priority is a byte, so only whole numbers from 0 to 255 are accepted. Other text
-			// makes Convert.ToByte throw before DialogResult is set.
-			this.SelectedPriority=System.Convert.ToByte(this.PriorTextBox.Text);
+			// shows a message and leaves DialogResult unset.
+			byte tempPriority;
+			if(!byte.TryParse(this.PriorTextBox.Text, out tempPriority))
+			{
+				System.Windows.Forms.MessageBox.Show("Priority must be a whole number from 0 to 255","Error");
+				return;
+			}
+			this.SelectedPriority=tempPriority;
 			DialogResult=DialogResult.OK;
 		}
 
