@@ -115,7 +115,15 @@ namespace MXWatcher
 			// An empty box keeps the current factor. Any other text must parse as a byte, 0 to
 			// 255.
 			if(StbFactorTextBox.Text != "") 
-				MXRedundancyManager.StabilizationFactor = Convert.ToByte(StbFactorTextBox.Text);
+			{
+				byte factor;
+				if(!byte.TryParse(StbFactorTextBox.Text, out factor))
+				{
+					MessageBox.Show("Stabilization Factor must be a whole number from 0 to 255.");
+					return;
+				}
+				MXRedundancyManager.StabilizationFactor = factor;
+			}
 
 			// The form is hidden rather than closed, so it is not disposed.
 			this.Hide();
