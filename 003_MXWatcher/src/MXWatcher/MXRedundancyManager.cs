@@ -108,10 +108,9 @@ namespace MXWatcher
                                                         }
                                                         else
                                                         {
-                                                            // The backup's own configuration is saved to "<its
-                                                            // IP>.xml" before being overwritten, so it can be
-                                                            // restored later. This order must be kept.
-                                                            RedundantUnit.SaveConfigurationToDataNode(RedundantUnit.IP + ".xml").SaveToXMLFile(RedundantUnit.IP + ".xml");
+                                                            // The backup's own configuration was saved to "<its
+                                                            // IP>.xml" when it first took over, so it is not saved
+                                                            // again here.
                                                             RedundantUnit.LoadConfigurationFromDataNode(CurrUnit.SaveConfigurationToDataNode(CurrUnit.IP + ".xml"), RedundantUnit.IP + ".xml");
                                                             RedundantUnit.SetAllUnitDataPacksSilent();
                                                             // These flags record the pairing. Restoration
@@ -120,6 +119,7 @@ namespace MXWatcher
                                                             RedundantUnit.Replacing = true;
                                                             RedundantUnit.ReplacingIP = CurrUnit.IP;
                                                             CurrUnit.Replaced = true;
+                                                            break;
                                                         }
                                                     }
                                                 }
@@ -138,6 +138,7 @@ namespace MXWatcher
                                                         RedundantUnit.Replacing = true;
                                                         RedundantUnit.ReplacingIP = CurrUnit.IP;
                                                         CurrUnit.Replaced = true;
+                                                        break;
                                                     }
                                                 }
                                             }
@@ -172,12 +173,12 @@ namespace MXWatcher
                                                         }
                                                         else
                                                         {
-                                                            RedundantUnit.SaveConfigurationToDataNode(RedundantUnit.IP + ".xml").SaveToXMLFile(RedundantUnit.IP + ".xml");
                                                             RedundantUnit.LoadConfigurationFromDataNode(CurrUnit.SaveConfigurationToDataNode(CurrUnit.IP + ".xml"), RedundantUnit.IP + ".xml");
                                                             RedundantUnit.SetAllUnitDataPacksSilent();
                                                             RedundantUnit.Replacing = true;
                                                             RedundantUnit.ReplacingIP = CurrUnit.IP;
                                                             CurrUnit.Replaced = true;
+                                                            break;
                                                         }
                                                     }
                                                 }
@@ -196,6 +197,7 @@ namespace MXWatcher
                                                         RedundantUnit.Replacing = true;
                                                         RedundantUnit.ReplacingIP = CurrUnit.IP;
                                                         CurrUnit.Replaced = true;
+                                                        break;
                                                     }
                                                 }
                                             }
@@ -218,9 +220,12 @@ namespace MXWatcher
                                 if (RedundantUnit != null && RedundantUnit.ReplacingIP == CurrUnit.IP)
                                 {
                                     // Reloads the configuration saved before takeover. Replacing,
-                                    // ReplacingIP and Replaced are not reset here.
+                                    // ReplacingIP and Replaced are reset here.
                                     RedundantUnit.LoadConfigurationFromDataNode(new DataNodeFolder(RedundantUnit.IP + ".xml"), RedundantUnit.IP + ".xml");
                                     RedundantUnit.SetAllUnitDataPacksSilent();
+                                    RedundantUnit.Replacing = false;
+                                    RedundantUnit.ReplacingIP = String.Empty;
+                                    CurrUnit.Replaced = false;
                                 }
                             }
                         }
