@@ -117,8 +117,8 @@ namespace MXWatcher
                             // they stand.
                             DcdCmd.DataPack = Unit.Decoders[DecoderID].DecoderInfo as MX1_2_DecoderInfoDataPack;
                             DcdCmd.DataPack.ServiceId = (uint)hts.ServiceID;
+                            Unit.Communicator.SendMXMessage(DcdCmd, true);
                         }
-                        Unit.Communicator.SendMXMessage(DcdCmd, true);
                     }
 				}
 			}
@@ -248,8 +248,9 @@ namespace MXWatcher
 			{
 				if ((NewTimer.Unit == tmr.Unit) && (NewTimer.DecoderID == tmr.DecoderID))
 				{
-					// The old timer is only removed from the list, not stopped, so its callback
-					// keeps firing unless StopTimer is called.
+					// The old timer is stopped before it is removed from the list, so its callback
+					// no longer fires.
+					tmr.StopTimer();
 					RemoveTimer(tmr);
 				}
 			}
