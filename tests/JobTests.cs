@@ -64,6 +64,7 @@ namespace MXWatcher.Tests
             TreeView Tree = new TreeView();
             Tree.Nodes.Add(new TreeNode { Tag = MXWatcherGroups.Groups });
             MXUnitFindForm Find = new MXUnitFindForm(Tree, MXWatcherGroups.Groups);
+            Find.Show();
             Dialog.Type(Find, "StartIPTextBox", "127.0.0.13");
             Dialog.Type(Find, "EndIPTextBox", "127.0.0.14");
             typeof(MXUnitFindForm).GetMethod("StartScan", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Find, null);

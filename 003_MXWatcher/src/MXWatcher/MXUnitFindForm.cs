@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Net;
+using System.Net.Sockets;
 using MXFramework;
 using System.Threading;
 
@@ -35,9 +36,10 @@ namespace MXWatcher
 			InitializeComponent();			
             m_GroupsTreeView = GroupsTreeView;
             m_Groups = Groups;
-            // StartScan runs on a worker thread and writes to the status label and the list box
+            // StartScan runs on a worker thread and writes to the status label
             // directly. This setting is process-wide and stops WinForms throwing on those calls.
             Control.CheckForIllegalCrossThreadCalls = false;
+            this.FormClosed += new FormClosedEventHandler(StopButton_Click);
 		}
 
 		protected override void Dispose( bool disposing )
@@ -243,23 +245,27 @@ namespace MXWatcher
             {
                 StartIP = IPAddress.Parse(StartIPTextBox.Text);
                 EndIP = IPAddress.Parse(EndIPTextBox.Text);
+                if (StartIP.AddressFamily != AddressFamily.InterNetwork || EndIP.AddressFamily != AddressFamily.InterNetwork)
+                    throw new FormatException();
             }
             catch
             {
-                // Any address that does not parse ends the scan before anything is sent.
+                // Any address that does not parse as IPv4 ends the scan before anything is sent.
                 MessageBox.Show("Please Insert legal IP Addresses");
                 return;
             }
-            for (long i = StartIP.Address; (i <= EndIP.Address); i += (long)Math.Pow(256, 3))
+            long FirstIP = unchecked((uint)IPAddress.NetworkToHostOrder((int)StartIP.Address));
+            long LastIP = unchecked((uint)IPAddress.NetworkToHostOrder((int)EndIP.Address));
+            for (long i = FirstIP; (i <= LastIP); i++)
             {                
-                IP = new IPAddress(i);
+                IP = new IPAddress(unchecked((uint)IPAddress.HostToNetworkOrder((int)i)));
                 Unit = new MXUnit("Check", IP.ToString());
                 ScanStatusTextBox.Text = "Enquiring IP " + Unit.IP + "...";
                 Application.DoEvents();
                 if (Unit.Communicator.SendMXMessage(new MXMessageClasses.StatusMXRequestMessage(), true))
                 {
                     // Only addresses that answered the status request are listed.
-                    FoundUnitsListBox.Items.Add(Unit.IP);
+                    FoundUnitsListBox.Invoke((MethodInvoker)delegate { FoundUnitsListBox.Items.Add(Unit.IP); });
                 }
             }
             ScanStatusTextBox.Text = "Inactive";
@@ -268,8 +274,11 @@ namespace MXWatcher
 
         private void StartButton_Click(object sender, EventArgs e)
         {           
+            if (ScanThread != null && ScanThread.IsAlive)
+                return;
             ThreadStart ScanThreadStart = new ThreadStart(StartScan);
             ScanThread = new Thread(ScanThreadStart);
+            ScanThread.IsBackground = true;
             ScanThread.Start();
         }
 
@@ -335,8 +344,8 @@ namespace MXWatcher
         {
             if (ScanThread != null)
             {
-                // Abort is repeated for as long as the thread still reports Running.
-                while (ScanThread.ThreadState == ThreadState.Running)
+                // The thread is aborted while it is still alive.
+                if (ScanThread.IsAlive)
                     ScanThread.Abort();
                 ScanStatusTextBox.Text = "Inactive";
             }
