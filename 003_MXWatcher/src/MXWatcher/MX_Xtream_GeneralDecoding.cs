@@ -130,12 +130,14 @@ namespace MXWatcher
 
         private void SaveUIToGenlockDataPack(ref MX1_2_GenlockDataPack DataPackToSave)
         {
-            // The reverse of the projection: the selected index becomes the mode. Convert.ToUInt32
-            // throws on empty or non-numeric text, and Apply only validates the offsets when the
-            // mode index is above 0.
+            // The reverse of the projection: the selected index becomes the mode. Empty or
+            // non-numeric text leaves that offset as it is in the pack.
             DataPackToSave.Mode = (MXFramework.GUI_Genlock_Type)GenlockModeComboBox.SelectedIndex;
-            DataPackToSave.XOffset = Convert.ToUInt32(GenlockXOffsetTextBox.Text);
-            DataPackToSave.YOffset = Convert.ToUInt32(GenlockYoffsetTextBox.Text);
+            uint offset;
+            if (UInt32.TryParse(GenlockXOffsetTextBox.Text, out offset))
+                DataPackToSave.XOffset = offset;
+            if (UInt32.TryParse(GenlockYoffsetTextBox.Text, out offset))
+                DataPackToSave.YOffset = offset;
         }
 
         private void SaveUIToTSOutDataPack(ref MX1_2_TSOutDataPack[] DataPackToProject)
@@ -151,8 +153,6 @@ namespace MXWatcher
                 DataPackToProject[2].InputSrc = (byte)m_Unit.BoardInputs.GetBoardInput(ASIOut3ComboBox.Text);
             if (ASIOut4ComboBox.SelectedIndex >= 0)
                 DataPackToProject[3].InputSrc = (byte)m_Unit.BoardInputs.GetBoardInput(ASIOut4ComboBox.Text);
-                
-            DataPackToProject[3].InputSrc = (byte)m_Unit.BoardInputs.GetBoardInput(ASIOut4ComboBox.Text);
         }
 
         #region Component Designer generated code
