@@ -48,9 +48,10 @@ namespace MXWatcher
                 if (Unit.Communicator.SendMXMessage(XtRequestMessage, Unit.Alias, false))
                 {
                     Unit.LoadFromMCDBISSDataPack(XtRequestMessage.DataPack, (byte)m_CurrentChannel);
-                    // The unit's array is read again here, so the redraw shows what the device
-                    // just returned rather than the local copy in m_DataPacks.
-                    ProjectDataPackToUI(Unit.SaveToMCDBISSDataPackArray()[m_CurrentChannel]);
+                    // The unit's array is read again here and kept in m_DataPacks, so edits and the
+                    // redraw use what the device just returned.
+                    m_DataPacks = Unit.SaveToMCDBISSDataPackArray();
+                    ProjectDataPackToUI(m_DataPacks[m_CurrentChannel]);
                 }
             }
 		}
@@ -256,8 +257,8 @@ namespace MXWatcher
 			set 
 			{
 				m_Unit = value;
-                // The packs are taken from the unit once, when the unit is assigned. Later changes
-                // inside the unit do not reach this array unless Unit is set again.
+                // The packs are taken from the unit when the unit is assigned, and again after each
+                // successful channel request.
                 m_DataPacks = m_Unit.SaveToMCDBISSDataPackArray();			
 			}
 		}
