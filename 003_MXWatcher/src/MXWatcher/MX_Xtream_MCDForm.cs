@@ -684,6 +684,7 @@ namespace MXWatcher
 				{
 					m_CamClass[CamNumber].ServList[ServiceList.SelectedItems[0].Index].PidList[i - 1].PID = m_CamClass[CamNumber].ServList[ServiceList.SelectedItems[0].Index].PidList[i].PID;
 					m_CamClass[CamNumber].ServList[ServiceList.SelectedItems[0].Index].PidList[i - 1].Type = m_CamClass[CamNumber].ServList[ServiceList.SelectedItems[0].Index].PidList[i].Type;
+					m_CamClass[CamNumber].ServList[ServiceList.SelectedItems[0].Index].PidList[i - 1].OrigType = m_CamClass[CamNumber].ServList[ServiceList.SelectedItems[0].Index].PidList[i].OrigType;
 				}
 				m_CamClass[CamNumber].ServList[ServiceList.SelectedItems[0].Index].NumberOfCurrPids -= 1;
 				UpdateElements();
@@ -710,6 +711,7 @@ namespace MXWatcher
 					{
 						m_CamClass[CamNumber].ServList[i - 1].PidList[j].PID = m_CamClass[CamNumber].ServList[i].PidList[j].PID;
 						m_CamClass[CamNumber].ServList[i - 1].PidList[j].Type = m_CamClass[CamNumber].ServList[i].PidList[j].Type;
+						m_CamClass[CamNumber].ServList[i - 1].PidList[j].OrigType = m_CamClass[CamNumber].ServList[i].PidList[j].OrigType;
 					}
 				}
 				m_CamClass[CamNumber].CurrServInSlot--;
