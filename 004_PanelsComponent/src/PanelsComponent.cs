@@ -92,7 +92,7 @@ namespace PanelsComponent {
 		/// </summary>
 		private void CalculateSideCount() {
 			if (m_InnerPanelCount > 0)
-				m_SideCount = m_PanelCount / 2;
+				m_SideCount = (m_PanelCount + 1) / 2;
 			else
 				m_SideCount = (int)Math.Ceiling(Math.Sqrt(m_PanelCount));
 	    }
@@ -375,7 +375,7 @@ namespace PanelsComponent {
 	    /// </summary>
 	    public void ClearPanel(int PanelNumber) {
 		    m_Panels[PanelNumber].Dispose();
-		    m_Panels[PanelNumber] = BuildPanel(PanelNumber);
+		    m_Panels[PanelNumber] = PanelNumber >= m_PanelCount ? BuildInnerPanel(PanelNumber - m_PanelCount) : BuildPanel(PanelNumber);
 		    UIActivatePanel(SelectedPanel);
 	    }
 
