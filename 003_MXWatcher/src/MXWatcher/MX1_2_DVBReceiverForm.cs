@@ -213,7 +213,15 @@ namespace MXWatcher
 		private void ApplyButton_Click(object sender, System.EventArgs e)
 		{
 			MX1_2_ReceiverDataPack CurrentReceiverDataPack = Unit.SaveToReceiverCollection()[m_PlaceInIndex] as MX1_2_ReceiverDataPack;
-			SaveUIToReceiverDataPack(ref CurrentReceiverDataPack);
+			try
+			{
+				SaveUIToReceiverDataPack(ref CurrentReceiverDataPack);
+			}
+			catch (Exception)
+			{
+				MessageBox.Show("Frequencies and symbol rate must be whole non-negative numbers.");
+				return;
+			}
 			ReceiverMX1_2_CommandMessage ApplyMessage = new ReceiverMX1_2_CommandMessage();
 			ApplyMessage.DataPack = CurrentReceiverDataPack;
 			if (!Unit.Communicator.SendMXMessage(ApplyMessage, false))

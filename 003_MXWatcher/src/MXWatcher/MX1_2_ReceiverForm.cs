@@ -428,7 +428,7 @@ namespace MXWatcher
 		private void SaveUIToReceiverDataPack(ref MXMessageClasses.DataPacks.MX1_2_ReceiverDataPack DataPackToSave)
 		{
 			// Convert.ToUInt32 throws on empty, non-numeric, negative or too-large text, and
-			// nothing here catches it, so a bad entry stops the apply before anything is sent.
+			// Apply then shows a message before anything is sent.
 			DataPackToSave.Parameters.QpskGetParams.Frequency = System.Convert.ToUInt32(InputFrequencyTextBox.Text);
 			DataPackToSave.Parameters.QpskGetParams.LnbFrequency = System.Convert.ToUInt32(LNBFrequencyTextBox.Text);
 			DataPackToSave.Parameters.QpskGetParams.SymbolRate = System.Convert.ToUInt32(SymbolRateTextBox.Text);
@@ -509,7 +509,15 @@ namespace MXWatcher
 			// The pack is taken from the unit's collection and edited in place, so the unit's
 			// stored values change even when the send below fails.
 			MXMessageClasses.DataPacks.MX1_2_ReceiverDataPack CurDataPack = Unit.SaveToReceiverCollection()[m_PlaceInIndex] as MXMessageClasses.DataPacks.MX1_2_ReceiverDataPack;
-			SaveUIToReceiverDataPack(ref CurDataPack);
+			try
+			{
+				SaveUIToReceiverDataPack(ref CurDataPack);
+			}
+			catch(Exception)
+			{
+				MessageBox.Show("Frequencies and symbol rate must be whole non-negative numbers.");
+				return;
+			}
 
 			MXMessageClasses.ReceiverMX1_2_CommandMessage CurMessage = new MXMessageClasses.ReceiverMX1_2_CommandMessage();
 			CurMessage.DataPack = CurDataPack;
