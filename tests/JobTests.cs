@@ -145,6 +145,15 @@ namespace MXWatcher.Tests
             Request.DataPack.DecoderId = 1;
             Assert.True(Backup.Communicator.SendMXMessage(Request, true));
             Assert.Equal(104u, Request.DataPack.ServiceId);
+            // The primary answers again: the backup gets its own configuration back and is free
+            // to take over at the next failure.
+            Primary.Communicator.IP = "127.0.0.16";
+            Poll(Primary);
+            Poll(Primary);
+            MXRedundancyManager.RedundancyCheck(Group);
+            Assert.False(Backup.Replacing);
+            Assert.True(Backup.Communicator.SendMXMessage(Request, true));
+            Assert.NotEqual(104u, Request.DataPack.ServiceId);
         }
 
         [Fact]

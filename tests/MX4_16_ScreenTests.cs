@@ -101,6 +101,8 @@ namespace MXWatcher.Tests
         {
             MXUnit Unit = MX4();
             string File = System.IO.Path.GetFullPath("unit.xml");
+            Unit.SaveToOutputDataPack().DecoderOutput[0].AC3 = MXAC3Type.DownMX;
+            Unit.SaveToOutputDataPack().Mosaic10RndOverTime1 = 7;
             Unit.SaveConfigurationToDataNode(File).SaveToXMLFile(File);
             uint Saved = Unit.SaveToReceiverDataPack().InpFreq;
             ReceiverMX4_16_CommandMessage Change = new ReceiverMX4_16_CommandMessage();
@@ -108,6 +110,8 @@ namespace MXWatcher.Tests
             Assert.True(Unit.Communicator.SendMXMessage(Change, true));
             Unit.LoadConfigurationFromDataNode(new BasicDataNode.DataNodeFolder(File), File);
             Assert.Equal(Saved, Unit.SaveToReceiverDataPack().InpFreq);
+            Assert.Equal(MXAC3Type.DownMX, Unit.SaveToOutputDataPack().DecoderOutput[0].AC3);
+            Assert.Equal(7, Unit.SaveToOutputDataPack().Mosaic10RndOverTime1);
             Unit.SetAllUnitDataPacks();
             ReceiverMX4_16_RequestMessage Request = new ReceiverMX4_16_RequestMessage();
             Assert.True(Unit.Communicator.SendMXMessage(Request, true));
