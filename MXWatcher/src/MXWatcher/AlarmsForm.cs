@@ -103,7 +103,7 @@ namespace MXWatcher
 			this.OKButton.TabIndex = 3;
 			this.OKButton.Text = "OK";
 			this.OKButton.UseVisualStyleBackColor = false;
-			this.OKButton.Click += new System.EventHandler(this.button1_Click);
+			this.OKButton.Click += new System.EventHandler(this.OKButton_Click);
 			// 
 			// AlarmsForm
 			// 
@@ -175,7 +175,7 @@ namespace MXWatcher
 			UpdateAlarms();
 		}
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void OKButton_Click(object sender, System.EventArgs e)
 		{
 			this.DialogResult = DialogResult.OK;
 			// Stopping the timer before hiding keeps ticks from refreshing a form that is no

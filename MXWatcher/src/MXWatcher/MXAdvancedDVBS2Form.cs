@@ -175,7 +175,7 @@ namespace MXWatcher
 			this.PLS3TextBox.Name = "PLS3TextBox";
 			this.PLS3TextBox.Size = new System.Drawing.Size(83, 20);
 			this.PLS3TextBox.TabIndex = 102;
-			this.PLS3TextBox.TextChanged += new System.EventHandler(this.stiTextBox2_TextChanged);
+			this.PLS3TextBox.TextChanged += new System.EventHandler(this.PLS3TextBox_TextChanged);
 			// 
 			// RedudancyCheckBox
 			// 
@@ -329,7 +329,7 @@ namespace MXWatcher
 		
 		}
 
-		private void stiTextBox2_TextChanged(object sender, System.EventArgs e)
+		private void PLS3TextBox_TextChanged(object sender, System.EventArgs e)
 		{
 		
 		}
