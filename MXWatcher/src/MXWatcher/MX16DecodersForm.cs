@@ -1047,12 +1047,9 @@ namespace MXWatcher
 					if (TTXOn.Checked)
 					{
 						// Empty, non-numeric or out-of-range text keeps the stored PID.
-						try
-						{
-							OutputDataPack.DecoderOutput[i].TTXId = System.Convert.ToUInt32(TTXPid.Text);
-						}
-						catch (FormatException) {}
-						catch (OverflowException) {}
+						uint TTXId;
+						if (UInt32.TryParse(TTXPid.Text, out TTXId))
+							OutputDataPack.DecoderOutput[i].TTXId = TTXId;
 						OutputDataPack.DecoderOutput[i].TTXCC = MXTTXCCType.TTXON;
 					}
 					else
@@ -1096,18 +1093,11 @@ namespace MXWatcher
 						OutputDataPack.ScreenType = MXScreenType.Mosaic10ChNTSC;
 					// Empty or non-numeric text, or values outside -32768 to 32767, keep the
 					// stored overtime.
-					try
-					{
-						OutputDataPack.Mosaic10RndOverTime1 = System.Convert.ToInt16(this.RoundOvertime1TextBox.Text);
-					}
-					catch (FormatException) {}
-					catch (OverflowException) {}
-					try
-					{
-						OutputDataPack.Mosaic10RndOverTime2 = System.Convert.ToInt16(this.RoundOvertime2TextBox.Text);
-					}
-					catch (FormatException) {}
-					catch (OverflowException) {}
+					short OverTime;
+					if (Int16.TryParse(this.RoundOvertime1TextBox.Text, out OverTime))
+						OutputDataPack.Mosaic10RndOverTime1 = OverTime;
+					if (Int16.TryParse(this.RoundOvertime2TextBox.Text, out OverTime))
+						OutputDataPack.Mosaic10RndOverTime2 = OverTime;
 				}
 				else
 				{
