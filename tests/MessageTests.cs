@@ -74,6 +74,10 @@ namespace MXWatcher.Tests
             // The same instance is sent again after a failure, so a good reply clears both flags.
             Command.LoadFromMXMessageResponseString(Reply.Make(MXMessageType.ReplyOK, MXMessageActualMode.Video, new byte[0], MXType.MX1_2));
             Assert.False(Command.ErrorOccured || Command.UnitBusy);
+            // A busy reply to a request is not read as the data the request asked for.
+            CamMX1_2_RequestMessage Cam = new CamMX1_2_RequestMessage(1);
+            Cam.LoadFromMXMessageResponseString(Reply.Make(MXMessageType.Busy, MXMessageActualMode.Cam, new byte[0], MXType.MX1_2));
+            Assert.True(Cam.UnitBusy);
         }
 
         [Fact]
@@ -92,6 +96,7 @@ namespace MXWatcher.Tests
             DataNodeFolder Root = new DataNodeFolder("File", new DataNodeFolderCollection(), new DataNodeItemCollection());
             DataNodeFolder Group = new DataNodeFolder("Group", new DataNodeFolderCollection(), new DataNodeItemCollection());
             Group.AddSubItem(new DataNodeItem("Alias", "North & South"));
+            Group.AddSubItem(new DataNodeItem("Description", ""));
             Root.AddSubFolder(Group);
             Root.AddSubItem(new DataNodeItem("Version", "4"));
             string File = Path.GetTempFileName();
@@ -100,6 +105,7 @@ namespace MXWatcher.Tests
             DataNodeFolder Loaded = new DataNodeFolder(File);
             Assert.Equal("4", Loaded.GetValueOfSubItem("Version"));
             Assert.Equal("North & South", Loaded.GetSubFolderByName("Group").GetValueOfSubItem("Alias"));
+            Assert.Equal("", Loaded.GetSubFolderByName("Group").GetValueOfSubItem("Description"));
         }
     }
 }

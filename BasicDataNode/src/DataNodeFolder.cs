@@ -270,10 +270,11 @@ namespace BasicDataNode
 		}
 		private bool IsNodeAnElement(XmlNode node)
 		{
-			// A child counts as an item only when its sole child is a text node. An element with
-			// no children, an empty one such as <a/>, becomes an empty folder, and a comment or
-			// CDATA child makes it a folder too.
-			return(((node.ChildNodes.Count == 1)  && (node.FirstChild.NodeType == XmlNodeType.Text)));
+			// A child counts as an item when its sole child is a text node, or when it is written
+			// open and closed with nothing between, as <a></a>, which is how an item with an empty
+			// value is saved. An empty element written as <a/> becomes an empty folder, and a
+			// comment or CDATA child makes it a folder too.
+			return(((node.ChildNodes.Count == 1)  && (node.FirstChild.NodeType == XmlNodeType.Text)) || ((node.ChildNodes.Count == 0) && (node is XmlElement) && !((XmlElement)node).IsEmpty));
 		}
 	}
 	/// <summary>
@@ -385,14 +386,12 @@ namespace BasicDataNode
 		}
 		public void LoadFromXmlNode(XmlNode node)
 		{
-			// An item needs exactly one text child. An empty value written by SaveToXmlNode may
-			// come back as an element with no children, and reloading then turns it into a folder
-			// through IsNodeAnElement.
-			if(node.ChildNodes.Count != 1 || node.FirstChild.NodeType != XmlNodeType.Text)
+			// An item has one text child, or none for an empty value written by SaveToXmlNode.
+			if(node.ChildNodes.Count > 1 || (node.ChildNodes.Count == 1 && node.FirstChild.NodeType != XmlNodeType.Text))
 				throw new Exception("An Item Node must have only 1 child and it must be an XML Text Node");
 			m_Name = node.Name;
-			// InnerText of the text node is its value with entities already decoded.
-			m_Value = node.FirstChild.InnerText;
+			// InnerText is the value with entities already decoded, or "" with no text child.
+			m_Value = node.InnerText;
 		}
 		public XmlNode SaveToXmlNode(XmlDocument XmlDoc)
 		{
