@@ -43,6 +43,8 @@ namespace MXMessageClasses
             MXType MXType;
             byte[] ByteToConvert;
             DecodeMXMessage(Str, out MsgType, out CurMode, out ByteToConvert, out MXType);
+            // A busy reply leaves DataPack as it was.
+            if (m_Busy) return;
 
             /* Verify received Cam Slot ID*/
             if (SnapBytesFromByteArray( ref ByteToConvert,1)[0] != DataPack.SlotId)
