@@ -86,6 +86,7 @@ namespace MXMessageClasses.DataPacks
 
             DataNode.AddSubFolder(DecoderOutput.SaveToDataNode());
             DataNode.AddSubItem(new DataNodeItem(KGenLock, ((int)GenLock).ToString()));
+            DataNode.AddSubItem(new DataNodeItem(KScreenType, ((int)ScreenType).ToString()));
             DataNode.AddSubFolder(SaveQuadPidsToDataNode());
             DataNode.AddSubFolder(SaveMosaicPidsToDataNode());
             DataNode.AddSubItem(new DataNodeItem(KMosaic10RndOverTime1, Mosaic10RndOverTime1.ToString()));
@@ -115,12 +116,13 @@ namespace MXMessageClasses.DataPacks
         }
 
         /// <summary>
-        /// ScreenType is not read back here and keeps its current value.
+        /// A file saved without a screen type loads it as Normal.
         /// </summary>
         public void LoadFromDataNode(DataNodeFolder DataNode)
         {
             DecoderOutput.LoadFromDataNode(DataNode.GetSubFolderByName("DecodersOutput"));
             GenLock = (MXGenLockType)Convert.ToInt32(DataNode.GetValueOfSubItem(KGenLock));
+            ScreenType = (MXScreenType)Convert.ToInt32(DataNode.GetValueOfSubItem(KScreenType));
             Mosaic10RndOverTime1 = Convert.ToInt32(DataNode.GetValueOfSubItem(KMosaic10RndOverTime1));
             Mosaic10RndOverTime2 = Convert.ToInt32(DataNode.GetValueOfSubItem(KMosaic10RndOverTime2));
             LoadQuadPidsFromDataNode(DataNode.SubFolders[1]);
