@@ -16,6 +16,7 @@ namespace MXWatcher.Tests
             Assert.Equal(2, Unit.Decoders.Count);
             Assert.Equal(101u, ((MX1_2_DecoderInfoDataPack)Unit.Decoders[0].DecoderInfo).ServiceId);
             Assert.Equal(4, Unit.Decoders[0].DecoderServices.Count);
+            Assert.Equal(1, Unit.SaveToIPOutputDataPack()[1].InstanceId);
         }
     }
 }

@@ -990,6 +990,7 @@ namespace MXFramework
             for (byte i = 0; i < ((MX1_2_ConfigDataPack)SaveToConfigDataPack()).IpOutEnabled; i++)
             {
                 IpOutputMX1_2_RequestMessageObj = new IpOutputMX1_2_RequestMessage();
+                IpOutputMX1_2_RequestMessageObj.DataPack.InstanceId = i;
                 if (!this.Communicator.SendMXMessage(IpOutputMX1_2_RequestMessageObj, Alias, Silent))
                     return false;
                 LoadFromIPOutputDataPack(IpOutputMX1_2_RequestMessageObj.DataPack, i);
