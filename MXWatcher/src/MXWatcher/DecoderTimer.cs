@@ -295,8 +295,7 @@ namespace MXWatcher
     private void StartButton_Click(object sender, System.EventArgs e) {
       bool Interval = IntervalRadioButton.Checked;
       m_Unit.LoadServicesForMX1_2_Decoder(m_DecoderID);
-      // The select form is kept and reused so that ViewHourTableButton_Click can later read the
-      // hour table that was chosen here.
+      // The select form is kept and reused between starts.
       if (TimerSelectForm == null)
         TimerSelectForm = new MX1_2_ChannelTimerSelectForm(m_Unit.Decoders[m_DecoderID].DecoderServices, Interval);
       else {
@@ -411,7 +410,10 @@ namespace MXWatcher
     private void ViewHourTableButton_Click(object sender, System.EventArgs e) {
       MXHourTimerSet HourTimer = new MXHourTimerSet();
       HourTimer.InitForm(m_Unit.Decoders[m_DecoderID].DecoderServices);
-      HourTimer.SetViewOnlyMode(TimerSelectForm.HourTimerSet.HourTimerServicesList);
+      // The hour table is the one the running timer of this decoder was started with.
+      foreach (MXTimer Timer in MXChannelTimer.TimerCollection)
+        if (Timer.Unit == m_Unit && Timer.DecoderID == m_DecoderID)
+          HourTimer.SetViewOnlyMode(Timer.HourTimerServicesList);
       HourTimer.ShowDialog();
     }
 

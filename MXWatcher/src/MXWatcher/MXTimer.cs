@@ -41,6 +41,13 @@ namespace MXWatcher
 		MXServiceCollection m_ServiceCollection;
         // For hour fix
 		HourTimerServicesCollection m_HourTimerServicesCollection;
+        /// <summary>
+        /// The services with the hour and minute at which each is chosen, for an hour fixed timer.
+        /// </summary>
+		public HourTimerServicesCollection HourTimerServicesList
+		{
+			get { return m_HourTimerServicesCollection; }
+		}
 		private object locker = new object();
         /// <summary>
         /// Counts how many services in list has no video codec so we can stop trying and looping.
