@@ -297,6 +297,7 @@ namespace MXWatcher
             this.ModeComboBox.Name = "ModeComboBox";
             this.ModeComboBox.Size = new System.Drawing.Size(80, 21);
             this.ModeComboBox.TabIndex = 73;
+            this.ModeComboBox.SelectedIndexChanged += new System.EventHandler(this.ModeComboBox_SelectedIndexChanged);
             // 
             // InputComboBox
             // 
@@ -407,10 +408,9 @@ namespace MXWatcher
 			// this form assumes an MX4_16 unit.
 			MX4_16_ConfigDataPack ConfigToProjectM4_16 = ConfigToProject as MX4_16_ConfigDataPack;
 			
-			// Removing an item that is not in the list does nothing, so this is harmless when
-			// "IN2" was never added.
+			// Only a dual ASI input board has the second ASI input.
 			if (ConfigToProjectM4_16.InDbType != MXInDbType.DualASIInDb)
-				InputComboBox.Items.Remove("IN2");
+				InputComboBox.Items.Remove("ASI2");
 			if (!MXOutDbTypeConvertor.HasPassThrough(ConfigToProjectM4_16.OutDbType))
 				PassThroughCheckBox.Visible = false;
 		}
@@ -616,10 +616,10 @@ namespace MXWatcher
 				if (TTXOn.Checked)
 				{
 					OutputDataPack.DecoderOutput[SelectedPanel].TTXCC = MXTTXCCType.TTXON;
-					// Convert.ToUInt32 throws a FormatException on empty or non-numeric text and
-					// an OverflowException on negative or too large numbers, and the exception
-					// stops the Apply click before anything is sent.
-					OutputDataPack.DecoderOutput[SelectedPanel].TTXId = Convert.ToUInt32(TTXPid.Text);
+					// Empty, non-numeric or out-of-range text keeps the stored PID.
+					uint TTXId;
+					if (UInt32.TryParse(TTXPid.Text, out TTXId))
+						OutputDataPack.DecoderOutput[SelectedPanel].TTXId = TTXId;
 				}
 				else
 				{
