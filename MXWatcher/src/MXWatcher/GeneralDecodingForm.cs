@@ -549,10 +549,10 @@ namespace MXWatcher
 					TSOutputComboBox.SelectedIndex = 3;
 					break;
 				case MXTSOutSrcType.TSOutNIMSrc:
-					TSOutputComboBox.SelectedIndex = 4;
+					TSOutputComboBox.SelectedIndex = 5;
 					break;
 				case MXTSOutSrcType.TSOutASISrc:
-					TSOutputComboBox.SelectedIndex = 5;
+					TSOutputComboBox.SelectedIndex = 4;
 					break;
 			}
 			
@@ -719,10 +719,10 @@ namespace MXWatcher
 					DecoderDataPack.TSOutSrc = MXTSOutSrcType.TSOutDecoder4;
 					break;
 				case 4:
-					DecoderDataPack.TSOutSrc = MXTSOutSrcType.TSOutNIMSrc;
+					DecoderDataPack.TSOutSrc = MXTSOutSrcType.TSOutASISrc;
 					break;
 				case 5:
-					DecoderDataPack.TSOutSrc = MXTSOutSrcType.TSOutASISrc;
+					DecoderDataPack.TSOutSrc = MXTSOutSrcType.TSOutNIMSrc;
 					break;
 			}
 			
