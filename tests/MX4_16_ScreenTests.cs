@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using MXFramework;
 using MXMessageClasses;
@@ -103,6 +104,7 @@ namespace MXWatcher.Tests
             string File = System.IO.Path.GetFullPath("unit.xml");
             Unit.SaveToOutputDataPack().DecoderOutput[0].AC3 = MXAC3Type.DownMX;
             Unit.SaveToOutputDataPack().Mosaic10RndOverTime1 = 7;
+            Unit.SaveToOutputDataPack().ScreenType = MXScreenType.Mosaic10ChPAL;
             Unit.SaveConfigurationToDataNode(File).SaveToXMLFile(File);
             uint Saved = Unit.SaveToReceiverDataPack().InpFreq;
             ReceiverMX4_16_CommandMessage Change = new ReceiverMX4_16_CommandMessage();
@@ -112,6 +114,7 @@ namespace MXWatcher.Tests
             Assert.Equal(Saved, Unit.SaveToReceiverDataPack().InpFreq);
             Assert.Equal(MXAC3Type.DownMX, Unit.SaveToOutputDataPack().DecoderOutput[0].AC3);
             Assert.Equal(7, Unit.SaveToOutputDataPack().Mosaic10RndOverTime1);
+            Assert.Equal(MXScreenType.Mosaic10ChPAL, Unit.SaveToOutputDataPack().ScreenType);
             Unit.SetAllUnitDataPacks();
             ReceiverMX4_16_RequestMessage Request = new ReceiverMX4_16_RequestMessage();
             Assert.True(Unit.Communicator.SendMXMessage(Request, true));
@@ -136,10 +139,34 @@ namespace MXWatcher.Tests
             Assert.Equal(24u, Output(Unit).DecoderOutput[1].Volume);
             Assert.Equal(MXDecoderInputType.CAM1, ((MX4_16_DecoderInfoDataPack)Decoders(Unit).Decoders[1]).Input);
 
+            // NTSC shows the closed caption settings in place of teletext; an empty teletext PID
+            // keeps the stored one.
+            ComboBox Mode = Dialog.Field<ComboBox>(Form, "ModeComboBox");
+            Mode.SelectedIndex = 1;
+            Assert.True(Dialog.Field<Control>(Form, "CCGroupBox").Visible);
+            Mode.SelectedIndex = 0;
+            Dialog.Field<CheckBox>(Form, "TTXOn").Checked = true;
+            Dialog.Field<Control>(Form, "TTXPid").Text = "";
+            Dialog.Click(Form, "DecodersApplyConfiguration_Click");
+            Assert.Equal(MXTTXCCType.TTXON, Output(Unit).DecoderOutput[1].TTXCC);
+
             MXUnitStandIn.Unit StandInUnit = StandIn.Start("127.0.0.27", "MX4_16");
             int Resets = StandInUnit.Resets;
             Dialog.Click(Form, "ResetChan_Click");
             Assert.Equal(Resets + 1, StandInUnit.Resets);
+
+            // A card without the dual ASI input board offers no second ASI input.
+            System.Reflection.FieldInfo InDbType = typeof(MX4_16_ConfigDataPack).GetField("m_InDbType", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            InDbType.SetValue(Unit.SaveToConfigDataPack(), MXInDbType.SingleASIInDb);
+            try
+            {
+                Form.ProjectConfigDataPackToUI(Unit.SaveToConfigDataPack());
+            }
+            finally
+            {
+                InDbType.SetValue(Unit.SaveToConfigDataPack(), MXInDbType.DualASIInDb);
+            }
+            Assert.DoesNotContain("ASI2", Dialog.Field<ComboBox>(Form, "InputComboBox").Items.Cast<string>());
         }
 
         [Fact]
@@ -173,12 +200,17 @@ namespace MXWatcher.Tests
             Screens.Reload(Form);
             Dialog.Field<RadioButton>(Form, "QuadRadioBtn").Checked = true;
             Dialog.Field<ComboBox>(Form, "CAM1InputComboBox").SelectedIndex = 2;
+            ComboBox TSOut = Dialog.Field<ComboBox>(Form, "TSOutputComboBox");
+            TSOut.SelectedIndex = TSOut.Items.IndexOf("IN1");
             Dialog.Click(Form, "GeneralDecodingApplyConfigurationBtn_Click");
             Assert.Equal(MXScreenType.QuadPAL, Output(Unit).ScreenType);
             Assert.Equal(MXInputType.NIMSrc, Decoders(Unit).CAMInput[0]);
+            Assert.Equal(MXTSOutSrcType.TSOutASISrc, Decoders(Unit).TSOutSrc);
             Dialog.Field<ComboBox>(Form, "CAM1InputComboBox").SelectedIndex = 0;
+            TSOut.SelectedIndex = 0;
             Screens.Reload(Form);
             Assert.Equal(2, Dialog.Field<ComboBox>(Form, "CAM1InputComboBox").SelectedIndex);
+            Assert.Equal("IN1", TSOut.Text);
         }
 
         [Fact]
