@@ -67,6 +67,14 @@ namespace MXWatcher.Tests
             int Restarts = StandInUnit.CamRestarts;
             Dialog.Click(Form, "CAM2ResetButton_Click");
             Assert.Equal(Restarts + 1, StandInUnit.CamRestarts);
+
+            // A unit whose CAM slot 1 is not configured still shows slot 2.
+            MXUnit Slot2Only = new MXUnit("Slot2Only", Address);
+            Slot2Only.ConnectionInits();
+            ((MX1_2_ConfigDataPack)Slot2Only.SaveToConfigDataPack()).CAMCfg[0] = false;
+            MX_Xtream_CAMForm Only2 = new MX_Xtream_CAMForm(Slot2Only, null);
+            Screens.Reload(Only2);
+            Assert.Equal(Source, Dialog.Field<ComboBox>(Only2, "CAM2InputComboBox").Text);
         }
 
         [Fact]

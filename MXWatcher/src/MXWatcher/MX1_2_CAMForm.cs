@@ -256,7 +256,7 @@ public class MX1_2_CAMForm : System.Windows.Forms.UserControl, MXFramework.IMXUn
 		return false;
 	}
 	/// <summary>
-	/// Nothing is drawn unless slot 1 is configured, and slot 2 is only drawn inside that branch.
+	/// Each slot is drawn only when it is configured.
 	/// </summary>
 	private void ProjectDataPackToUI(MXMessageClasses.DataPacks.MX1_2_CamDataPack[] DataPackToProject) {
 		int n;
@@ -290,22 +290,22 @@ public class MX1_2_CAMForm : System.Windows.Forms.UserControl, MXFramework.IMXUn
 			// uppercase hex, so 2562 shows as "0xA02".
 			for(n=0;n<DataPackToProject[0].NumOfCasIds;++n)
 				CAM1CasIdsListBox.Items.Add("0x" + Convert.ToString((long)DataPackToProject[0].CasId[n],16).ToUpper());
+		}
 
-			//CAM2
-			if(((MXMessageClasses.DataPacks.MX1_2_ConfigDataPack)Unit.SaveToConfigDataPack()).CAMCfg[1]) {
-				if(IsBoardInput((byte)DataPackToProject[1].InputSrc)) {
-					CAM2InputComboBox.Text = InputStrings[(byte)DataPackToProject[1].InputSrc - 1/*-1 because inputs of the board on this enum are indexed from 1*/];
-				} else {
-					CAM2InputComboBox.Text = MXFramework.MX1_2_CamInputConvertor.MX1_2_CamInputToString(DataPackToProject[1].InputSrc);
-				}
-				CAM2ApplicType.Text = DataPackToProject[1].ApplicType.ToString();
-				CAM2NameLabel.Text = DataPackToProject[1].MenuString;
-				CAM2ApplicManufacturer.Text = DataPackToProject[1].ApplicManufacturer.ToString();
-				CAM2StatusLabel.Text = MXFramework.MX1_2_CamStateConvertor.MX1_2_CamStateToString(DataPackToProject[1].CamState);
-				CAM2CasIdsListBox.Items.Clear();
-				for(n=0;n<DataPackToProject[1].NumOfCasIds;++n)
-					CAM2CasIdsListBox.Items.Add("0x" + Convert.ToString((long)DataPackToProject[1].CasId[n],16).ToUpper());
+		//CAM2
+		if(((MXMessageClasses.DataPacks.MX1_2_ConfigDataPack)Unit.SaveToConfigDataPack()).CAMCfg[1]) {
+			if(IsBoardInput((byte)DataPackToProject[1].InputSrc)) {
+				CAM2InputComboBox.Text = InputStrings[(byte)DataPackToProject[1].InputSrc - 1/*-1 because inputs of the board on this enum are indexed from 1*/];
+			} else {
+				CAM2InputComboBox.Text = MXFramework.MX1_2_CamInputConvertor.MX1_2_CamInputToString(DataPackToProject[1].InputSrc);
 			}
+			CAM2ApplicType.Text = DataPackToProject[1].ApplicType.ToString();
+			CAM2NameLabel.Text = DataPackToProject[1].MenuString;
+			CAM2ApplicManufacturer.Text = DataPackToProject[1].ApplicManufacturer.ToString();
+			CAM2StatusLabel.Text = MXFramework.MX1_2_CamStateConvertor.MX1_2_CamStateToString(DataPackToProject[1].CamState);
+			CAM2CasIdsListBox.Items.Clear();
+			for(n=0;n<DataPackToProject[1].NumOfCasIds;++n)
+				CAM2CasIdsListBox.Items.Add("0x" + Convert.ToString((long)DataPackToProject[1].CasId[n],16).ToUpper());
 		}
 	}
 	/// <summary>

@@ -165,9 +165,8 @@ namespace MXWatcher
 		/// </summary>
 		private void ProjectDataPackToUI(MX1_2_CamDataPack[] DataPackToProject)
 		{
-            // Slots are refreshed in a cascade: each slot's block sits inside the previous slot's
-            // check. A slot is only refreshed when all lower-numbered slots are enabled in CAMCfg.
-            // If slot 1 is disabled, slots 2 to 4 keep whatever text they already show.
+            // Each slot is refreshed only when it is enabled in CAMCfg; a disabled slot keeps
+            // whatever text it already shows.
             if ( (Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack).CAMCfg[0] )
             {
                 CAM1InputComboBox.Text  = Unit.BoardInputs.GetInputName((byte)DataPackToProject[0].InputSrc);
@@ -178,53 +177,52 @@ namespace MXWatcher
                 CAM1CasIdsListBox.Items.Clear();
                 for(int i = 0 ; i < DataPackToProject[0].NumOfCasIds; i ++)
                     CAM1CasIdsListBox.Items.Add("0x" + Convert.ToString((long)DataPackToProject[0].CasId[i],16).ToUpper());
+            }
 
-                if ( (Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack).CAMCfg[1] )
+            if ( (Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack).CAMCfg[1] )
+            {
+                CAM2InputComboBox.Text = Unit.BoardInputs.GetInputName((byte)DataPackToProject[1].InputSrc);
+                CAM2ApplicType.Text = DataPackToProject[1].ApplicType.ToString();
+                CAM2NameLabel.Text = DataPackToProject[1].MenuString;
+                CAM2ApplicManufacturer.Text = DataPackToProject[1].ApplicManufacturer.ToString();
+                CAM2StatusLabel.Text = MX1_2_CamStateConvertor.MX1_2_CamStateToString(DataPackToProject[1].CamState);
+                CAM2CasIdsListBox.Items.Clear();
+                for(int i = 0 ; i < DataPackToProject[1].NumOfCasIds; i ++)
                 {
-                    CAM2InputComboBox.Text = Unit.BoardInputs.GetInputName((byte)DataPackToProject[1].InputSrc);
-                    CAM2ApplicType.Text = DataPackToProject[1].ApplicType.ToString();
-                    CAM2NameLabel.Text = DataPackToProject[1].MenuString;
-                    CAM2ApplicManufacturer.Text = DataPackToProject[1].ApplicManufacturer.ToString();
-                    CAM2StatusLabel.Text = MX1_2_CamStateConvertor.MX1_2_CamStateToString(DataPackToProject[1].CamState);
-                    CAM2CasIdsListBox.Items.Clear();
-                    for(int i = 0 ; i < DataPackToProject[1].NumOfCasIds; i ++)
-                    {
-                        CAM2CasIdsListBox.Items.Add("0x" + Convert.ToString((long)DataPackToProject[1].CasId[i],16).ToUpper());
-                    }
-                    
-                    if ( (Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack).CAMCfg[2] )
-                    {
-                        CAM3InputComboBox.Text = Unit.BoardInputs.GetInputName((byte)DataPackToProject[2].InputSrc);
-                        // For slot 3 only, the application type label is updated just when its
-                        // input is one of the ASI inputs listed in IsBoardInput. For any other
-                        // input it keeps its previous text.
-                        if (IsBoardInput(DataPackToProject[2].InputSrc))
-                            CAM3ApplicType.Text = DataPackToProject[2].ApplicType.ToString();
-                        CAM3NameLabel.Text = DataPackToProject[2].MenuString;
-                        CAM3ApplicManufacturer.Text = DataPackToProject[2].ApplicManufacturer.ToString();
-                        CAM3StatusLabel.Text = MX1_2_CamStateConvertor.MX1_2_CamStateToString(DataPackToProject[2].CamState);
-                        CAM3CasIdsListBox.Items.Clear();
-                        for(int i = 0 ; i < DataPackToProject[2].NumOfCasIds; i ++)
-                        {
-                            CAM3CasIdsListBox.Items.Add("0x" + Convert.ToString((long)DataPackToProject[2].CasId[i],16).ToUpper());
-                        }
-                    
+                    CAM2CasIdsListBox.Items.Add("0x" + Convert.ToString((long)DataPackToProject[1].CasId[i],16).ToUpper());
+                }
+            }
+                
+            if ( (Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack).CAMCfg[2] )
+            {
+                CAM3InputComboBox.Text = Unit.BoardInputs.GetInputName((byte)DataPackToProject[2].InputSrc);
+                // For slot 3 only, the application type label is updated just when its
+                // input is one of the ASI inputs listed in IsBoardInput. For any other
+                // input it keeps its previous text.
+                if (IsBoardInput(DataPackToProject[2].InputSrc))
+                    CAM3ApplicType.Text = DataPackToProject[2].ApplicType.ToString();
+                CAM3NameLabel.Text = DataPackToProject[2].MenuString;
+                CAM3ApplicManufacturer.Text = DataPackToProject[2].ApplicManufacturer.ToString();
+                CAM3StatusLabel.Text = MX1_2_CamStateConvertor.MX1_2_CamStateToString(DataPackToProject[2].CamState);
+                CAM3CasIdsListBox.Items.Clear();
+                for(int i = 0 ; i < DataPackToProject[2].NumOfCasIds; i ++)
+                {
+                    CAM3CasIdsListBox.Items.Add("0x" + Convert.ToString((long)DataPackToProject[2].CasId[i],16).ToUpper());
+                }
+            }
+            
 
-                        if ( (Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack).CAMCfg[3] )
-                        {
-                            CAM4InputComboBox.Text = Unit.BoardInputs.GetInputName((byte)DataPackToProject[3].InputSrc);
-                            CAM4ApplicType.Text = DataPackToProject[3].ApplicType.ToString();
-                            CAM4NameLabel.Text = DataPackToProject[3].MenuString;
-                            CAM4ApplicManufacturer.Text = DataPackToProject[3].ApplicManufacturer.ToString();
-                            CAM4StatusLabel.Text = MX1_2_CamStateConvertor.MX1_2_CamStateToString(DataPackToProject[3].CamState);
-                            CAM4CasIdsListBox.Items.Clear();
-                            for(int i = 0 ; i < DataPackToProject[3].NumOfCasIds; i ++)
-                            {
-                                CAM4CasIdsListBox.Items.Add("0x" + Convert.ToString((long)DataPackToProject[3].CasId[i],16).ToUpper());
-                            }
-                        }
-                    }
-                    
+            if ( (Unit.SaveToConfigDataPack() as MX1_2_ConfigDataPack).CAMCfg[3] )
+            {
+                CAM4InputComboBox.Text = Unit.BoardInputs.GetInputName((byte)DataPackToProject[3].InputSrc);
+                CAM4ApplicType.Text = DataPackToProject[3].ApplicType.ToString();
+                CAM4NameLabel.Text = DataPackToProject[3].MenuString;
+                CAM4ApplicManufacturer.Text = DataPackToProject[3].ApplicManufacturer.ToString();
+                CAM4StatusLabel.Text = MX1_2_CamStateConvertor.MX1_2_CamStateToString(DataPackToProject[3].CamState);
+                CAM4CasIdsListBox.Items.Clear();
+                for(int i = 0 ; i < DataPackToProject[3].NumOfCasIds; i ++)
+                {
+                    CAM4CasIdsListBox.Items.Add("0x" + Convert.ToString((long)DataPackToProject[3].CasId[i],16).ToUpper());
                 }
             }
 		}
