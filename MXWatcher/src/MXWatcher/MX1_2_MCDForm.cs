@@ -274,15 +274,15 @@ namespace MXWatcher
 
 			CamText.Text = "CAM " + (CamNum + 1).ToString();
 
-			// The group is shown only for slots that report a filter mode. Nothing here hides it
-			// again, so after a slot that had a mode, another slot with NotAvailable still shows
-			// the group.
+			// The group is shown only for slots that report a filter mode.
 			if( MX1_2_MCDEsFilterMode.ES_AUTO_FILTER_MODE_NOT_PRESENT != m_CamClass[CamNum].MCDEsFilter )
 			{
 				this.EsFilterModeGroup.Visible = true;
 				this.EsFilterAutoRadioButton.Checked = MX1_2_MCDEsFilterMode.ES_AUTO_FILTER_MODE_ON == m_CamClass[CamNum].MCDEsFilter;
 				this.EsFilterManualRadioButton.Checked = MX1_2_MCDEsFilterMode.ES_AUTO_FILTER_MODE_OFF == m_CamClass[CamNum].MCDEsFilter;
 			}
+			else
+				this.EsFilterModeGroup.Visible = false;
 
 			if( m_CamClass[CamNum].MCDDecMode == MX1_2_MCDDecMode.MCD_PRO )
 			{
@@ -301,8 +301,10 @@ namespace MXWatcher
 			ReturnedDataPack.Cam = DuplicateCamClass( m_CamClass );
 			// Only the shown slot takes the service limit, decoding mode and filter mode from the
 			// controls. The other slot goes out exactly as it is held locally. Text that is empty
-			// or not a number in the range 0 to 65535 makes Convert throw.
-			ReturnedDataPack.Cam[CamNumber].MaxServInSlot = Convert.ToUInt16( MaxServInSlot.Text );
+			// or not a number in the range 0 to 65535 keeps the held limit.
+			ushort MaxServices;
+			if( UInt16.TryParse( MaxServInSlot.Text, out MaxServices ) )
+				ReturnedDataPack.Cam[CamNumber].MaxServInSlot = MaxServices;
 
 			if( MCDProRadioButton.Checked == true )
 				ReturnedDataPack.Cam[CamNumber].MCDDecMode = MX1_2_MCDDecMode.MCD_PRO;
@@ -797,8 +799,7 @@ namespace MXWatcher
 						}	
 					}
 				}
-				// The list is rebuilt from a pack built from the current controls, so a
-				// MaxServInSlot text that does not parse as an unsigned 16-bit number throws here.
+				// The list is rebuilt from a pack built from the current controls.
 				ProjectMCDDataPackToUI( CamNumber, SaveUIToMCDDataPack() );
 				UpdateElements();
 			}
@@ -838,11 +839,11 @@ namespace MXWatcher
 			if(ElementList.SelectedItems.Count > 0)
 			{
 				// Later streams are moved up one place to close the gap left by the removed one.
-				// Only PID and Type are moved, so OrigType stays in its old place.
 				for( int i = ( ElementList.SelectedItems[0].Index + 1 ); i < m_CamClass[CamNumber].ServList[ServiceList.SelectedItems[0].Index].NumberOfCurrPids; i++)
 				{
 					m_CamClass[CamNumber].ServList[ServiceList.SelectedItems[0].Index].PidList[i-1].PID = m_CamClass[CamNumber].ServList[ServiceList.SelectedItems[0].Index].PidList[i].PID;
 					m_CamClass[CamNumber].ServList[ServiceList.SelectedItems[0].Index].PidList[i-1].Type = m_CamClass[CamNumber].ServList[ServiceList.SelectedItems[0].Index].PidList[i].Type;
+					m_CamClass[CamNumber].ServList[ServiceList.SelectedItems[0].Index].PidList[i-1].OrigType = m_CamClass[CamNumber].ServList[ServiceList.SelectedItems[0].Index].PidList[i].OrigType;
 				}
 				m_CamClass[CamNumber].ServList[ServiceList.SelectedItems[0].Index].NumberOfCurrPids--;
 				UpdateElements();
@@ -858,9 +859,8 @@ namespace MXWatcher
 		{
 			if( ServiceList.SelectedItems.Count > 0 )
 			{
-				// Later services are moved up one place. Only the streams a service uses and only
-				// their PID and Type are copied, so OrigType and stream entries past the count
-				// keep their old values.
+				// Later services are moved up one place. Only the streams a service uses are
+				// copied, so stream entries past the count keep their old values.
 				for(int i = ( ServiceList.SelectedItems[0].Index + 1 ); i < m_CamClass[CamNumber].CurrServInSlot; i++)
 				{
 					m_CamClass[CamNumber].ServList[i-1].NumberOfCurrPids = m_CamClass[CamNumber].ServList[i].NumberOfCurrPids;
@@ -870,6 +870,7 @@ namespace MXWatcher
 					{
 						m_CamClass[CamNumber].ServList[i-1].PidList[j].PID = m_CamClass[CamNumber].ServList[i].PidList[j].PID;
 						m_CamClass[CamNumber].ServList[i-1].PidList[j].Type = m_CamClass[CamNumber].ServList[i].PidList[j].Type;
+						m_CamClass[CamNumber].ServList[i-1].PidList[j].OrigType = m_CamClass[CamNumber].ServList[i].PidList[j].OrigType;
 					}
 
 				}

@@ -111,10 +111,10 @@ namespace MXWatcher
         {
             MX4_16_MCDDataPack DataPackToReturn = new MX4_16_MCDDataPack();
             DataPackToReturn.Cam = DuplicateCamClass(m_CamClass);
-            // Convert.ToUInt16 throws on empty or non-numeric text or on values outside 0..65535,
-            // and nothing here catches that, so a bad entry aborts Add, Remove Service and Apply
-            // alike.
-            DataPackToReturn.Cam[CamNumber].MaxServInSlot =Convert.ToUInt16(MaxServInSlot.Text) ;
+            // Empty or non-numeric text, or values outside 0..65535, keep the held maximum.
+            ushort MaxServices;
+            if (UInt16.TryParse(MaxServInSlot.Text, out MaxServices))
+                DataPackToReturn.Cam[CamNumber].MaxServInSlot = MaxServices;
 
             DataPackToReturn.MCDInput = MXInputTypeConvertor.StringToMXInputType(MCDInput.Text);
             DataPackToReturn.MCDMode = MCDEnabled.Checked;
@@ -480,13 +480,13 @@ namespace MXWatcher
 
             if (ElementSelector.ShowDialog() == DialogResult.OK)
             {
-                // found and ServiceIndex are set once and never reset, so after the first match
-                // every later selected element is treated as belonging to that service.
+                // found is reset for each selected element, so each is matched to its own service.
                 bool found = false;
                 int ServiceIndex = 0;
                 int PidElementIndex;
                 for(int i = 0;i<ElementSelector.SelectedElements.Count;i++)
                     {
+                    found = false;
                     for (PidElementIndex = 0; PidElementIndex < m_CamClass[CamNumber].CurrServInSlot; PidElementIndex++)
                         {
                             // ElementsService is matched to SelectedElements by index, so both
