@@ -175,8 +175,8 @@ namespace MXWatcher
             if (BISSServicesListView.SelectedIndices.Count > 0)
             {
                 // Applies the same row-to-list mapping as ProjectDataPackToUI: row 0 is
-                // DscrSingleService only for MCD_2.
-                if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_SINGLE_AND_MCD)
+                // DscrSingleService for SINGLE_DSCR and MCD_2.
+                if (m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_SINGLE_AND_MCD || m_DataPacks[m_CurrentChannel].DscrCapabilities == MX1_2_DscrCapabilities.GUI_DSCR_SINGLE_SRV_ONLY)
                 {
                     if(BISSServicesListView.SelectedIndices[0] == 0)
                     {
