@@ -499,7 +499,9 @@ namespace MXWatcher
 				// abandoned.
 				if (!m_Unit.Communicator.SendMXMessage(StatusMessage, true))
 				{
+					DownStatusForm.Hide();
 					MessageBox.Show("Unit Isnt Responding To Status Messages", "Error");
+					this.Enabled = true;
 					return;
 				}
 
@@ -512,7 +514,7 @@ namespace MXWatcher
 			// Clear window
 			DownStatusForm.Hide();
 			// Any final status other than FAILED is reported as success.
-			if ((m_Unit.SaveToStatusDataPack() as MX1_2_StatusDataPack).DownloadStatus != MX1_2_DownStat.GUI_DWNLD_FAILED)
+			if ((StatusMessage.DataPack as MX1_2_StatusDataPack).DownloadStatus != MX1_2_DownStat.GUI_DWNLD_FAILED)
 				MessageBox.Show("The software has been successfully sent", "Success");            
 			else
 				MessageBox.Show("Software send error", "Error");
