@@ -73,7 +73,15 @@ namespace MXWatcher
 
 		private void OKButton_Click(object sender, System.EventArgs e)
 		{
-			SaveUIToDataPack(ref m_RetInstance);
+			try
+			{
+				SaveUIToDataPack(ref m_RetInstance);
+			}
+			catch (Exception)
+			{
+				MessageBox.Show("Please insert a legal IP address and a port from 0 to 65535.", "Error");
+				return;
+			}
 			this.DialogResult = DialogResult.OK;
 		}
 
@@ -84,14 +92,12 @@ namespace MXWatcher
 
 		private void SaveUIToDataPack(ref MX1_2_IPOutInstance Instance)
 		{
-			// Fields are written in order, so a failure partway leaves the earlier fields already
-			// set. IPAddress.Parse throws FormatException on malformed text before anything is
-			// written.
+			// IPAddress.Parse throws FormatException on malformed text, and Convert.ToUInt16
+			// throws on a port outside 0 to 65535, both before anything is written.
 			IPAddress IP = IPAddress.Parse(IPAddressTextBox.Text);
+			ushort Port = Convert.ToUInt16(PortTextBox.Text);
 			Instance.IpAddr = IP.GetAddressBytes();
-			// Convert.ToUInt16 accepts 0 to 65535. Text such as "70000" throws OverflowException
-			// after IpAddr was already written.
-			Instance.PortNumber = Convert.ToUInt16(PortTextBox.Text);
+			Instance.PortNumber = Port;
 			Instance.UDPChecksum = UDPChecksumCheckBox.Checked;
 			if(FilteringModeBlockAllRadioButton.Checked)
 			{
