@@ -223,6 +223,14 @@ namespace MXWatcher.Tests
                 while (Decoder(ForUnit, 1).ServiceId != 104 && Waited.ElapsedMilliseconds < 3000)
                     System.Threading.Thread.Sleep(100);
                 Assert.Equal(104u, Decoder(ForUnit, 1).ServiceId);
+
+                // The hour table of the running timer is shown from a newly opened dialog too.
+                DecoderTimer Reopened = new DecoderTimer(ForUnit);
+                Reopened.LoadDecoderId(1);
+                int Rows = -1;
+                Dialog.Answer<MXHourTimerSet>(h => Rows = h.ChannelHours.Items.Count, "OKButton");
+                Dialog.Click(Reopened, "ViewHourTableButton_Click");
+                Assert.Equal(1, Rows);
             }
             finally
             {
@@ -270,6 +278,14 @@ namespace MXWatcher.Tests
             int Restarts = StandInUnit.CamRestarts;
             Dialog.Click(Form, "CAM1ResetButton_Click");
             Assert.Equal(Restarts + 1, StandInUnit.CamRestarts);
+
+            // A unit with only CAM slot 2 configured shows that slot.
+            MXUnit Slot2Only = new MXUnit("Slot2Only", Address);
+            Slot2Only.ConnectionInits();
+            ((MX1_2_ConfigDataPack)Slot2Only.SaveToConfigDataPack()).CAMCfg[0] = false;
+            MX1_2_CAMForm Only2 = new MX1_2_CAMForm(Slot2Only, null);
+            Screens.Reload(Only2);
+            Assert.Equal(Screens.Text(Form, "CAM2StatusLabel"), Screens.Text(Only2, "CAM2StatusLabel"));
         }
 
         [Fact]
@@ -284,7 +300,27 @@ namespace MXWatcher.Tests
             Screens.Reload(Form);
             Assert.Equal("103", Services.Items.Cast<ListViewItem>().Last().Text);
             Services.Items[Services.Items.Count - 1].Selected = true;
-            Assert.Equal(2, Dialog.Field<ListView>(Form, "ElementList").Items.Count);
+            ListView Elements = Dialog.Field<ListView>(Form, "ElementList");
+            Assert.Equal(2, Elements.Items.Count);
+
+            // Removing the first stream moves the second up with its original type.
+            MX1_2_MCDServList Service = Dialog.Field<MX1_2_CamClass[]>(Form, "m_CamClass")[0].ServList[Services.Items.Count - 1];
+            uint SecondType = Service.PidList[1].OrigType;
+            Assert.NotEqual(Service.PidList[0].OrigType, SecondType);
+            Elements.Items[0].Selected = true;
+            Dialog.Click(Form, "RemoveElement_Click");
+            Assert.Equal(SecondType, Service.PidList[0].OrigType);
+
+            // A slot that reports no filter mode is sent without one, and an empty maximum keeps
+            // the held one.
+            Dialog.Field<MX1_2_CamClass[]>(Form, "m_CamClass")[0].MCDEsFilter = MXFramework.MX1_2_MCDEsFilterMode.ES_AUTO_FILTER_MODE_NOT_PRESENT;
+            Form.ProjectMCDDataPackToUI(0, (MX1_2_MCDDataPack)Unit().SaveToMCDDataPack());
+            Dialog.Field<Control>(Form, "MaxServInSlot").Text = "";
+            MX1_2_MCDDataPack Sent = Form.SaveUIToMCDDataPack();
+            Assert.Equal(MXFramework.MX1_2_MCDEsFilterMode.ES_AUTO_FILTER_MODE_NOT_PRESENT, Sent.Cam[0].MCDEsFilter);
+            Assert.Equal(8, Sent.Cam[0].MaxServInSlot);
+            Screens.Reload(Form);
+            Services.Items[Services.Items.Count - 1].Selected = true;
 
             int Count = Services.Items.Count;
             Dialog.Click(Form, "RemoveService_Click");
@@ -325,6 +361,23 @@ namespace MXWatcher.Tests
             Assert.Equal(MX1_2_ActiveId.GUI_USE_BURIED_ID, Request.DataPack.DscrMcdList[0].BissCw.ActiveIdMode);
             Assert.Equal(1, Request.DataPack.DscrMcdList[0].NumOfEs);
             Assert.Equal(0x220u, Request.DataPack.DscrMcdList[0].PidList[0].Pid);
+
+            // On a single service channel the Decoder row lists the PIDs of that service.
+            MXUnit ForUnit = Unit();
+            MX1_2_MCDBISSDataPack Single = new MX1_2_MCDBISSDataPack();
+            Single.DscrCapabilities = MX1_2_DscrCapabilities.GUI_DSCR_SINGLE_SRV_ONLY;
+            Single.DscrSingleService.NumOfEs = 1;
+            Single.DscrSingleService.PidList[0].Pid = 0x230;
+            ForUnit.LoadFromMCDBISSDataPack(Single, 0);
+            MX1_2_MCDBISSForm SingleForm = new MX1_2_MCDBISSForm(ForUnit, null);
+            System.Windows.Forms.Form Window = new System.Windows.Forms.Form();
+            Window.Controls.Add(SingleForm);
+            Window.Show();
+            Dialog.Field<ListView>(SingleForm, "BISSServicesListView").Items[0].Selected = true;
+            Dialog.Click(SingleForm, "BISSServicesListView_SelectedIndexChanged");
+            Assert.Equal(MXWatcherConfigGetter.GetConfig().DecToStringHexOrDec(0x230), Dialog.Field<ListView>(SingleForm, "BISSPidListView").Items[0].Text);
+            Window.Close();
+            Screens.Reload(Form);
         }
 
         [Fact]
@@ -335,8 +388,16 @@ namespace MXWatcher.Tests
             Screens.Reload(Form);
             ListView Outputs = Dialog.Field<ListView>(Form, "IPOutListView");
             Outputs.Items[0].Selected = true;
+            byte[] Before = (byte[])ForUnit.SaveToIPOutputDataPack()[0].IPOutputInstances[0].IpAddr.Clone();
+            bool Refused = false;
             Dialog.Answer<MX1_2_IpOutChangeForm>(f =>
             {
+                // A port out of range is refused with a message, and nothing is taken.
+                Dialog.Field<TextBox>(f, "IPAddressTextBox").Text = "239.1.1.8";
+                Dialog.Field<TextBox>(f, "PortTextBox").Text = "70000";
+                Dialog.AnswerMessageBox();
+                Dialog.Click(f, "OKButton_Click");
+                Refused = f.DialogResult == DialogResult.None && Before.SequenceEqual(ForUnit.SaveToIPOutputDataPack()[0].IPOutputInstances[0].IpAddr);
                 Dialog.Field<TextBox>(f, "IPAddressTextBox").Text = "239.1.1.9";
                 Dialog.Field<TextBox>(f, "PortTextBox").Text = "5000";
                 Dialog.Field<RadioButton>(f, "FilteringModeServiceFilteringRadioButton").Checked = true;
@@ -344,6 +405,7 @@ namespace MXWatcher.Tests
                 Dialog.Click(f, "SelectServicesButton_Click");
             }, "OKButton");
             Dialog.Click(Form, "IPOutListView_DoubleClick");
+            Assert.True(Refused);
             Dialog.Field<CheckBox>(Form, "IpOutputEnabledCheckBox").Checked = true;
             Dialog.Click(Form, "ApplyButton_Click");
             Screens.Reload(Form);
